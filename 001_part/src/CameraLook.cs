@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Names the plane the camera views.
+/// </summary>
+[System.Serializable]
+public enum CameraLook
+{
+    XZ = 0,
+    XY = 1,
+}

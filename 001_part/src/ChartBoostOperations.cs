@@ -1,0 +1,9 @@
+using Boo.Lang;
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ChartBoostOperations : MonoBehaviour
+{
+
+}

@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Normal is 0, the default.
+/// </summary>
+[System.Serializable]
+public enum FontType
+{
+    Normal = 0,
+    Special = 1,
+}

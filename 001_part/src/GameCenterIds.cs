@@ -1,0 +1,28 @@
+using UnityEngine;
+using System.Collections;
+using Boo.Lang;
+
+/// <summary>
+/// Static tables of leaderboard ids, each keyed by "total", one table per gaming service.
+/// </summary>
+[System.Serializable]
+public class GameCenterIds : MonoBehaviour
+{
+    [System.NonSerialized]
+    public static Hashtable GAME_CENTER_LEADERBOARD_IDS = new Hash {
+        { "total", "bp_general"}
+    };
+    
+    [System.NonSerialized]
+    public static Hashtable GAME_CIRCLE_LEADERBOARD_IDS = new Hash {
+        { "total", "bpam_general"}
+    };
+    
+    /// <summary>
+    /// The "total" entry still holds a placeholder string.
+    /// </summary>
+    [System.NonSerialized]
+    public static Hashtable GOOGLE_PLAY_GAME_SERVICES_IDS = new Hash {
+        { "total", "YOUR_LEADERBOARD_ID"}
+    };
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class RotationFix : MonoBehaviour
+{
+    public bool canSleep = true;
+
+    private void Start()
+    {
+        // These flags only take effect while Screen.orientation is AutoRotation.
+        Screen.autorotateToPortrait = false;
+        Screen.autorotateToPortraitUpsideDown = false;
+        Screen.autorotateToLandscapeLeft = false;
+        Screen.autorotateToLandscapeRight = false;
+
+
+        // The setting is applied only at Start.
+        if (!canSleep)
+        {
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
+        } else {
+            Screen.sleepTimeout = SleepTimeout.SystemSetting;
+        }
+
+        useGUILayout = false;
+    }
+}
