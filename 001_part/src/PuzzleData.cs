@@ -299,9 +299,9 @@ public class PuzzleData : MonoBehaviour
 			// retrieve basic info
 			puzzleId = puzzle.SelectSingleNode("puzzleId").InnerText;
 			ids.Push(puzzleId);
-			// Any type text other than exactly "time" becomes PuzzleType.Zold, so a typo silently
-			// selects Zold.
-			puzzleData["type"] = (puzzle.SelectSingleNode("type").InnerText == "time") ? PuzzleType.Time : PuzzleType.Zold;
+			// Any type text other than exactly "time" becomes PuzzleType.Moves, so a typo silently
+			// selects Moves.
+			puzzleData["type"] = (puzzle.SelectSingleNode("type").InnerText == "time") ? PuzzleType.Timed : PuzzleType.Moves;
 			puzzleData["targetSilver"] = int.Parse(puzzle.SelectSingleNode("targetSilver").InnerText, CultureInfo.InvariantCulture);
 			puzzleData["targetGold"] = int.Parse(puzzle.SelectSingleNode("targetGold").InnerText, CultureInfo.InvariantCulture);
 			puzzleData["price"] = int.Parse(puzzle.SelectSingleNode("price").InnerText, CultureInfo.InvariantCulture);

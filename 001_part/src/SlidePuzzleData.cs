@@ -102,8 +102,8 @@ public class SlidePuzzleData : MonoBehaviour {
 			UnityRuntimeServices.Update(puzzleEnumerator, (XmlNode)puzzleNode);
 
 			// Any type text other than "time", including a different case, is stored as
-			// PuzzleType.MINZ.
-			puzzle["type"] = ((puzzleType == "time") ? (PuzzleType.TIME) : (PuzzleType.MINZ));
+			// PuzzleType.Moves.
+			puzzle["type"] = ((puzzleType == "time") ? (PuzzleType.Timed) : (PuzzleType.Moves));
 			int target_silver = UnityBuiltins.parseInt(puzzleNode.SelectSingleNode("targetSilver").InnerText);
 			UnityRuntimeServices.Update(puzzleEnumerator, (XmlNode)puzzleNode);
 			puzzle["targetSilver"] = target_silver;
