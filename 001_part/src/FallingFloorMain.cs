@@ -144,7 +144,7 @@ public class FallingFloorMain : MonoBehaviour
 			{
 				RaycastHit hit;
 				hit = new RaycastHit();
-				if (Physics.Raycast(CursorUtils.ray(), out hit, 30))
+				if (Physics.Raycast((Ray)CursorUtils.ray(), out hit, 30))
 				{
 					currentClickedTile = hit.transform.gameObject;
 					StartCoroutine_Auto(checkClick());

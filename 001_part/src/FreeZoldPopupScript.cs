@@ -12,6 +12,9 @@ public class FreeZoldPopupScript : MonoBehaviour
 	[NonSerialized]
 	public static int FACEBOOK_ZOLD_REWARD = 200;
 
+	[NonSerialized]
+	public static int VUNGLE_ZOLD_REWARD = 200;
+
 	public GameObject closeButton;
 
 	public GameObject tapJoy1Button;

@@ -353,7 +353,7 @@ IEnumerator sendReceiptToServerGoogle(GooglePurchase purchase){
 						Dictionary<string,string> flurryParams = new Dictionary<string,string>();
 						
 						
-						int time = int.Parse(Configuration.timePurchase());
+						int time = (int)Configuration.timePurchase();
 						
 						string timeFlurry = null;
 						

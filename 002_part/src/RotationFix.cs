@@ -12,6 +12,11 @@ public class RotationFix : MonoBehaviour
         Screen.autorotateToLandscapeLeft = false;
         Screen.autorotateToLandscapeRight = false;
 
+        // All four off stops the on-screen keyboard from rotating.
+        TouchScreenKeyboard.autorotateToPortrait = false;
+        TouchScreenKeyboard.autorotateToPortraitUpsideDown = false;
+        TouchScreenKeyboard.autorotateToLandscapeLeft = false;
+        TouchScreenKeyboard.autorotateToLandscapeRight = false;
 
         // The setting is applied only at Start.
         if (!canSleep)

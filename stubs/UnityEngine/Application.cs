@@ -40,6 +40,8 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = 30;
 		public static bool runInBackground { get; set; }
 
+		internal static void SetLevels(string[] names) { levelNames.Clear(); levelNames.AddRange(names); }
+
 		static int IndexOf(string name)
 		{
 			int i = levelNames.IndexOf(name);
@@ -81,6 +83,7 @@ namespace UnityEngine
 		{
 			loadedLevelName = "";
 			loadedLevel = 0;
+			levelNames.Clear();
 			levelsRequested.Clear();
 			urlsOpened.Clear();
 			quitRequested = false;

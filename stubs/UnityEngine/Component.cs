@@ -16,6 +16,8 @@ namespace UnityEngine
 		public override string name { get => go != null ? go.name : base.name; set { if (go != null) go.name = value; else base.name = value; } }
 		public string tag { get => go.tag; set => go.tag = value; }
 		public bool CompareTag(string t) => go.tag == t;
+		/// <summary>The old API's shortcut to the object's active state.</summary>
+		public bool active { get => go.active; set => go.active = value; }
 
 		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T GetComponent<T>() => go.GetComponent<T>();

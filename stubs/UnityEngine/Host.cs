@@ -22,7 +22,27 @@ namespace UnityEngine
 			AudioListener.volume = 1f;
 			AndroidJavaClass.intentAction = null;
 			AndroidJavaClass.intentData = null;
+			Screen.width = 1280;
+			Screen.height = 800;
+			// The service stand-ins' recorded calls, test switches and event handlers.
+			Prime31.GoogleIAB.Reset();
+			Prime31.AmazonIAP.Reset();
+			Prime31.FacebookAndroid.Reset();
+			Prime31.EtceteraAndroid.Reset();
+			Prime31.FlurryAnalytics.Reset();
+			PlayGameServices.Reset();
+			VungleAndroid.Reset();
+			ResultLogger.Reset();
+			Heyzap.HeyzapAds.Reset();
+			Heyzap.HZInterstitialAd.Reset();
+			OpenUDID.Reset();
 		}
+
+		/// <summary>The screen's size in pixels (1280 by 800 after a reset).</summary>
+		public static void ScreenSize(int width, int height) { Screen.width = width; Screen.height = height; }
+
+		/// <summary>The levels of the build, in order: Application.loadedLevel is a level's place in this list.</summary>
+		public static void Levels(params string[] names) => Application.SetLevels(names);
 
 		/// <summary>Runs one frame: Start, Update, Invoke, coroutines, LateUpdate, then the destroy queue.</summary>
 		public static void Step(float dt = FrameTime) => World.Frame(dt);

@@ -96,6 +96,7 @@ namespace UnityEngine
 		public void AddTorque(Vector3 torque) => torques.Add(torque);
 		public void AddTorque(Vector3 torque, ForceMode mode) => torques.Add(torque);
 		public void AddTorque(float x, float y, float z) => torques.Add(new Vector3(x, y, z));
+		public void AddTorque(float x, float y, float z, ForceMode mode) => torques.Add(new Vector3(x, y, z));
 		public void MovePosition(Vector3 p) => transform.position = p;
 		public void MoveRotation(Quaternion r) => transform.rotation = r;
 		public void Sleep() { velocity = angularVelocity = Vector3.zero; }

@@ -24,6 +24,7 @@ namespace UnityEngine
 		public Camera worldCamera;
 		public float scaleFactor = 1f;
 		public int sortingOrder;
+		public bool overrideSorting;
 		public Rect pixelRect => new Rect(0, 0, Screen.width, Screen.height);
 	}
 

@@ -191,10 +191,32 @@ namespace UnityEngine
 		public float length = 1f;
 	}
 
+	/// <summary>The play settings of one clip of an Animation.</summary>
+	public class AnimationState
+	{
+		public string name;
+		public AnimationClip clip;
+		public float time, speed = 1f, weight = 1f;
+		public bool enabled;
+		public WrapMode wrapMode;
+		public float length => clip != null ? clip.length : 1f;
+		public float normalizedTime { get => time / length; set => time = value * length; }
+	}
+
 	/// <summary>Plays named clips: the play state only, no curves are sampled.</summary>
 	public class Animation : Behaviour, System.Collections.IEnumerable
 	{
+		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public AnimationClip clip;
+		public void AddClip(AnimationClip clip, string name) => states[name] = new AnimationState { name = name, clip = clip };
+		public AnimationState this[string name]
+		{
+			get
+			{
+				if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState { name = name };
+				return s;
+			}
+		}
 		public bool playAutomatically = true;
 		public WrapMode wrapMode;
 		string playing;

@@ -1,0 +1,38 @@
+// Stand-in for the Heyzap ads SDK (Heyzap.HeyzapAds, Heyzap.HZInterstitialAd): records the start and each
+// interstitial shown, always has an ad available, and lets a test raise the display listener.
+namespace Heyzap
+{
+	public static class HeyzapAds
+	{
+		public static string publisherId;
+		public static int options;
+		public static bool started;
+
+		public static void Reset() { publisherId = null; options = 0; started = false; }
+
+		public static void Start(string publisherId, int options)
+		{
+			HeyzapAds.publisherId = publisherId;
+			HeyzapAds.options = options;
+			started = true;
+		}
+	}
+
+	public static class HZInterstitialAd
+	{
+		public delegate void AdDisplayListener(string adState, string adTag);
+
+		public static bool available = true;
+		public static int shows;
+		public static AdDisplayListener listener;
+
+		public static void Reset() { available = true; shows = 0; listener = null; }
+
+		public static void Show() => shows++;
+		public static bool IsAvailable() => available;
+		public static void SetDisplayListener(AdDisplayListener listener) => HZInterstitialAd.listener = listener;
+
+		/// <summary>For tests: the SDK reports an ad state ("available", "show", "hide", "click", "audio_starting", …).</summary>
+		public static void raise(string adState, string adTag = null) => listener?.Invoke(adState, adTag);
+	}
+}
