@@ -8,7 +8,8 @@ namespace UnityEngine
 {
 	public static class Host
 	{
-		public const float FrameTime = 1f / 30f;
+		/// <summary>The default frame: 1/32 s, which adds up exactly in binary floats.</summary>
+		public const float FrameTime = 1f / 32f;
 
 		/// <summary>Clears every object, the time, the input, the saved preferences and the logs.</summary>
 		public static void Reset()
