@@ -37,6 +37,9 @@ public class FreeZoldPopupScript : MonoBehaviour
 
 	public virtual void Awake()
 	{
+		InteractionUtils.addObject(closeButton, "onCloseWindow", gameObject, Utils.getCamera("HudCam"));
+		InteractionUtils.addObject(tapJoy1Button, "onTapjoy1Tap", gameObject, Utils.getCamera("HudCam"));
+		InteractionUtils.addObject(tapJoy2Button, "onTapjoy2Tap", gameObject, Utils.getCamera("HudCam"));
 	}
 
 	public virtual void onTapjoy1Tap()

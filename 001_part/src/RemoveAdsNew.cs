@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// UI remove-ads button. clicked blocks repeat purchase requests after the first tap.
+/// UI remove-ads button. clicked blocks repeat purchase requests for 15 seconds after a tap.
 /// </summary>
 [System.Serializable]
 public class RemoveAdsNew : MonoBehaviour {
@@ -35,12 +35,12 @@ public class RemoveAdsNew : MonoBehaviour {
 			StoreKitOperations.instance.buyProduct ("removeAds", 1, "updateButton", gameObject);
 			
 			clicked = true;
+			StartCoroutine(setClickedFalse());
 		}
 	}
 
 	IEnumerator setClickedFalse()
 	{
-		// This coroutine is never started, so clicked stays true until the object wakes again.
 		yield return new WaitForSeconds(15);
 		
 		clicked = false;
