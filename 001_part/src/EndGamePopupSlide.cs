@@ -63,35 +63,37 @@ public class EndGamePopupSlide : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Everything is decided here, once, when the popup is created. puzzleLevel and
-	/// endGamePopupType must already be set on the instance before Awake runs.
+	/// Everything is decided here, once, when the popup is created. endGamePopupType and result
+	/// must already be set on the instance before Awake runs; the played puzzle is the one saved
+	/// under "puzzleSelected".
 	/// </summary>
 	public virtual void Awake()
 	{
-		int difficulty = Configuration.lastPlayedDifficulty();
-		// Difficulty 0 to 3 picks the id list for easy, medium, hard or expert. Any other value
-		// leaves puzzleId null.
+		puzzleId = PlayerPrefs.GetString("puzzleSelected");
+		int difficulty = RuntimeServices.UnboxInt32(((Hashtable)SlidePuzzleData.PUZZLE_DATA[puzzleId])["difficulty"]);
+		// The puzzle's difficulty 0 to 3 picks the id list for easy, medium, hard or expert, where
+		// its place gives the level number.
 		if (difficulty == 0)
 		{
-			puzzleId = SlidePuzzleData.PUZZLE_IDS_EASY[puzzleLevel];
+			puzzleLevel = System.Array.IndexOf(SlidePuzzleData.PUZZLE_IDS_EASY, puzzleId);
 		}
 		else
 		{
 			if (difficulty == 1)
 			{
-				puzzleId = SlidePuzzleData.PUZZLE_IDS_MEDIUM[puzzleLevel];
+				puzzleLevel = System.Array.IndexOf(SlidePuzzleData.PUZZLE_IDS_MEDIUM, puzzleId);
 			}
 			else
 			{
 				if (difficulty == 2)
 				{
-					puzzleId = SlidePuzzleData.PUZZLE_IDS_HARD[puzzleLevel];
+					puzzleLevel = System.Array.IndexOf(SlidePuzzleData.PUZZLE_IDS_HARD, puzzleId);
 				}
 				else
 				{
 					if (difficulty == 3)
 					{
-						puzzleId = SlidePuzzleData.PUZZLE_IDS_EXPERT[puzzleLevel];
+						puzzleLevel = System.Array.IndexOf(SlidePuzzleData.PUZZLE_IDS_EXPERT, puzzleId);
 					}
 				}
 			}
@@ -685,6 +687,22 @@ public class EndGamePopupSlide : MonoBehaviour
 			"onupdate", "onBonusUpdate",
 			"onCompleteTarget", gameObject,
 			"oncomplete", "onBonusComplete"));
+	}
+
+	private void onBonusUpdate(int newBonusVal)
+	{
+		bonusText.text = "+" + newBonusVal.ToString();
+	}
+
+	private void onBonusComplete()
+	{
+		UnityEngine.Object.Instantiate(
+			fireworkPrefab,
+			new Vector3(
+				bonusText.transform.position.x,
+				bonusText.transform.position.y,
+				bonusText.transform.position.z + 1),
+			Quaternion.identity);
 	}
 
 	/// <summary>

@@ -139,12 +139,11 @@ public class GameBackgroundEffect : MonoBehaviour
         startSunAnim();
     }
 
-    /// <summary>
-    /// Starts the sun with whatever timeLimit already holds, because this path never reads puzzle
-    /// data.
-    /// </summary>
     public virtual void setSlidePuzzleId(string pid)
     {
+        this.puzzleId = pid;
+        this.puzzleData = (Hashtable) SlidePuzzleData.PUZZLE_DATA[puzzleId];
+        this.timeLimit = RuntimeServices.UnboxInt32(puzzleData["timeLimit"]);
         startSunAnim();
     }
 

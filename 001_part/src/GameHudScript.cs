@@ -57,6 +57,10 @@ public class GameHudScript : MonoBehaviour
 
     public virtual void setSlidePuzzleId(string pid)
     {
+        this.puzzleId = pid;
+        this.puzzleData = (Hashtable) SlidePuzzleData.PUZZLE_DATA[puzzleId];
+        setPuzzleType((PuzzleType) puzzleData["type"]);
+        setTimeLimit(RuntimeServices.UnboxInt32(puzzleData["timeLimit"]));
     }
 
     private void setPuzzleType(PuzzleType type)
