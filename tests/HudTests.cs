@@ -235,7 +235,7 @@ public class HudTests : WorldTest
 	public void SharePopupsMailAndTextTheWholeStoreLink()
 	{
 		Kit.PuzzleScene();
-		string body = "Try these brain puzzles: " + Configuration.GOOGLE_LINK;
+		string body = "Try these brain puzzles: https://play.google.com/store/apps/details?id=" + Configuration.BUNDLE_INDENTIFIER;
 		SharePrefab share = Kit.Live("Share", typeof(SharePrefab)).GetComponent<SharePrefab>();
 		Host.Step();
 		Assert.Equal("Share", share.ShareLabel.text);
