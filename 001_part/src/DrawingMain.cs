@@ -172,6 +172,7 @@ public class DrawingMain : MonoBehaviour
                                 // coroutine in the meantime.
                                 yield return new WaitForSeconds(1f);
                                 showEndGamePopup(EndGamePopupType.Win, clock.getSeconds());
+                                yield break;
                             }
                             else
                             {

@@ -321,6 +321,7 @@ public class mainSlidingPuzzle : MonoBehaviour {
                     // Looks the tile up by the hit object's name. A hit on anything that is not a
                     // tile gives null, and the branches below then do nothing.
                     draggedObject = (tilesHashtable[((GameObject)hit.collider.gameObject).name]) as GameObject;
+                    if (!draggedObject) return;
                     
                     // Start time when mouse is down (for click animation)
                     mouseDownTime = Time.time;
