@@ -24,6 +24,8 @@ public class FacebookOperations : MonoBehaviour
 			instance = this;
 			reautorizeForPublishing = false;
 			fbRewardMessageReceived = false;
+			FacebookManager.sessionOpenedEvent += new Action(sessionOpenedEvent);
+			FacebookManager.loginFailedEvent += new Action<P31Error>(loginFailedEvent);
 			FacebookManager.dialogCompletedWithUrlEvent += new Action<string>(dialogCompletedWithUrlEvent);
 			FacebookManager.dialogFailedEvent += new Action<P31Error>(dialogFailedEvent);
 			FacebookManager.reauthorizationSucceededEvent += new Action(reauthorizationSucceededEvent);
