@@ -21,6 +21,7 @@ public static class StartUp
 		go.AddComponent<SlidePuzzleData>().xmlData = Data("slidePuzzleData.xml");
 		go.AddComponent<Localizer>().enXml = Data("en.xml");
 		go.AddComponent<ServerTime>().timeServerUrl = timeServerUrl;
+		go.AddComponent<PushNotificationOperations>();
 		go.AddComponent<TheFirst>();
 		go.SetActive(true);
 		return go;
