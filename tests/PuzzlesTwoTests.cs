@@ -228,7 +228,8 @@ public class PuzzlesTwoTests : WorldTest
 		Assert.True(target.collider.bounds.Intersects(exit.collider.bounds));
 		Host.Trigger(exit, target.collider);
 		Host.Run(0.6f);
-		Popup<EndGamePopupSlide>(EndGamePopupType.Win);
+		// The HUD's clock ran on the slide puzzle's time limit, so the result is the seconds taken.
+		Assert.True(Popup<EndGamePopupSlide>(EndGamePopupType.Win).result >= 1);
 	}
 
 	[Fact]
