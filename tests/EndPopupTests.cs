@@ -146,7 +146,8 @@ public class EndPopupTests : WorldTest
 		Assert.Equal(575, Configuration.coins());
 		// total, easy, medium, hard, expert
 		Assert.Equal(new long[] { 4258, 0, 4258, 0, 0 }, PlayGameServices.scores.Select(s => s.score));
-		Assert.Equal(Board, PlayGameServices.scores[0].leaderboardId);
+		Assert.Equal(new[] { Board, "YOUR_EASY_LEADERBOARD_ID", "YOUR_MEDIUM_LEADERBOARD_ID", "YOUR_HARD_LEADERBOARD_ID", "YOUR_EXPERT_LEADERBOARD_ID" },
+			PlayGameServices.scores.Select(s => s.leaderboardId));
 		Host.Run(5.5f);
 		Assert.Equal("4258", popup.scoreText.text);
 		Host.Run(2.5f);

@@ -19,10 +19,15 @@ public class GameCenterIds : MonoBehaviour
     };
     
     /// <summary>
-    /// The "total" entry still holds a placeholder string.
+    /// The entries still hold placeholder strings. The slide puzzles also report to one board per
+    /// difficulty.
     /// </summary>
     [System.NonSerialized]
     public static Hashtable GOOGLE_PLAY_GAME_SERVICES_IDS = new Hash {
-        { "total", "YOUR_LEADERBOARD_ID"}
+        { "total", "YOUR_LEADERBOARD_ID"},
+        { "easy", "YOUR_EASY_LEADERBOARD_ID"},
+        { "medium", "YOUR_MEDIUM_LEADERBOARD_ID"},
+        { "hard", "YOUR_HARD_LEADERBOARD_ID"},
+        { "expert", "YOUR_EXPERT_LEADERBOARD_ID"}
     };
 }

@@ -25,6 +25,10 @@ namespace UnityEngine
 			AndroidJavaClass.intentData = null;
 			Screen.width = 1280;
 			Screen.height = 800;
+			Screen.sleepTimeout = SleepTimeout.SystemSetting;
+			Screen.autorotateToPortrait = Screen.autorotateToPortraitUpsideDown = Screen.autorotateToLandscapeLeft = Screen.autorotateToLandscapeRight = true;
+			TouchScreenKeyboard.autorotateToPortrait = TouchScreenKeyboard.autorotateToPortraitUpsideDown = true;
+			TouchScreenKeyboard.autorotateToLandscapeLeft = TouchScreenKeyboard.autorotateToLandscapeRight = true;
 			// The service stand-ins' recorded calls, test switches and event handlers.
 			Prime31.GoogleIAB.Reset();
 			Prime31.AmazonIAP.Reset();
