@@ -16,6 +16,8 @@ namespace UnityScript.Lang
 		public Array(IEnumerable items) { foreach (object o in items) List.Add(o); }
 
 		public static implicit operator Array(System.Array a) => new Array((IEnumerable)a);
+		/// <summary>Holds nulls like any other value (an unset slot is null).</summary>
+		protected override void OnValidate(object value) { }
 
 		public object this[int index] { get => List[index]; set { while (List.Count <= index) List.Add(null); List[index] = value; } }
 		public int length { get => Count; set { while (Count > value) List.RemoveAt(Count - 1); while (Count < value) List.Add(null); } }
