@@ -214,6 +214,10 @@ public class ColorFusesMainScript : MonoBehaviour
                     fusePlacePosition = fusePlace.transform.position;
                 }
                 ColorFuseScript colorFuseScript = (ColorFuseScript)RuntimeServices.Coerce(fusesScripts[clickedFuse.name], typeof(ColorFuseScript));
+                // A fuse that goes to a new contact or slot leaves the contact it sat in empty.
+                oldContactScript = (ColorFuseContactScript)colorFuseScript.positionedIn.GetComponent(typeof(ColorFuseContactScript));
+                if ((bool)oldContactScript && (contactPosition != Vector3.zero || fusePlacePosition != Vector3.zero))
+                    oldContactScript.connectedFuse = null;
                 // Vector3.zero stands for "nothing found" here, so a contact or slot placed
                 // exactly at the world origin would never be accepted.
                 if (contactPosition != Vector3.zero)

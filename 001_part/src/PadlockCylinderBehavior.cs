@@ -79,7 +79,7 @@ public class PadlockCylinderBehavior : MonoBehaviour
 		{
 			iTween.RotateTo(gameObject, new Hash
 			{
-				{ "z", FINAL_ROTATION.ToEuler().z },
+				{ "z", FINAL_ROTATION.eulerAngles.z },
 				{ "islocal", true },
 				{ "time", 1 }
 			});

@@ -196,6 +196,7 @@ public class PipesAndValvesMain : MonoBehaviour
 		{
 			currentValveRotation = valves[i].transform.rotation.eulerAngles;
 			// Z is rounded so small iTween drift still counts as 0.
+			currentValveRotation.z = Mathf.RoundToInt(currentValveRotation.z) % 360;
 			if (Mathf.RoundToInt(currentValveRotation.z) != 0 && i != 2)
 			{
 				return false;
