@@ -50,9 +50,9 @@ public class GameIcon : MonoBehaviour
         starsIconsScript.puzzleId = puzzleId;
         oldCoins = Configuration.coins();
         // Coming-soon tiles are never registered with InteractionUtils, so presses on them never
-        // reach onButtonPressed.
+        // reach doClick.
         if (!commingSoon)
-            InteractionUtils.addObject(gameObject, "onButtonPressed", gameObject);
+            InteractionUtils.addObject(gameObject, "doClick", gameObject);
     }
 
     /// <summary>
