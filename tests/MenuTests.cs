@@ -118,7 +118,7 @@ public class MenuTests : WorldTest
 		return segment;
 	}
 
-	/// <summary>The "UITest" scene: configuration with its canvas and store popup, the icon sprites, the list and Back.</summary>
+	/// <summary>The "UITest" scene, running: configuration with its canvas and store popup, the icon sprites, the list and Back.</summary>
 	public static PuzzleMenuControllerJS PuzzleList()
 	{
 		MenuScene();
@@ -143,6 +143,8 @@ public class MenuTests : WorldTest
 		controller.menuSegmentsHigh = new List<GameObject> { SegmentPrefab("SegmentHigh", preview) };
 		list.SetActive(true);
 		Kit.Live("Back", typeof(BackButton));
+		// The list makes its tiles in its Start; they draw themselves in theirs, a frame later.
+		Host.Steps(2);
 		return controller;
 	}
 
@@ -160,7 +162,6 @@ public class MenuTests : WorldTest
 		Configuration.pointsForPuzzle("ColorBulbs", 500);
 		Configuration.resultForPuzzle("ColorBulbs", 110);
 		PuzzleMenuControllerJS list = PuzzleList();
-		Host.Steps(2);
 
 		NewGameIcon[] tiles = Tiles(list);
 		var slides = SlidePuzzleData.PUZZLE_IDS_EASY.Take(25).Concat(SlidePuzzleData.PUZZLE_IDS_MEDIUM.Take(25))
@@ -197,7 +198,6 @@ public class MenuTests : WorldTest
 	public void ListIsOrderedByPriceWithComingSoonLast()
 	{
 		PuzzleMenuControllerJS list = PuzzleList();
-		Host.Step();
 		Hashtable[] order = Tiles(list).Select(t => Data(t.puzzleId)).ToArray();
 		int soon = Array.FindIndex(order, d => (bool)d["commingSoon"]);
 		Assert.Equal(19, order.Length - soon);
@@ -221,7 +221,6 @@ public class MenuTests : WorldTest
 	public void PreviewOfAnUnlockedPuzzleShowsInfoAndGoalsThenPlays()
 	{
 		PuzzleMenuControllerJS list = PuzzleList();
-		Host.Steps(2);
 		BackgroundSound.instance.startMusic();
 		PuzzlePreviewPopup p = Preview(list, "Padlock");
 
@@ -254,7 +253,6 @@ public class MenuTests : WorldTest
 	public void EveryPuzzleHasItsTitleHelpAndGoalTexts()
 	{
 		PuzzleMenuControllerJS list = PuzzleList();
-		Host.Steps(2);
 		foreach (string id in PuzzleData.PUZZLES_IDS.Append("smo_expert_25"))
 		{
 			PuzzlePreviewPopup p = Preview(list, id);
@@ -270,7 +268,6 @@ public class MenuTests : WorldTest
 	{
 		Configuration.coins(110);
 		PuzzleMenuControllerJS list = PuzzleList();
-		Host.Steps(2);
 		PuzzlePreviewPopup p = Preview(list, "smo_easy_02");
 		Assert.True(Usable(p.UnlockButton));
 		Assert.False(p.PlayButton.activeSelf || p.BuyButton.GetComponent<Button>().interactable);
@@ -288,7 +285,6 @@ public class MenuTests : WorldTest
 	{
 		Configuration.coins(299);
 		PuzzleMenuControllerJS list = PuzzleList();
-		Host.Steps(2);
 		PuzzlePreviewPopup p = Preview(list, "BallDrop1");
 		Assert.True(Configuration.isPuzzleLocked("BallDrop1"));
 		Assert.True(Usable(p.PlayButton));

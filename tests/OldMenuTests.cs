@@ -250,7 +250,6 @@ public class OldMenuTests : WorldTest
 		if (scene == "UITest")
 		{
 			PuzzleMenuControllerJS list = MenuTests.PuzzleList();
-			Host.Steps(2);
 			list.scrollerContent.GetChild(0).GetChild(0).GetComponent<NewGameIcon>().doClick();
 			open = () => UnityEngine.Object.FindObjectOfType<PuzzlePreviewPopup>() != null;
 		}
