@@ -9,10 +9,22 @@ using Xunit;
 /// <summary>The older 3D menus: "MainMenuScene", "PuzzlesMenu" and the puzzle-menu preloader.</summary>
 public class OldMenuTests : WorldTest
 {
-	/// <summary>A 3D button of the old menus, with its script, placed where it rests after its entrance.</summary>
+	/// <summary>Puts every part of an object just behind it, as pictures without colliders: a tap on its place hits the object.</summary>
+	static void Behind(GameObject root)
+	{
+		foreach (Transform child in root.transform.Cast<Transform>().ToArray())
+		{
+			child.localPosition = new Vector3(0, 0, 1);
+			UnityEngine.Object.DestroyImmediate(child.GetComponent<Collider>());
+			Behind(child.gameObject);
+		}
+	}
+
+	/// <summary>A 3D button of the old menus, with its script (its pictures behind it), placed where it rests after its entrance.</summary>
 	static GameObject Button3D(Type script, float x, float y)
 	{
 		GameObject go = Kit.Build(script.Name, typeof(BoxCollider), typeof(MeshRenderer), script);
+		Behind(go);
 		go.transform.position = new Vector3(x, y, -1);
 		go.SetActive(true);
 		return go;
@@ -55,6 +67,7 @@ public class OldMenuTests : WorldTest
 		Kit.Tap(mail);
 		Assert.Single(Host.Objects(), o => o.name == "SharePopup(Clone)");
 		PopupManager.instance.clearMessages();
+		Host.Step();
 		Kit.Tap(news);
 		Kit.Tap(more);
 		Assert.Equal(new[] { Configuration.NEWS_URL_GOOGLE, "http://www.velsato.com/mobile-games/Android/" }, EtceteraAndroid.webViews);
@@ -90,17 +103,6 @@ public class OldMenuTests : WorldTest
 
 	// ---- "PuzzlesMenu": the old puzzle list ----
 
-	/// <summary>Puts every part of a tile just behind it, as pictures without colliders: a tap on the tile's place hits the tile.</summary>
-	static void Behind(GameObject root)
-	{
-		foreach (Transform child in root.transform.Cast<Transform>().ToArray())
-		{
-			child.localPosition = new Vector3(0, 0, 1);
-			UnityEngine.Object.DestroyImmediate(child.GetComponent<Collider>());
-			Behind(child.gameObject);
-		}
-	}
-
 	/// <summary>A tile: its icon, check mark, points, price (text and coin) and stars.</summary>
 	static GameObject TilePrefab()
 	{
@@ -125,6 +127,7 @@ public class OldMenuTests : WorldTest
 		SelectableButton tab = p.infoButton.AddComponent<SelectableButton>();
 		tab.defaultSelected = true;
 		Kit.Wire(tab);
+		Behind(p.infoButton);
 		return go;
 	}
 
