@@ -136,13 +136,17 @@ public static class Kit
 		if (type == typeof(Sprite)) return new Sprite { name = name };
 		if (type == typeof(AudioClip)) return new AudioClip { name = name };
 		if (type == typeof(TextAsset)) return Host.Text(name, "");
-		if (type == typeof(Transform) || type == typeof(RectTransform)) return Child(parent, name).transform;
+		if (type == typeof(Transform)) return Child(parent, name).transform;
+		if (type == typeof(RectTransform)) return Child(parent, name, typeof(RectTransform)).transform;
 		if (typeof(Component).IsAssignableFrom(type) && (type.Namespace ?? "").StartsWith("UnityEngine"))
 			return Child(parent, name, type).GetComponent(type);
 		return null;
 	}
 
 	static int placed;
+
+	/// <summary>Each test places its wired children from the same first spot.</summary>
+	public static void Reset() { placed = 0; MainCamera = HudCam = null; }
 
 	static GameObject Child(GameObject parent, string name, params Type[] components)
 	{

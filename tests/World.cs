@@ -12,7 +12,7 @@ using Xunit;
 /// <summary>Every test starts from a reset world: no objects, time 0, no input, empty preferences.</summary>
 public abstract class WorldTest : IDisposable
 {
-	protected WorldTest() { Host.Reset(); }
+	protected WorldTest() { Host.Reset(); Kit.Reset(); }
 	public virtual void Dispose() { Host.Reset(); }
 }
 
@@ -54,15 +54,18 @@ public sealed class Loopback : IDisposable
 	{
 		while (listener.IsListening)
 		{
-			HttpListenerContext ctx;
-			try { ctx = listener.GetContext(); } catch { return; }
-			string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
-			var headers = new Dictionary<string, string>();
-			foreach (string k in ctx.Request.Headers.AllKeys) headers[k] = ctx.Request.Headers[k];
-			lock (requests) requests.Add((ctx.Request.HttpMethod, ctx.Request.Url.AbsolutePath, headers, body));
-			byte[] bytes = Encoding.UTF8.GetBytes(Reply);
-			ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-			ctx.Response.Close();
+			try
+			{
+				HttpListenerContext ctx = listener.GetContext();
+				string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
+				var headers = new Dictionary<string, string>();
+				foreach (string k in ctx.Request.Headers.AllKeys) headers[k] = ctx.Request.Headers[k];
+				lock (requests) requests.Add((ctx.Request.HttpMethod, ctx.Request.Url.AbsolutePath, headers, body));
+				byte[] bytes = Encoding.UTF8.GetBytes(Reply);
+				ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+				ctx.Response.Close();
+			}
+			catch (Exception) { if (!listener.IsListening) return; }
 		}
 	}
 

@@ -18,8 +18,14 @@ namespace UnityEngine
 
 		class Invocation { public MonoBehaviour owner; public string method; public float at; public float rate; }
 
+		/// <summary>Destroys every object as quitting the game does (OnDisable, OnDestroy), then clears the world.</summary>
 		internal static void Reset()
 		{
+			foreach (GameObject go in objects.ToArray())
+			{
+				if (go.destroyed || go.transform.parent != null) continue;
+				try { DestroyNow(go); } catch (Exception e) { Debug.LogException(e); }
+			}
 			foreach (GameObject go in objects.ToArray()) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects = new List<GameObject>();
 			destroyQueue = new List<(Object, float)>();
