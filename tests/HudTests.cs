@@ -226,7 +226,7 @@ public class HudTests : WorldTest
 		Assert.Equal(2, Prime31.EtceteraAndroid.emailComposers.Count);
 		foreach (var mail in Prime31.EtceteraAndroid.emailComposers)
 		{
-			Assert.Equal("Brain Puzzle FREE Feedback", mail.subject);
+			Assert.Equal(Configuration.APP_NAME + " Feedback", mail.subject);
 			Assert.Contains("App version: 3.6\n", mail.text);
 		}
 	}
@@ -235,7 +235,7 @@ public class HudTests : WorldTest
 	public void SharePopupsMailAndTextTheWholeStoreLink()
 	{
 		Kit.PuzzleScene();
-		string body = "Try these brain puzzles: https://play.google.com/store/apps/details?id=" + Configuration.BUNDLE_INDENTIFIER;
+		string body = "Try these puzzles: https://play.google.com/store/apps/details?id=" + Configuration.BUNDLE_INDENTIFIER;
 		SharePrefab share = Kit.Live("Share", typeof(SharePrefab)).GetComponent<SharePrefab>();
 		Host.Step();
 		Assert.Equal("Share", share.ShareLabel.text);
@@ -249,7 +249,7 @@ public class HudTests : WorldTest
 		Kit.Tap(old.mailButton);
 		Kit.Tap(old.smsButton);
 
-		Assert.Equal(new[] { ("", "Brain puzzles", body, false), ("", "Brain puzzles", body, false) }, Prime31.EtceteraAndroid.emailComposers);
+		Assert.Equal(new[] { ("", "A puzzle collection", body, false), ("", "A puzzle collection", body, false) }, Prime31.EtceteraAndroid.emailComposers);
 		Assert.Equal(new[] { body, body }, Prime31.EtceteraAndroid.smsComposers);
 	}
 }

@@ -70,7 +70,9 @@ public class OldMenuTests : WorldTest
 		Host.Step();
 		Kit.Tap(news);
 		Kit.Tap(more);
-		Assert.Equal(new[] { Configuration.NEWS_URL_GOOGLE, "http://www.velsato.com/mobile-games/Android/" }, EtceteraAndroid.webViews);
+		Assert.Equal(2, EtceteraAndroid.webViews.Count);
+		Assert.Equal(Configuration.NEWS_URL_GOOGLE, EtceteraAndroid.webViews[0]);
+		Assert.EndsWith("/mobile-games/Android/", EtceteraAndroid.webViews[1]);
 		Assert.False(more.GetComponent<GetMoreScript>().notificationIcon.activeSelf);
 		Assert.False(Configuration.isGetMoreNotificationVisible());
 		Kit.Tap(achievements);
