@@ -16,8 +16,6 @@ namespace UnityEngine
 		public static bool pause { get; set; }
 	}
 
-	public class AudioListenerComponent : Behaviour { }
-
 	public class AudioSource : Behaviour
 	{
 		bool playing, paused;

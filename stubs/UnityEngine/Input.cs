@@ -67,7 +67,6 @@ namespace UnityEngine
 			mouseUp = pendingMouseUp;
 			pendingMouseDown = pendingMouseUp = false;
 		}
-		internal static void EndFrame() { }
 
 		internal static void Reset()
 		{

@@ -24,8 +24,6 @@ namespace UnityEngine
 			return cache[(type, name)] = list.ToArray();
 		}
 
-		internal static bool Has(Component c, string name) => c is MonoBehaviour && Candidates(c.GetType(), name).Length > 0;
-
 		static MethodInfo Pick(Type type, string name, object value, bool hasValue)
 		{
 			MethodInfo zero = null, one = null;
@@ -45,7 +43,11 @@ namespace UnityEngine
 		internal static object Invoke(Component c, string name, object value, bool hasValue)
 		{
 			MethodInfo m = Pick(c.GetType(), name, value, hasValue);
-			if (m == null) return null;
+			return m == null ? null : Invoke(c, m, value);
+		}
+
+		static object Invoke(Component c, MethodInfo m, object value)
+		{
 			object[] args = m.GetParameters().Length == 0 ? null : new[] { value ?? Default(m.GetParameters()[0].ParameterType) };
 			try { return m.Invoke(c, args); }
 			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
@@ -56,8 +58,9 @@ namespace UnityEngine
 		/// <summary>Calls a message on one component and runs an IEnumerator result as a coroutine.</summary>
 		internal static bool Call(Component c, string name, object value, bool hasValue)
 		{
-			if (!(c is MonoBehaviour mb) || c.destroyed || Pick(c.GetType(), name, value, hasValue) == null) return false;
-			object result = Invoke(c, name, value, hasValue);
+			MethodInfo m;
+			if (!(c is MonoBehaviour mb) || c.destroyed || (m = Pick(c.GetType(), name, value, hasValue)) == null) return false;
+			object result = Invoke(c, m, value);
 			if (result is IEnumerator e && mb.go != null && mb.go.activeInHierarchy) World.StartCoroutine(mb, e, name);
 			return true;
 		}

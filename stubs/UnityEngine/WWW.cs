@@ -99,6 +99,5 @@ namespace UnityEngine
 		public void Dispose() { }
 		public static string EscapeURL(string s) => Uri.EscapeDataString(s);
 		public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s);
-		internal static bool AnyPending => false;
 	}
 }

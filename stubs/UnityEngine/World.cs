@@ -266,7 +266,6 @@ namespace UnityEngine
 			RunEndOfFrameCoroutines();
 			foreach (var d in destroyQueue.ToArray())
 				if (Time.time >= d.at - 1e-6f) { destroyQueue.Remove(d); DestroyNow(d.obj); }
-			Input.EndFrame();
 		}
 
 		/// <summary>What a level load does here: every object not kept is destroyed, then OnLevelWasLoaded is sent.</summary>
