@@ -231,6 +231,7 @@ public class OldMenuTests : WorldTest
 		Kit.Tap(dear.gameObject, Kit.MainCamera);
 		PuzzleInfoPopup info = UnityEngine.Object.FindObjectOfType<PuzzleInfoPopup>();
 		Assert.Equal("BallDrop2", info.puzzleId);
+		Assert.Equal(new[] { "Ball Drop 2", Localizer.getString("help_ballDrop_02") }, new[] { info.titleText.text, info.helpContent.text });
 		Assert.True(info.buyButton.activeSelf && !info.playButton.activeSelf);
 		Kit.Tap(info.infoButton);
 		Assert.True(info.frames[2].gameObject.activeSelf && !info.helpContent.gameObject.activeSelf);

@@ -224,8 +224,6 @@ public class SceneHelpersTests : WorldTest
 		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 
-		Assert.False(OpenUdidAndroid.isInitialized());
-		Assert.Null(OpenUdidAndroid.getOpenUDID());
 		GameObject demo = Kit.Live("OpenUDID", typeof(Cshp_Demo_OpenUDID));
 		Host.Step();
 		Assert.Equal("My iOS Device's Open UDID:   " + OpenUDID.value(), demo.guiText.text);

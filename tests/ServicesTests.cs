@@ -38,7 +38,7 @@ public class ServicesTests : WorldTest
 		Assert.Equal("Thanks for logging in with Facebook! You got 200 Zold.", Message().message);
 		Assert.Equal(Configuration.GOOGLE_LINK, Prime31.Facebook.instance.posts.Single().link);
 		Assert.Equal(FlurryEvents.BY_UNIQUE, FlurryAnalytics.events.Single(e => e.name == FlurryEvents.FACEBOOK_LOGIN).parameters.Keys.Single());
-		Assert.Contains(Configuration.FACEBOOK_PAGE, Application.urlsOpened);
+		Assert.Equal(new[] { Configuration.FACEBOOK_PAGE }, Application.urlsOpened);
 		Assert.False(button.coin.activeSelf);
 	}
 
@@ -62,7 +62,7 @@ public class ServicesTests : WorldTest
 		Assert.Equal(coins, Configuration.coins());
 		Assert.Null(Message());
 		Assert.Single(Prime31.Facebook.instance.posts);
-		Assert.Contains(Configuration.FACEBOOK_PAGE, Application.urlsOpened);
+		Assert.Equal(new[] { Configuration.FACEBOOK_PAGE }, Application.urlsOpened);
 	}
 
 	[Fact]
@@ -84,6 +84,10 @@ public class ServicesTests : WorldTest
 		Assert.Equal("feed", dialog.action);
 		Assert.Equal("I scored " + points + " points and won " + bonus + " Zold!", dialog.parameters["caption"]);
 		Assert.Equal(Configuration.FACEBOOK_PAGE, dialog.parameters["link"]);
+		// A second press shares the same result once more, not the caption twice.
+		Kit.Tap(popup.facebookBtn);
+		Host.Steps(2);
+		Assert.Equal(dialog.parameters["caption"], FacebookAndroid.dialogs.Last().parameters["caption"]);
 		Assert.Contains(FlurryAnalytics.events, e => e.name == FlurryEvents.FACEBOOK_SHARES);
 	}
 

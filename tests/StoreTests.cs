@@ -213,7 +213,7 @@ public class StoreTests : WorldTest
 		Assert.Equal("POST", method);
 		Assert.Equal("application/x-www-form-urlencoded", headers["Content-Type"]);
 		Assert.Equal(new[] { "udid", "receipt" }, form.AllKeys);
-		Assert.Equal("", form["udid"]);
+		Assert.Equal(OpenUDID.value(), form["udid"]);
 		Assert.Equal("signedData={\"orderId\":\"" + p.orderId + "\",\"packageName\":\"com.example.puzzles\",\"productId\":\"bpa_removeads\",\"purchaseTime\":" +
 			p.purchaseTime + ",\"purchaseState\":0,\"purchaseToken\":\"" + p.purchaseToken + "\"}&signature=" + p.signature,
 			Encoding.UTF8.GetString(System.Convert.FromBase64String(form["receipt"])));

@@ -566,8 +566,7 @@ public class EndGamePopup : MonoBehaviour
 	{
 		facebookBtn.audio.Play();
 		print("   ====================== onFacebookPressed()");
-		// The share text is appended, never reset, so pressing the button again repeats the score
-		// and bonus lines in the message.
+		coolString = null;
 		if (pointsToGive != 0)
 		{
 			coolString = RuntimeServices.op_Addition(coolString, Localizer.getString("share_facebookScore1", (UnityScript.Lang.Array)(System.Array)new string[1] { pointsToGive.ToString() }));

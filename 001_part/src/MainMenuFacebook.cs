@@ -58,7 +58,6 @@ public class MainMenuFacebook : MonoBehaviour {
 	private void onFbLoginComplete ()
 	{
 		Application.OpenURL(Configuration.FACEBOOK_PAGE);
-		Application.OpenURL(Configuration.FACEBOOK_PAGE);
 		updateCoin();
 	}
 	

@@ -109,8 +109,11 @@ public class PuzzleInfoPopup : MonoBehaviour
 		}
 		titleText.font = FontLocalizer.getFont (FontType.Special);
 		titleText.renderer.material = FontLocalizer.getFontColor (FontType.Special, FontColor.White);
-		
-		
+		if(puzzleId.Contains("smo")){
+			titleText.text = Localizer.getString ("Klotski" + Random.Range (1, 8).ToString ());
+		} else {
+			titleText.text = Localizer.getString (puzzleId);
+		}
 				
 		print(puzzleData.ToString());
 		int maxTime = (int)puzzleData["timeLimit"];
@@ -149,7 +152,11 @@ public class PuzzleInfoPopup : MonoBehaviour
 		
 		helpContent.font = FontLocalizer.getFont (FontType.Normal);
 		helpContent.renderer.material = FontLocalizer.getFontColor (FontType.Normal, FontColor.White);
-		
+		if(puzzleId.Contains("smo")){
+			helpContent.text = Localizer.getString ((string)PuzzleData.PUZZLE_HELP_DATA["Klotski5"]);
+		} else {
+			helpContent.text = Localizer.getString ((string)PuzzleData.PUZZLE_HELP_DATA[puzzleId]);
+		}
 		
 		noZoldText.gameObject.active = false;
 		noZoldText.font = FontLocalizer.getFont (FontType.Special);

@@ -1,6 +1,8 @@
 // Stand-in for the engine's Android bridge (UnityEngine.AndroidJavaClass, AndroidJavaObject, AndroidJNI,
 // AndroidJNIHelper): a device with no Java behind it. UnityPlayer.currentActivity.getIntent() gives the
-// launch intent that the host sets (action and data URI); every other call returns null or the default.
+// launch intent that the host sets (action and data URI); org.OpenUDID.OpenUDID_manager answers sync,
+// isInitialized and getOpenUDID (OpenUDID.value()) as a device holding that library; every other call
+// returns null or the default.
 using System;
 
 namespace UnityEngine
@@ -18,8 +20,8 @@ namespace UnityEngine
 		public T Get<T>(string fieldName) => default(T);
 		public void Set<T>(string fieldName, T val) { }
 		public T GetStatic<T>(string fieldName) => Convert<T>(StaticField(fieldName));
-		public T CallStatic<T>(string methodName, params object[] args) => default(T);
-		public void CallStatic(string methodName, params object[] args) { }
+		public T CallStatic<T>(string methodName, params object[] args) => Convert<T>(StaticAnswer(methodName));
+		public void CallStatic(string methodName, params object[] args) => StaticAnswer(methodName);
 		public IntPtr GetRawObject() => IntPtr.Zero;
 		public IntPtr GetRawClass() => IntPtr.Zero;
 		public void Dispose() { }
@@ -37,6 +39,18 @@ namespace UnityEngine
 			}
 		}
 
+		object StaticAnswer(string method)
+		{
+			if (kind != "org.OpenUDID.OpenUDID_manager") return null;
+			switch (method)
+			{
+				case "sync": AndroidJavaClass.openUdidSynced = true; return null;
+				case "isInitialized": return AndroidJavaClass.openUdidSynced;
+				case "getOpenUDID": return OpenUDID.value();
+				default: return null;
+			}
+		}
+
 		object StaticField(string field) =>
 			kind == "com.unity3d.player.UnityPlayer" && field == "currentActivity" ? new AndroidJavaObject("activity", null, true) : null;
 
@@ -47,6 +61,7 @@ namespace UnityEngine
 	{
 		internal static string intentAction;
 		internal static string intentData;
+		internal static bool openUdidSynced;
 		public AndroidJavaClass(string className) : base(className) { }
 	}
 

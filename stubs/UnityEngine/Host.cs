@@ -23,6 +23,7 @@ namespace UnityEngine
 			AudioListener.volume = 1f;
 			AndroidJavaClass.intentAction = null;
 			AndroidJavaClass.intentData = null;
+			AndroidJavaClass.openUdidSynced = false;
 			Screen.width = 1280;
 			Screen.height = 800;
 			Screen.sleepTimeout = SleepTimeout.SystemSetting;
