@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class HudTests : WorldTest
@@ -47,23 +46,10 @@ public class HudTests : WorldTest
 		Assert.Equal("BallDrop1", OpenMenu().puzzleId);
 	}
 
-	/// <summary>The puzzle preview popup prefab, as the menus' scene holds it (uGUI buttons and tabs).</summary>
-	static GameObject PreviewPrefab()
-	{
-		GameObject prefab = Kit.Prefab("PuzzlePreviewPopup", typeof(PuzzlePreviewPopup), typeof(Canvas));
-		PuzzlePreviewPopup p = prefab.GetComponent<PuzzlePreviewPopup>();
-		foreach (GameObject b in new[] { p.BuyButton, p.UnlockButton, p.PlayButton, p.InfoTab, p.GoalsTab })
-		{
-			b.AddComponent<Button>();
-			b.AddComponent<Image>();
-		}
-		return prefab;
-	}
-
 	static PauseMenu Pause(string id)
 	{
 		GameHudScript hud = PuzzleHud(id);
-		hud.PauseMenuPrefab.GetComponent<PauseMenu>().InfoMenu = PreviewPrefab();
+		hud.PauseMenuPrefab.GetComponent<PauseMenu>().InfoMenu = Kit.PreviewPrefab();
 		Kit.Tap(hud.pauseBtn);
 		Host.Step();
 		return OpenMenu();
@@ -114,10 +100,7 @@ public class HudTests : WorldTest
 		Application.LoadLevel("SlideMeOut");
 		Kit.Cameras();
 		Kit.Services();
-		GameObject path = Kit.Build("SunAnimPath", typeof(iTweenPath));
-		path.GetComponent<iTweenPath>().pathName = "SunAnimPath";
-		path.GetComponent<iTweenPath>().nodes = new[] { new Vector3(-5, 0, 0), new Vector3(0, 3, 0), new Vector3(5, 0, 0) };
-		path.SetActive(true);
+		Kit.SunPath();
 		GameHudScript hud = Kit.Hud();
 		GameBackgroundEffect background = Kit.Background();
 		// As SlideMeOutGameplay starts: smo_easy_01 has 90 s.
@@ -251,5 +234,14 @@ public class HudTests : WorldTest
 
 		Assert.Equal(new[] { ("", "A puzzle collection", body, false), ("", "A puzzle collection", body, false) }, Prime31.EtceteraAndroid.emailComposers);
 		Assert.Equal(new[] { body, body }, Prime31.EtceteraAndroid.smsComposers);
+
+		// Without an SMS composer the old popup hides its SMS button and the mail button stands alone.
+		Kit.Tap(old.closeButton);
+		Host.Step();
+		Prime31.EtceteraAndroid.smsComposerAvailable = false;
+		PopupManager.instance.showSharePopup();
+		old = Object.FindObjectOfType<SharePopupScript>();
+		Assert.False(old.smsButton.activeSelf);
+		Assert.Equal(0.0245f, old.mailButton.transform.position.x);
 	}
 }

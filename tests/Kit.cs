@@ -68,6 +68,25 @@ public static class Kit
 
 	public static GameBackgroundEffect Background() => Live("Background", typeof(GameBackgroundEffect)).GetComponent<GameBackgroundEffect>();
 
+	/// <summary>The sun's path, which the background's sun follows over the time limit: (-5, 0, 0) up to (0, 3, 0), down to (5, 0, 0).</summary>
+	public static void SunPath()
+	{
+		GameObject path = Build("SunAnimPath", typeof(iTweenPath));
+		path.GetComponent<iTweenPath>().pathName = "SunAnimPath";
+		path.GetComponent<iTweenPath>().nodes = new[] { new Vector3(-5, 0, 0), new Vector3(0, 3, 0), new Vector3(5, 0, 0) };
+		path.SetActive(true);
+	}
+
+	/// <summary>The preview popup prefab: a canvas with the tabs (images), screens and buttons (uGUI buttons).</summary>
+	public static GameObject PreviewPrefab()
+	{
+		GameObject go = Prefab("PuzzlePreviewPopup", typeof(PuzzlePreviewPopup), typeof(Canvas));
+		PuzzlePreviewPopup p = go.GetComponent<PuzzlePreviewPopup>();
+		foreach (GameObject tab in new[] { p.InfoTab, p.GoalsTab }) tab.AddComponent<Image>();
+		foreach (GameObject b in new[] { p.BuyButton, p.UnlockButton, p.PlayButton, p.CloseButton }) b.AddComponent<Button>();
+		return go;
+	}
+
 	/// <summary>Everything a puzzle scene holds besides the puzzle itself.</summary>
 	public static void PuzzleScene()
 	{

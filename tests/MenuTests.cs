@@ -94,16 +94,6 @@ public class MenuTests : WorldTest
 
 	// ---- "UITest": the puzzle list ----
 
-	/// <summary>The preview popup prefab: a canvas with the tabs (images), screens and buttons (uGUI buttons).</summary>
-	static GameObject PreviewPrefab()
-	{
-		GameObject go = Kit.Prefab("PuzzlePreviewPopup", typeof(PuzzlePreviewPopup), typeof(Canvas));
-		PuzzlePreviewPopup p = go.GetComponent<PuzzlePreviewPopup>();
-		foreach (GameObject tab in new[] { p.InfoTab, p.GoalsTab }) tab.AddComponent<Image>();
-		foreach (GameObject b in new[] { p.BuyButton, p.UnlockButton, p.PlayButton, p.CloseButton }) b.AddComponent<Button>();
-		return go;
-	}
-
 	/// <summary>A list segment prefab: its first child is the tile, with its stars and cost canvases.</summary>
 	static GameObject SegmentPrefab(string name, GameObject preview)
 	{
@@ -133,7 +123,7 @@ public class MenuTests : WorldTest
 		icons.SetActive(false);
 		icons.AddComponent<NewGameIcons>().ICONS_LIST = names.Select(n => new Sprite { name = n }).ToArray();
 		icons.SetActive(true);
-		GameObject preview = PreviewPrefab();
+		GameObject preview = Kit.PreviewPrefab();
 		GameObject list = new GameObject("List");
 		list.SetActive(false);
 		PuzzleMenuControllerJS controller = list.AddComponent<PuzzleMenuControllerJS>();

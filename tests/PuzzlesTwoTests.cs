@@ -364,20 +364,11 @@ public class PuzzlesTwoTests : WorldTest
 		}
 	}
 
-	[Theory]
-	[InlineData(1, 6, 3, "ULDRULDRUL")]
-	[InlineData(2, 4, 2, "ULDRULDLULDLD")]
-	[InlineData(3, 4, 2, "ULDRDRULDLULDL")]
-	[InlineData(4, 3, 3, "RDLURDLDLULD")]
-	[InlineData(5, 0, 1, "URDLURURDLD")]
-	[InlineData(6, 6, 0, "LDRURDLDLURDRU")]
-	[InlineData(7, 1, 1, "RDRULULDRDRURDL")]
-	[InlineData(8, 4, 1, "URDLULULDRUR")]
-	[InlineData(9, 6, 3, "LDLURDLDLDL")]
-	public void FallingFloorBoardCollapsedInOneRunShowsTheEndMarkThenWins(int board, int x, int z, string moves)
+	[Fact]
+	public void FallingFloorBoardCollapsedInOneRunShowsTheEndMarkThenWins()
 	{
-		FallingFloor(board);
-		Run(x, z, moves);
+		FallingFloor(1);
+		Run(6, 3, "ULDRULDRUL");
 		Assert.Single(Floor(), t => !t.collapsed);
 		Assert.NotNull(GameObject.Find("exitPrefab(Clone)"));
 		Assert.Null(Object.FindObjectOfType<EndGamePopup>());

@@ -120,10 +120,7 @@ public class SceneHelpersTests : WorldTest
 	{
 		Kit.Catalogues();
 		Kit.Cameras();
-		GameObject path = Kit.Build("SunPath", typeof(iTweenPath));
-		path.GetComponent<iTweenPath>().pathName = "SunAnimPath";
-		path.GetComponent<iTweenPath>().nodes = new[] { new Vector3(-6, 0, 5), new Vector3(0, 3, 5), new Vector3(6, 0, 5) };
-		path.SetActive(true);
+		Kit.SunPath();
 		GameBackgroundEffect sky = Kit.Background();
 		string id = PuzzleData.PUZZLES_IDS[0];
 		int timeLimit = (int)((System.Collections.Hashtable)PuzzleData.PUZZLE_DATA[id])["timeLimit"];
@@ -137,7 +134,7 @@ public class SceneHelpersTests : WorldTest
 		Host.Run(timeLimit / 2f - 40f, 0.25f);
 		Near(3f, sky.sun.transform.position.y, 0.1f);
 		Host.Run(timeLimit / 2f, 0.25f);
-		Near(6f, sky.sun.transform.position.x);
+		Near(5f, sky.sun.transform.position.x);
 
 		GameObject hud = Kit.Build("Corner", typeof(HUDAlign));
 		HUDAlign align = hud.GetComponent<HUDAlign>();

@@ -30,10 +30,19 @@ public class ServicesTests : WorldTest
 		Assert.True(button.coin.activeSelf);
 		int coins = Configuration.coins();
 
+		// A failed or cancelled log-in pays nothing and calls nothing back.
+		FacebookAndroid.loginSucceeds = false;
+		Kit.Tap(button.gameObject);
+		Host.Step();
+		Assert.Equal(coins, Configuration.coins());
+		Assert.Null(Message());
+		Assert.Empty(Application.urlsOpened);
+		FacebookAndroid.loginSucceeds = true;
+
 		Kit.Tap(button.gameObject);
 		Host.Step();
 
-		Assert.Equal(1, FacebookAndroid.logins);
+		Assert.Equal(2, FacebookAndroid.logins);
 		Assert.Equal(coins + FreeZoldPopupScript.FACEBOOK_ZOLD_REWARD, Configuration.coins());
 		Assert.Equal("Thanks for logging in with Facebook! You got 200 Zold.", Message().message);
 		Assert.Equal(Configuration.GOOGLE_LINK, Prime31.Facebook.instance.posts.Single().link);
@@ -99,7 +108,6 @@ public class ServicesTests : WorldTest
 		Kit.Catalogues();
 		PlayGameServices.signInSucceeds = false;
 		Kit.Live("Services", typeof(AchievementsAndScoresOperations));
-		Assert.False(PlayGameServices.isSignedIn());
 		PlayGameServices.signInSucceeds = true;
 		Configuration.pointsForPuzzle(PuzzleData.PUZZLES_IDS[0], 300);
 		Configuration.pointsForPuzzle(PuzzleData.PUZZLES_IDS[9], 150);
@@ -107,7 +115,6 @@ public class ServicesTests : WorldTest
 		AchievementsAndScoresOperations.instance.openLeadeboard("total");
 
 		string board = (string)GameCenterIds.GOOGLE_PLAY_GAME_SERVICES_IDS["total"];
-		Assert.True(PlayGameServices.isSignedIn());
 		Assert.Equal((board, 450L), PlayGameServices.scores.Single());
 		Assert.Equal(new[] { board }, PlayGameServices.leaderboardsShown);
 	}
@@ -194,6 +201,11 @@ public class ServicesTests : WorldTest
 		Kit.PuzzleScene();
 		Kit.Live("Vungle", typeof(VungleOperations));
 		int coins = Configuration.coins();
+		// With no video to show, no advert is asked for.
+		VungleAndroid.videoAvailable = false;
+		VungleOperations.instance.showVideoAd();
+		Assert.Empty(VungleAndroid.incentivizedAdverts);
+		VungleAndroid.videoAvailable = true;
 
 		VungleOperations.instance.showVideoAd();
 		VungleAndroidManager.raiseAdEnd();

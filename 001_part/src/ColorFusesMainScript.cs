@@ -217,7 +217,9 @@ public class ColorFusesMainScript : MonoBehaviour
                 // A fuse that goes to a new contact or slot leaves the contact it sat in empty.
                 oldContactScript = (ColorFuseContactScript)colorFuseScript.positionedIn.GetComponent(typeof(ColorFuseContactScript));
                 if ((bool)oldContactScript && (contactPosition != Vector3.zero || fusePlacePosition != Vector3.zero))
+                {
                     oldContactScript.connectedFuse = null;
+                }
                 // Vector3.zero stands for "nothing found" here, so a contact or slot placed
                 // exactly at the world origin would never be accepted.
                 if (contactPosition != Vector3.zero)
