@@ -12,7 +12,6 @@ namespace Boo.Lang
 	public class Hash : Hashtable
 	{
 		public Hash() { }
-		public Hash(IDictionary other) : base(other) { }
 	}
 }
 

@@ -1,21 +1,10 @@
-// Stand-in for the Heyzap ads SDK (Heyzap.HeyzapAds, Heyzap.HZInterstitialAd): records the start and each
-// interstitial shown, always has an ad available, and lets a test raise the display listener.
+// Stand-in for the Heyzap ads SDK (Heyzap.HeyzapAds, Heyzap.HZInterstitialAd): records each interstitial
+// shown, always has an ad available, and lets a test raise the display listener.
 namespace Heyzap
 {
 	public static class HeyzapAds
 	{
-		public static string publisherId;
-		public static int options;
-		public static bool started;
-
-		public static void Reset() { publisherId = null; options = 0; started = false; }
-
-		public static void Start(string publisherId, int options)
-		{
-			HeyzapAds.publisherId = publisherId;
-			HeyzapAds.options = options;
-			started = true;
-		}
+		public static void Start(string publisherId, int options) { }
 	}
 
 	public static class HZInterstitialAd

@@ -1,8 +1,7 @@
-// Stand-in for the JSON side of Prime31's P31RestKit library: the encoding and decoding that both
-// P31RestKit.MiniJSON.Json and Prime31.Json hand on to System.Text.Json.
+// Stand-in for the JSON side of Prime31's P31RestKit library: the encoding that Prime31.Json and
+// ResultLogger hand on to System.Text.Json.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -51,38 +50,6 @@ namespace P31RestKit
 					w.WriteEndArray();
 					break;
 				default: JsonSerializer.Serialize(w, value, value.GetType()); break;
-			}
-		}
-
-		/// <summary>Objects become Dictionary&lt;string, object&gt;, arrays List&lt;object&gt;, whole numbers long, others double; bad text gives null.</summary>
-		internal static object Decode(string json)
-		{
-			if (string.IsNullOrEmpty(json)) return null;
-			try
-			{
-				using JsonDocument doc = JsonDocument.Parse(json);
-				return Read(doc.RootElement);
-			}
-			catch (JsonException) { return null; }
-		}
-
-		static object Read(JsonElement e)
-		{
-			switch (e.ValueKind)
-			{
-				case JsonValueKind.Object:
-					Dictionary<string, object> dict = new Dictionary<string, object>();
-					foreach (JsonProperty p in e.EnumerateObject()) dict[p.Name] = Read(p.Value);
-					return dict;
-				case JsonValueKind.Array:
-					List<object> list = new List<object>();
-					foreach (JsonElement item in e.EnumerateArray()) list.Add(Read(item));
-					return list;
-				case JsonValueKind.String: return e.GetString();
-				case JsonValueKind.Number: return e.TryGetInt64(out long l) ? l : (object)e.GetDouble();
-				case JsonValueKind.True: return true;
-				case JsonValueKind.False: return false;
-				default: return null;
 			}
 		}
 	}

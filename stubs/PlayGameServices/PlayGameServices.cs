@@ -8,25 +8,20 @@ public static class PlayGameServices
 	public static bool signInSucceeds = true;
 
 	// ---- what the code asked ----
-	public static string clientId;
 	public static bool signedIn;
-	public static int authentications;
 	public static readonly List<(string leaderboardId, long score)> scores = new List<(string, long)>();
 	public static readonly List<string> leaderboardsShown = new List<string>();
 
 	public static void Reset()
 	{
 		signInSucceeds = true;
-		clientId = null;
 		signedIn = false;
-		authentications = 0;
 		scores.Clear();
 		leaderboardsShown.Clear();
 	}
 
-	public static void init(string clientId, bool requestAppStateScope, bool fetchMetadataAfterAuthentication, bool pauseUnityWhileShowingFullScreenViews) =>
-		PlayGameServices.clientId = clientId;
-	public static void authenticate() { authentications++; if (signInSucceeds) signedIn = true; }
+	public static void init(string clientId, bool requestAppStateScope, bool fetchMetadataAfterAuthentication, bool pauseUnityWhileShowingFullScreenViews) { }
+	public static void authenticate() { if (signInSucceeds) signedIn = true; }
 	public static bool isSignedIn() => signedIn;
 	public static void submitScore(string leaderboardId, long score) => scores.Add((leaderboardId, score));
 	public static void showLeaderboard(string leaderboardId) => leaderboardsShown.Add(leaderboardId);

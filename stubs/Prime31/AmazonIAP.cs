@@ -13,9 +13,6 @@ namespace Prime31
 		public static bool nextPurchaseSucceeds;
 		public static string userId = "amazon-user-1";
 
-		// ---- what the code asked ----
-		public static readonly List<string> itemDataRequests = new List<string>();
-		public static readonly List<string> purchaseRequests = new List<string>();
 		static bool sdkAnnounced;
 		static int receipts;
 
@@ -23,8 +20,6 @@ namespace Prime31
 		{
 			nextPurchaseSucceeds = false;
 			userId = "amazon-user-1";
-			itemDataRequests.Clear();
-			purchaseRequests.Clear();
 			sdkAnnounced = false;
 			receipts = 0;
 			AmazonIAPManager.Reset();
@@ -39,7 +34,6 @@ namespace Prime31
 
 		public static void initiateItemDataRequest(string[] items)
 		{
-			itemDataRequests.AddRange(items);
 			List<AmazonItem> available = new List<AmazonItem>();
 			foreach (string sku in items) available.Add(new AmazonItem { sku = sku });
 			Later(() => AmazonIAPManager.itemDataRequestFinished(new List<string>(), available));
@@ -53,7 +47,6 @@ namespace Prime31
 
 		public static void initiatePurchaseRequest(string sku)
 		{
-			purchaseRequests.Add(sku);
 			bool succeeds = nextPurchaseSucceeds;
 			nextPurchaseSucceeds = false;
 			if (!succeeds) { Later(() => AmazonIAPManager.purchaseFailed("FAILED")); return; }

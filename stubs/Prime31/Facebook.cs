@@ -23,8 +23,6 @@ namespace Prime31
 		public static bool loginSucceeds = true;
 
 		// ---- what the code asked ----
-		public static bool initialized;
-		public static FacebookSessionLoginBehavior? loginBehavior;
 		public static int logins;
 		public static readonly List<(string action, Dictionary<string, string> parameters)> dialogs = new List<(string, Dictionary<string, string>)>();
 		static bool sessionValid;
@@ -32,8 +30,6 @@ namespace Prime31
 		public static void Reset()
 		{
 			loginSucceeds = true;
-			initialized = false;
-			loginBehavior = null;
 			logins = 0;
 			dialogs.Clear();
 			sessionValid = false;
@@ -41,8 +37,8 @@ namespace Prime31
 			Facebook.Reset();
 		}
 
-		public static void init(bool printDebugOutput) => initialized = true;
-		public static void setSessionLoginBehavior(FacebookSessionLoginBehavior loginBehavior) => FacebookAndroid.loginBehavior = loginBehavior;
+		public static void init(bool printDebugOutput) { }
+		public static void setSessionLoginBehavior(FacebookSessionLoginBehavior loginBehavior) { }
 		public static bool isSessionValid() => sessionValid;
 		public static void logout() => sessionValid = false;
 

@@ -18,7 +18,6 @@ namespace Prime31
 		public static string packageName = "com.example.puzzles";
 
 		// ---- what the code asked ----
-		public static string publicKey;
 		public static bool serviceBound;
 		public static readonly List<string> purchaseRequests = new List<string>();
 		public static readonly List<string> consumeRequests = new List<string>();
@@ -30,7 +29,6 @@ namespace Prime31
 			nextPurchaseSucceeds = false;
 			owned.Clear();
 			packageName = "com.example.puzzles";
-			publicKey = null;
 			serviceBound = false;
 			purchaseRequests.Clear();
 			consumeRequests.Clear();
@@ -53,7 +51,6 @@ namespace Prime31
 
 		public static void init(string publicKey)
 		{
-			GoogleIAB.publicKey = publicKey;
 			bool supported = billingSupported;
 			serviceBound = supported;
 			GoogleIABManager.Later(() => { if (supported) GoogleIABManager.billingSupported(); else GoogleIABManager.billingNotSupported("Billing service unavailable on device."); });

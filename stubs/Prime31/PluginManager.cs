@@ -18,7 +18,6 @@ namespace Prime31
 			if (instance == null)
 			{
 				GameObject go = new GameObject(typeof(T).Name);
-				go.hideFlags = HideFlags.HideInHierarchy;
 				DontDestroyOnLoad(go);
 				instance = go.AddComponent<T>();
 			}

@@ -1,8 +1,7 @@
-// Stand-in for the engine's Android bridge (UnityEngine.AndroidJavaClass, AndroidJavaObject, AndroidJNI,
-// AndroidJNIHelper): a device with no Java behind it. UnityPlayer.currentActivity.getIntent() gives the
-// launch intent that the host sets (action and data URI); org.OpenUDID.OpenUDID_manager answers sync,
-// isInitialized and getOpenUDID (OpenUDID.value()) as a device holding that library; every other call
-// returns null or the default.
+// Stand-in for the engine's Android bridge (UnityEngine.AndroidJavaClass, AndroidJavaObject): a device with
+// no Java behind it. UnityPlayer.currentActivity.getIntent() gives the launch intent that the host sets
+// (action and data URI); org.OpenUDID.OpenUDID_manager answers sync, isInitialized and getOpenUDID
+// (OpenUDID.value()) as a device holding that library; every other call returns null or the default.
 using System;
 
 namespace UnityEngine
@@ -16,14 +15,9 @@ namespace UnityEngine
 		internal AndroidJavaObject(string kind, string value, bool device) { this.kind = kind; this.value = value; }
 
 		public T Call<T>(string methodName, params object[] args) => Convert<T>(Answer(methodName));
-		public void Call(string methodName, params object[] args) { }
-		public T Get<T>(string fieldName) => default(T);
-		public void Set<T>(string fieldName, T val) { }
 		public T GetStatic<T>(string fieldName) => Convert<T>(StaticField(fieldName));
 		public T CallStatic<T>(string methodName, params object[] args) => Convert<T>(StaticAnswer(methodName));
 		public void CallStatic(string methodName, params object[] args) => StaticAnswer(methodName);
-		public IntPtr GetRawObject() => IntPtr.Zero;
-		public IntPtr GetRawClass() => IntPtr.Zero;
 		public void Dispose() { }
 
 		object Answer(string method)
@@ -63,16 +57,5 @@ namespace UnityEngine
 		internal static string intentData;
 		internal static bool openUdidSynced;
 		public AndroidJavaClass(string className) : base(className) { }
-	}
-
-	public static class AndroidJNI
-	{
-		public static int AttachCurrentThread() => 0;
-		public static int DetachCurrentThread() => 0;
-	}
-
-	public static class AndroidJNIHelper
-	{
-		public static bool debug { get; set; }
 	}
 }

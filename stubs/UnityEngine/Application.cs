@@ -1,6 +1,5 @@
 // Stand-in for the engine's UnityEngine.Application on an Android device: level loads are recorded
 // (and clear the objects not kept), isEditor is false, the platform is Android, the language English.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -30,15 +29,8 @@ namespace UnityEngine
 
 		public static bool isEditor => false;
 		public static bool isWebPlayer => false;
-		public static bool isPlaying => true;
-		public static bool isMobilePlatform => true;
 		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-		public static string dataPath => AppContext.BaseDirectory;
-		public static string persistentDataPath => System.IO.Path.GetTempPath();
-		public static string unityVersion => "4.6.0";
-		public static int targetFrameRate { get; set; } = 30;
-		public static bool runInBackground { get; set; }
 
 		internal static void SetLevels(string[] names) { levelNames.Clear(); levelNames.AddRange(names); }
 
@@ -50,7 +42,6 @@ namespace UnityEngine
 		}
 
 		public static void LoadLevel(string name) => Load(name, IndexOf(name));
-		public static void LoadLevel(int index) => Load(index < levelNames.Count ? levelNames[index] : index.ToString(), index);
 
 		static void Load(string name, int index)
 		{
@@ -65,11 +56,6 @@ namespace UnityEngine
 			LoadLevel(name);
 			return new AsyncOperation { finished = true };
 		}
-		public static AsyncOperation LoadLevelAsync(int index)
-		{
-			LoadLevel(index);
-			return new AsyncOperation { finished = true };
-		}
 
 		public static void OpenURL(string url) => urlsOpened.Add(url);
 		public static void Quit()
@@ -77,7 +63,6 @@ namespace UnityEngine
 			quitRequested = true;
 			World.SendToAll("OnApplicationQuit", null, false);
 		}
-		public static void ExternalCall(string functionName, params object[] args) { }
 
 		internal static void Reset()
 		{

@@ -13,7 +13,6 @@ namespace UnityEngine
 	public static class AudioListener
 	{
 		public static float volume { get; set; } = 1f;
-		public static bool pause { get; set; }
 	}
 
 	public class AudioSource : Behaviour
@@ -22,20 +21,16 @@ namespace UnityEngine
 		float startedAt;
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
-		public bool loop, mute, playOnAwake = true;
+		public bool loop;
 		/// <summary>How many times Play was called, and the clips given to PlayOneShot, in order.</summary>
 		public int playCount { get; private set; }
 		public readonly List<AudioClip> oneShots = new List<AudioClip>();
 
 		public bool isPlaying => playing && !paused && clip != null && (loop || Time.time - startedAt < clip.length);
-		public float time { get => playing ? Time.time - startedAt : 0f; set => startedAt = Time.time - value; }
 		public void Play() { playing = true; paused = false; startedAt = Time.time; playCount++; }
-		public void Play(ulong delay) => Play();
 		public void PlayOneShot(AudioClip clip) => oneShots.Add(clip);
 		public void PlayOneShot(AudioClip clip, float volumeScale) => oneShots.Add(clip);
 		public void Stop() { playing = false; paused = false; }
 		public void Pause() => paused = true;
-		public void UnPause() => paused = false;
 	}
 }

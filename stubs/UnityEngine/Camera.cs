@@ -1,23 +1,15 @@
 // Stand-in for the engine's UnityEngine.Camera and UnityEngine.Screen: orthographic and perspective
 // projection between screen, viewport and world points, and the rays used for picking. Nothing is drawn.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-
 	public class Camera : Behaviour
 	{
 		public bool orthographic;
 		public float orthographicSize = 5f;
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
-		public float depth;
-		public int cullingMask = -1;
-		public Color backgroundColor = Color.black;
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 		public TransparencySortMode transparencySortMode;
 		/// <summary>The viewport rectangle, in 0..1 of the screen.</summary>
 		public Rect rect = new Rect(0, 0, 1, 1);
@@ -84,9 +76,6 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 s) => ViewportPointToRay(ScreenToViewportPoint(s));
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
-	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
-
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
@@ -95,33 +84,20 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; internal set; } = 1280;
-		public static int height { get; internal set; } = 800;
-		public static float dpi => 320f;
+		public static int width { get; } = 1280;
+		public static int height { get; } = 800;
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 		public static bool autorotateToPortrait { get; set; } = true;
 		public static bool autorotateToPortraitUpsideDown { get; set; } = true;
 		public static bool autorotateToLandscapeLeft { get; set; } = true;
 		public static bool autorotateToLandscapeRight { get; set; } = true;
-		public static bool fullScreen { get; set; } = true;
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; }
 	}
 
 	public static class SystemInfo
 	{
 		public static string operatingSystem => "Android OS 4.4.2 / API-19";
 		public static string deviceModel => "Stand-in Phone";
-		public static string deviceName => "Stand-in";
 		public static string deviceUniqueIdentifier => "00000000000000000000000000000000";
-		public static int systemMemorySize => 2048;
-	}
-
-	public static class Handheld
-	{
-		public static bool vibrated { get; private set; }
-		public static void Vibrate() => vibrated = true;
-		public static void PlayFullScreenMovie(string path) { }
 	}
 
 	public static class TouchScreenKeyboard
@@ -130,6 +106,5 @@ namespace UnityEngine
 		public static bool autorotateToPortraitUpsideDown { get; set; } = true;
 		public static bool autorotateToLandscapeLeft { get; set; } = true;
 		public static bool autorotateToLandscapeRight { get; set; } = true;
-		public static bool hideInput { get; set; }
 	}
 }

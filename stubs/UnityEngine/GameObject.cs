@@ -11,13 +11,11 @@ namespace UnityEngine
 		internal bool activeSelfFlag = true;
 		internal bool keptOnLoad;
 		internal bool isAsset;
-		internal bool awakened;
 		Transform theTransform;
 
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, World.creatingAsset) { }
 		public GameObject(string name, params Type[] components) : this(name)
 		{
@@ -30,14 +28,6 @@ namespace UnityEngine
 			theTransform = new Transform();
 			Attach(theTransform);
 			World.Register(this);
-		}
-
-		public static GameObject CreatePrimitive(PrimitiveType type)
-		{
-			GameObject go = new GameObject(type.ToString());
-			go.AddComponent<MeshRenderer>();
-			if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>(); else go.AddComponent<BoxCollider>();
-			return go;
 		}
 
 		public Transform transform => theTransform;
@@ -80,8 +70,6 @@ namespace UnityEngine
 			foreach (Transform child in transform.ChildrenList()) child.gameObject.SetActiveRecursively(state);
 			SetActive(state);
 		}
-
-		public bool CompareTag(string t) => tag == t;
 
 		public Component AddComponent(Type type)
 		{
@@ -126,7 +114,6 @@ namespace UnityEngine
 			Collect(type, includeInactive, found);
 			return found.ToArray();
 		}
-		public Component[] GetComponentsInChildren(Type type) => GetComponentsInChildren(type, false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c);
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		void Collect(Type type, bool includeInactive, List<Component> found)
@@ -141,29 +128,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName) => Messages.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, SendMessageOptions options) => Messages.Send(this, methodName, null, false, options);
 
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			bool any = Broadcast(methodName, value, true);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName, object value) => BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
-		bool Broadcast(string methodName, object value, bool hasValue)
-		{
-			bool any = Messages.Send(this, methodName, value, hasValue, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform child in transform.ChildrenList()) any |= child.gameObject.Broadcast(methodName, value, hasValue);
-			return any;
-		}
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			bool any = false;
-			for (Transform t = transform; t != null; t = t.parent)
-				any |= Messages.Send(t.gameObject, methodName, value, true, SendMessageOptions.DontRequireReceiver);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
-		}
-		public void SendMessageUpwards(string methodName, object value) => SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
-		public void SendMessageUpwards(string methodName) => SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
 
 		public static GameObject Find(string name)
 		{
@@ -179,15 +143,6 @@ namespace UnityEngine
 				if (go.name == name && go.activeInHierarchy) return go;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (GameObject go in World.LiveObjects())
-				if (go.tag == tag && go.activeInHierarchy) return go;
-			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag) =>
-			World.LiveObjects().FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray();
 
 		// The old API's shortcuts to the first component of each kind.
 		public Renderer renderer => GetComponent<Renderer>();
@@ -195,11 +150,8 @@ namespace UnityEngine
 		public Collider collider => GetComponent<Collider>();
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
 		public Camera camera => GetComponent<Camera>();
-		public GUITexture guiTexture => GetComponent<GUITexture>();
 		public GUIText guiText => GetComponent<GUIText>();
 		public Animation animation => GetComponent<Animation>();
-		public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
 		public ParticleEmitter particleEmitter => GetComponent<ParticleEmitter>();
-		public Light light => GetComponent<Light>();
 	}
 }

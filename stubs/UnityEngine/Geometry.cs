@@ -12,10 +12,7 @@ namespace UnityEngine
 		public float yMin => y;
 		public float xMax => x + width;
 		public float yMax => y + height;
-		public Vector2 center => new Vector2(x + width / 2, y + height / 2);
-		public Vector2 size => new Vector2(width, height);
 		public bool Contains(Vector3 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
-		public bool Contains(Vector2 p) => Contains((Vector3)p);
 	}
 
 	[Serializable]
@@ -24,13 +21,11 @@ namespace UnityEngine
 		public Vector3 center;
 		public Vector3 extents;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size / 2; }
-		public Vector3 size { get => extents * 2; set => extents = value / 2; }
 		public Vector3 min { get => center - extents; set => SetMinMax(value, max); }
 		public Vector3 max { get => center + extents; set => SetMinMax(min, value); }
 		public void SetMinMax(Vector3 min, Vector3 max) { extents = (max - min) / 2; center = min + extents; }
 		public void Encapsulate(Vector3 p) => SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p));
 		public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
-		public bool Contains(Vector3 p) => p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
 		public bool Intersects(Bounds b) =>
 			min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z;
 
@@ -65,15 +60,12 @@ namespace UnityEngine
 		public Vector3 origin;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
 		public Vector3 direction { get => dir; set => dir = value.normalized; }
-		public Vector3 GetPoint(float d) => origin + dir * d;
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
 		public float distance { get; internal set; }
-		public Vector3 normal { get; internal set; }
 		public Transform transform => collider != null ? collider.transform : null;
 		public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
 	}

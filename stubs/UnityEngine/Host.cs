@@ -24,8 +24,6 @@ namespace UnityEngine
 			AndroidJavaClass.intentAction = null;
 			AndroidJavaClass.intentData = null;
 			AndroidJavaClass.openUdidSynced = false;
-			Screen.width = 1280;
-			Screen.height = 800;
 			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 			Screen.autorotateToPortrait = Screen.autorotateToPortraitUpsideDown = Screen.autorotateToLandscapeLeft = Screen.autorotateToLandscapeRight = true;
 			TouchScreenKeyboard.autorotateToPortrait = TouchScreenKeyboard.autorotateToPortraitUpsideDown = true;
@@ -38,14 +36,9 @@ namespace UnityEngine
 			Prime31.FlurryAnalytics.Reset();
 			PlayGameServices.Reset();
 			VungleAndroid.Reset();
-			ResultLogger.Reset();
-			Heyzap.HeyzapAds.Reset();
 			Heyzap.HZInterstitialAd.Reset();
 			OpenUDID.Reset();
 		}
-
-		/// <summary>The screen's size in pixels (1280 by 800 after a reset).</summary>
-		public static void ScreenSize(int width, int height) { Screen.width = width; Screen.height = height; }
 
 		/// <summary>The levels of the build, in order: Application.loadedLevel is a level's place in this list.</summary>
 		public static void Levels(params string[] names) => Application.SetLevels(names);
@@ -80,9 +73,8 @@ namespace UnityEngine
 
 		// ---- input, for the next frame ----
 
-		public static void SetTouches(params Touch[] touches) => Input.pendingTouches = touches;
 		public static void Touch(Vector2 position, TouchPhase phase, Vector2 delta = default, int fingerId = 0) =>
-			Input.pendingTouches = new[] { new Touch { fingerId = fingerId, position = position, phase = phase, deltaPosition = delta, deltaTime = FrameTime, tapCount = 1 } };
+			Input.pendingTouches = new[] { new Touch { fingerId = fingerId, position = position, phase = phase, deltaPosition = delta, deltaTime = FrameTime } };
 
 		/// <summary>A finger down at the point in one frame and lifted in the next.</summary>
 		public static void Tap(Vector2 position)
@@ -111,13 +103,6 @@ namespace UnityEngine
 		}
 
 		public static void Key(KeyCode key) => Input.pendingKeys.Add(key);
-		public static void Mouse(Vector3 position, bool down)
-		{
-			Input.mousePosition = position;
-			if (down && !Input.mouseHeld) Input.pendingMouseDown = true;
-			if (!down && Input.mouseHeld) Input.pendingMouseUp = true;
-			Input.mouseHeld = down;
-		}
 		public static void Acceleration(Vector3 value) => Input.acceleration = value;
 
 		// ---- assets: outside the scene, no messages, not found by Find ----
@@ -162,9 +147,6 @@ namespace UnityEngine
 		/// <summary>Sends OnTriggerEnter (or another trigger message) to the object with the other collider.</summary>
 		public static void Trigger(GameObject obj, Collider other, string message = "OnTriggerEnter") =>
 			Messages.Send(obj, message, other, true, SendMessageOptions.DontRequireReceiver);
-
-		/// <summary>Sends a message to every live object, as the engine does for OnApplicationPause and the like.</summary>
-		public static void Broadcast(string message, object value) => World.SendToAll(message, value, value != null);
 
 		// ---- the device ----
 

@@ -1,6 +1,5 @@
-// Stand-in for the engine's UnityEngine.Input on a touch device: touches, mouse, keys and the
-// accelerometer, as the host sets them for the next frame.
-using System;
+// Stand-in for the engine's UnityEngine.Input on a touch device: touches, keys and the accelerometer, as
+// the host sets them for the next frame. There is no mouse.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -21,7 +20,6 @@ namespace UnityEngine
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -29,30 +27,20 @@ namespace UnityEngine
 	{
 		internal static Touch[] pendingTouches = new Touch[0];
 		internal static readonly HashSet<KeyCode> pendingKeys = new HashSet<KeyCode>();
-		internal static bool pendingMouseDown, pendingMouseUp, mouseHeld;
 		static Touch[] frameTouches = new Touch[0];
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-		static bool mouseDown, mouseUp;
 
-		public static Vector3 mousePosition { get; internal set; }
+		public static Vector3 mousePosition { get; }
 		public static Vector3 acceleration { get; internal set; } = new Vector3(0, 0, -1);
-		public static bool multiTouchEnabled { get; set; } = true;
-		public static bool anyKeyDown => keysDown.Count > 0 || mouseDown;
 
 		public static int touchCount => frameTouches.Length;
 		public static Touch[] touches => (Touch[])frameTouches.Clone();
 		public static Touch GetTouch(int index) => frameTouches[index];
 
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
-		public static bool GetKeyDown(string name) => Enum.TryParse(name, true, out KeyCode k) && keysDown.Contains(k);
-		public static bool GetKey(KeyCode key) => keysDown.Contains(key);
-		public static bool GetKeyUp(KeyCode key) => false;
-		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
-		public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
-		public static bool GetMouseButton(int button) => button == 0 && (mouseHeld || mouseDown);
-		public static bool GetButtonDown(string name) => name == "Fire1" && mouseDown;
-		public static bool GetButtonUp(string name) => name == "Fire1" && mouseUp;
-		public static bool GetButton(string name) => name == "Fire1" && (mouseHeld || mouseDown);
+		/// <summary>No mouse on the device: "Fire1" is never pressed.</summary>
+		public static bool GetButtonDown(string name) => false;
+		public static bool GetButtonUp(string name) => false;
 		/// <summary>No keyboard or joystick on the device: the axes rest at 0.</summary>
 		public static float GetAxis(string name) => 0f;
 
@@ -63,9 +51,6 @@ namespace UnityEngine
 			keysDown.Clear();
 			keysDown.UnionWith(pendingKeys);
 			pendingKeys.Clear();
-			mouseDown = pendingMouseDown;
-			mouseUp = pendingMouseUp;
-			pendingMouseDown = pendingMouseUp = false;
 		}
 
 		internal static void Reset()
@@ -73,8 +58,6 @@ namespace UnityEngine
 			pendingTouches = frameTouches = new Touch[0];
 			pendingKeys.Clear();
 			keysDown.Clear();
-			pendingMouseDown = pendingMouseUp = mouseHeld = mouseDown = mouseUp = false;
-			mousePosition = Vector3.zero;
 			acceleration = new Vector3(0, 0, -1);
 		}
 	}

@@ -39,13 +39,6 @@ namespace UnityEngine
 			return zero ?? one;
 		}
 
-		/// <summary>Calls the method; returns its result, or null when the component has none.</summary>
-		internal static object Invoke(Component c, string name, object value, bool hasValue)
-		{
-			MethodInfo m = Pick(c.GetType(), name, value, hasValue);
-			return m == null ? null : Invoke(c, m, value);
-		}
-
 		static object Invoke(Component c, MethodInfo m, object value)
 		{
 			object[] args = m.GetParameters().Length == 0 ? null : new[] { value ?? Default(m.GetParameters()[0].ParameterType) };
@@ -61,7 +54,7 @@ namespace UnityEngine
 			MethodInfo m;
 			if (!(c is MonoBehaviour mb) || c.destroyed || (m = Pick(c.GetType(), name, value, hasValue)) == null) return false;
 			object result = Invoke(c, m, value);
-			if (result is IEnumerator e && mb.go != null && mb.go.activeInHierarchy) World.StartCoroutine(mb, e, name);
+			if (result is IEnumerator e && mb.go != null && mb.go.activeInHierarchy) World.StartCoroutine(mb, e);
 			return true;
 		}
 

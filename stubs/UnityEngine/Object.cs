@@ -2,7 +2,6 @@
 // Destroy at the end of the frame, DontDestroyOnLoad, Instantiate (a copy of a whole hierarchy) and the
 // Find helpers over the live objects.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -16,7 +15,6 @@ namespace UnityEngine
 		internal bool destroyed;
 
 		public virtual string name { get => objectName; set => objectName = value; }
-		public HideFlags hideFlags { get; set; }
 		public int GetInstanceID() => instanceId;
 		public override string ToString() => name + " (" + GetType().Name + ")";
 		public override int GetHashCode() => instanceId;
@@ -47,7 +45,6 @@ namespace UnityEngine
 
 		internal virtual void OnDestroyed() { destroyed = true; }
 
-		public static Object Instantiate(Object original) => World.Instantiate(original, null, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => World.Instantiate(original, position, rotation);
 		public static T Instantiate<T>(T original) where T : Object => (T)World.Instantiate(original, null, null);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)World.Instantiate(original, position, rotation);
@@ -82,9 +79,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
@@ -95,10 +90,4 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class ExecuteInEditMode : Attribute { }
 }

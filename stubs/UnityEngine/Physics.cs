@@ -13,15 +13,11 @@ namespace UnityEngine
 		FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
 	}
 	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
-
-	public class PhysicMaterial : Object { public float bounciness, dynamicFriction, staticFriction; }
 
 	public class Collider : Component
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public PhysicMaterial material;
 		public Rigidbody attachedRigidbody { get { for (Transform t = transform; t != null; t = t.parent) { Rigidbody r = t.GetComponent<Rigidbody>(); if (r != null) return r; } return null; } }
 		internal virtual Bounds LocalBounds => new Bounds(Vector3.zero, Vector3.one);
 		public Bounds bounds => Physics.WorldBounds(transform, LocalBounds);
@@ -57,83 +53,37 @@ namespace UnityEngine
 		}
 	}
 
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center = Vector3.zero;
-		public float radius = 0.5f, height = 2f;
-		public int direction = 1;
-		internal override Bounds LocalBounds
-		{
-			get { Vector3 s = Vector3.one * radius * 2; s[direction] = Math.Max(height, radius * 2); return new Bounds(center, s); }
-		}
-	}
-
-	/// <summary>A mesh collider; its box is the mesh's bounds (a unit box when it has no mesh).</summary>
-	public class MeshCollider : Collider
-	{
-		public Mesh sharedMesh;
-		public bool convex;
-		internal override Bounds LocalBounds => sharedMesh != null && sharedMesh.vertices.Length > 0 ? sharedMesh.bounds : base.LocalBounds;
-	}
-
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public RigidbodyConstraints constraints;
 		public bool useGravity = true;
-		public bool isKinematic;
-		public bool freezeRotation;
-		public float mass = 1f, drag, angularDrag = 0.05f, maxAngularVelocity = 7f;
-		public CollisionDetectionMode collisionDetectionMode;
-		public Vector3 position { get => transform.position; set => transform.position = value; }
-		public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
-		/// <summary>The forces and torques asked for since the last reading, for the host to read.</summary>
-		public readonly List<Vector3> forces = new List<Vector3>(), torques = new List<Vector3>();
-		public void AddForce(Vector3 force) => forces.Add(force);
-		public void AddForce(Vector3 force, ForceMode mode) => forces.Add(force);
-		public void AddForce(float x, float y, float z) => forces.Add(new Vector3(x, y, z));
-		public void AddTorque(Vector3 torque) => torques.Add(torque);
-		public void AddTorque(Vector3 torque, ForceMode mode) => torques.Add(torque);
-		public void AddTorque(float x, float y, float z) => torques.Add(new Vector3(x, y, z));
-		public void AddTorque(float x, float y, float z, ForceMode mode) => torques.Add(new Vector3(x, y, z));
-		public void MovePosition(Vector3 p) => transform.position = p;
-		public void MoveRotation(Quaternion r) => transform.rotation = r;
-		public void Sleep() { velocity = angularVelocity = Vector3.zero; }
-		public void WakeUp() { }
-		public bool IsSleeping() => velocity == Vector3.zero && angularVelocity == Vector3.zero;
+		public float angularDrag = 0.05f;
+		public void AddForce(Vector3 force) { }
+		public void AddTorque(float x, float y, float z, ForceMode mode) { }
 	}
 
 	public struct ContactPoint
 	{
-		public Vector3 point { get; internal set; }
 		public Vector3 normal { get; internal set; }
-		public Collider thisCollider { get; internal set; }
-		public Collider otherCollider { get; internal set; }
 	}
 
-	/// <summary>What a collision message carries: the other object, and one contact point between the two.</summary>
+	/// <summary>What a collision message carries: one contact point between the two objects.</summary>
 	public class Collision
 	{
 		public Collision(GameObject other, GameObject self)
 		{
-			gameObject = other;
 			Vector3 a = self.transform.position, b = other.transform.position;
-			contacts = new[] { new ContactPoint { point = (a + b) / 2, normal = (a - b).normalized, thisCollider = self.collider, otherCollider = other.collider } };
+			contacts = new[] { new ContactPoint { normal = (a - b).normalized } };
 		}
-		public GameObject gameObject { get; }
-		public Collider collider => gameObject.collider;
-		public Rigidbody rigidbody => gameObject.rigidbody;
-		public Transform transform => gameObject.transform;
 		public ContactPoint[] contacts { get; }
-		public Vector3 relativeVelocity { get; set; }
 	}
 
 	public static class Physics
 	{
 		public const int IgnoreRaycastLayer = 4;
 		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
 
 		/// <summary>The world-space box around a local box under a transform.</summary>
 		internal static Bounds WorldBounds(Transform t, Bounds local)
@@ -153,14 +103,12 @@ namespace UnityEngine
 				if (!go.activeInHierarchy || ((1 << go.layer) & layerMask) == 0) continue;
 				foreach (Component c in go.components)
 					if (c is Collider col && col.enabled && !col.destroyed && col.Hit(ray, out float d) && d <= distance)
-						hits.Add(new RaycastHit { collider = col, distance = d, point = ray.GetPoint(d), normal = -ray.direction });
+						hits.Add(new RaycastHit { collider = col, distance = d });
 			}
 			hits.Sort((x, y) => x.distance.CompareTo(y.distance));
 			return hits.ToArray();
 		}
 		public static RaycastHit[] RaycastAll(Ray ray, float distance) => RaycastAll(ray, distance, DefaultRaycastLayers);
-		public static RaycastHit[] RaycastAll(Ray ray) => RaycastAll(ray, float.PositiveInfinity, DefaultRaycastLayers);
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance) => RaycastAll(new Ray(origin, direction), distance);
 
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask)
 		{
@@ -170,11 +118,5 @@ namespace UnityEngine
 		}
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) => Raycast(ray, out hit, distance, DefaultRaycastLayers);
 		public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray, out hit, float.PositiveInfinity, DefaultRaycastLayers);
-		public static bool Raycast(Ray ray, float distance) => Raycast(ray, out _, distance, DefaultRaycastLayers);
-		public static bool Raycast(Ray ray) => Raycast(ray, out _, float.PositiveInfinity, DefaultRaycastLayers);
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) => Raycast(new Ray(origin, direction), out hit, distance, DefaultRaycastLayers);
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) => Raycast(new Ray(origin, direction), out hit, float.PositiveInfinity, DefaultRaycastLayers);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) => Raycast(new Ray(origin, direction), out _, distance, DefaultRaycastLayers);
-		public static bool Raycast(Vector3 origin, Vector3 direction) => Raycast(new Ray(origin, direction), out _, float.PositiveInfinity, DefaultRaycastLayers);
 	}
 }

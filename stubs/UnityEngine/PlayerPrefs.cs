@@ -1,11 +1,8 @@
 // Stand-in for the engine's UnityEngine.PlayerPrefs: a key/value store kept in memory for the run.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class PlayerPrefsException : Exception { public PlayerPrefsException(string m) : base(m) { } }
-
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, object> store = new Dictionary<string, object>();
@@ -20,7 +17,6 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) => store.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 		public static string GetString(string key) => GetString(key, "");
 		public static bool HasKey(string key) => store.ContainsKey(key);
-		public static void DeleteKey(string key) => store.Remove(key);
 		public static void DeleteAll() => store.Clear();
 		public static void Save() { }
 	}

@@ -60,24 +60,6 @@ namespace UnityEngine
 			get { float n = (float)Math.Sqrt(Dot(this, this)); return n < 1e-12f ? identity : new Quaternion(x / n, y / n, z / n, w / n); }
 		}
 
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			float d = Dot(a, b);
-			if (d < 0) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
-			if (d > 0.9995f) return Lerp(a, b, t);
-			double th = Math.Acos(d), s = Math.Sin(th);
-			float wa = (float)(Math.Sin((1 - t) * th) / s), wb = (float)(Math.Sin(t * th) / s);
-			return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
-		}
-
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			if (Dot(a, b) < 0) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-			return new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t).normalized;
-		}
-
 		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
 		{
 			Vector3 f = forward.normalized;
@@ -88,21 +70,6 @@ namespace UnityEngine
 			return FromBasis(r, u, f);
 		}
 		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
-
-		public static Quaternion FromToRotation(Vector3 from, Vector3 to)
-		{
-			Vector3 a = from.normalized, b = to.normalized;
-			float d = Vector3.Dot(a, b);
-			if (d > 0.999999f) return identity;
-			if (d < -0.999999f)
-			{
-				Vector3 axis = Vector3.Cross(Vector3.right, a);
-				if (axis.sqrMagnitude < 1e-6f) axis = Vector3.Cross(Vector3.up, a);
-				return AngleAxis(180, axis);
-			}
-			Vector3 c = Vector3.Cross(a, b);
-			return new Quaternion(c.x, c.y, c.z, 1 + d).normalized;
-		}
 
 		static Quaternion FromBasis(Vector3 r, Vector3 u, Vector3 f)
 		{
@@ -135,9 +102,6 @@ namespace UnityEngine
 			return a;
 		}
 
-		/// <summary>The old API's Euler angles, in radians.</summary>
-		public Vector3 ToEuler() => ToEulerRad();
-
 		Vector3 ToEulerRad()
 		{
 			Quaternion q = normalized;
@@ -157,14 +121,6 @@ namespace UnityEngine
 				ez = 0;
 			}
 			return new Vector3(ex, ey, ez);
-		}
-
-		public void ToAngleAxis(out float angle, out Vector3 axis)
-		{
-			Quaternion q = normalized;
-			angle = (float)(2 * Math.Acos(Math.Min(1, Math.Abs(q.w))) * Mathf.Rad2Deg);
-			float s = (float)Math.Sqrt(Math.Max(0, 1 - q.w * q.w));
-			axis = s < 1e-6f ? Vector3.right : new Vector3(q.x, q.y, q.z) / s * Math.Sign(q.w == 0 ? 1 : q.w);
 		}
 
 		public override string ToString() => string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);

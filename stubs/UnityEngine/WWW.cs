@@ -15,7 +15,6 @@ namespace UnityEngine
 		readonly Hashtable formHeaders = new Hashtable { { "Content-Type", "application/x-www-form-urlencoded" } };
 
 		public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value));
-		public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
 		public Hashtable headers => formHeaders;
 		public byte[] data
 		{
@@ -32,7 +31,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task task;
@@ -44,7 +43,6 @@ namespace UnityEngine
 
 		public WWW(string url) : this(url, null, null) { }
 		public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-		public WWW(string url, byte[] postData) : this(url, postData, null) { }
 		public WWW(string url, byte[] postData, Hashtable headers)
 		{
 			this.url = url;
@@ -90,14 +88,8 @@ namespace UnityEngine
 		}
 
 		public bool isDone => task.IsCompleted;
-		public float progress => isDone ? 1f : 0f;
 		public string error => isDone ? failure : null;
 		public string text => isDone ? Encoding.UTF8.GetString(body) : "";
 		public string data => text;
-		public byte[] bytes => isDone ? body : new byte[0];
-		public Texture2D texture => new Texture2D(2, 2);
-		public void Dispose() { }
-		public static string EscapeURL(string s) => Uri.EscapeDataString(s);
-		public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s);
 	}
 }

@@ -37,7 +37,6 @@ namespace UnityEngine
 
 		internal static void Register(GameObject go) { if (!go.isAsset) objects.Add(go); }
 		internal static List<GameObject> LiveObjects() => objects.FindAll(o => !o.destroyed);
-		internal static bool IsLive(GameObject go) => go != null && !go.isAsset && !go.destroyed;
 
 		static readonly Dictionary<string, Type> typeCache = new Dictionary<string, Type>();
 		internal static Type FindType(string name)
@@ -64,7 +63,6 @@ namespace UnityEngine
 		{
 			if (c.awoken || !Live(c)) return;
 			c.awoken = true;
-			c.go.awakened = true;
 			Messages.Call(c, "Awake", null, false);
 			if (!c.destroyed && c is Behaviour b && b.enabled && c.go.activeInHierarchy) Messages.Call(c, "OnEnable", null, false);
 		}
@@ -102,7 +100,7 @@ namespace UnityEngine
 			foreach (Component c in go.components.ToArray())
 			{
 				if (c.awoken && c is Behaviour b && b.enabled) Messages.Call(c, "OnDisable", null, false);
-				if (c is MonoBehaviour mb) StopCoroutines(mb, x => true);
+				if (c is MonoBehaviour mb) StopCoroutines(mb);
 			}
 			foreach (Transform child in go.transform.ChildrenList())
 				if (child.gameObject.activeSelfFlag) DisableHierarchy(child.gameObject);
@@ -148,16 +146,16 @@ namespace UnityEngine
 			bool live = Live(c);
 			if (live && c.awoken && c is Behaviour b && b.enabled && c.go.activeInHierarchy) Messages.Call(c, "OnDisable", null, false);
 			if (live && c.awoken) Messages.Call(c, "OnDestroy", null, false);
-			if (c is MonoBehaviour mb) { StopCoroutines(mb, x => true); invokes.RemoveAll(i => i.owner == mb); }
+			if (c is MonoBehaviour mb) { StopCoroutines(mb); invokes.RemoveAll(i => i.owner == mb); }
 			c.OnDestroyed();
 		}
 
 		// ---- coroutines and Invoke ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) throw new ArgumentNullException(nameof(routine));
-			Coroutine co = new Coroutine { owner = owner, routine = routine, methodName = name };
+			Coroutine co = new Coroutine { owner = owner, routine = routine };
 			if (owner.go == null || !owner.go.activeInHierarchy || owner.go.isAsset)
 			{
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
@@ -169,10 +167,10 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> which)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine co in coroutines.ToArray())
-				if (co.owner == owner && which(co)) { co.done = true; coroutines.Remove(co); }
+				if (co.owner == owner) { co.done = true; coroutines.Remove(co); }
 		}
 
 		static bool Ready(Coroutine co)
@@ -196,7 +194,7 @@ namespace UnityEngine
 			if (!more || co.done) { Finish(co); return; }
 			object current = co.routine.Current;
 			co.waitFrame = frame;
-			if (current is IEnumerator nested) current = StartCoroutine(co.owner, nested, null);
+			if (current is IEnumerator nested) current = StartCoroutine(co.owner, nested);
 			if (current is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
 			co.waitingFor = current;
 		}
@@ -223,8 +221,6 @@ namespace UnityEngine
 			invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + delay, rate = rate });
 		internal static void CancelInvoke(MonoBehaviour owner, string method) =>
 			invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-		internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-			invokes.Exists(i => i.owner == owner && (method == null || i.method == method));
 
 		static void RunInvokes()
 		{
@@ -273,7 +269,6 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.ToArray())
 				if (!go.destroyed && !go.transform.root.gameObject.keptOnLoad) DestroyNow(go);
-			Time.LevelLoaded();
 			foreach (GameObject go in objects.ToArray())
 				if (!go.destroyed && go.activeInHierarchy)
 					foreach (Component c in go.components.ToArray()) Messages.Call(c, "OnLevelWasLoaded", index, true);

@@ -11,7 +11,6 @@ namespace UnityScript.Lang
 	public class Array : CollectionBase
 	{
 		public Array() { }
-		public Array(int capacity) { }
 		public Array(params object[] items) { foreach (object o in items) List.Add(o); }
 		public Array(IEnumerable items) { foreach (object o in items) List.Add(o); }
 
@@ -22,12 +21,6 @@ namespace UnityScript.Lang
 		public object this[int index] { get => List[index]; set { while (List.Count <= index) List.Add(null); List[index] = value; } }
 		public int length { get => Count; set { while (Count > value) List.RemoveAt(Count - 1); while (Count < value) List.Add(null); } }
 		public int Push(object value) { List.Add(value); return Count; }
-		public int Add(object value) => List.Add(value);
-		public object Pop() { object o = List[Count - 1]; List.RemoveAt(Count - 1); return o; }
-		public object Shift() { object o = List[0]; List.RemoveAt(0); return o; }
-		public int Unshift(object value) { List.Insert(0, value); return Count; }
-		public void Remove(object value) => List.Remove(value);
-		public void Clear(bool unused) => Clear();
 		public string Join(string separator)
 		{
 			string[] parts = new string[Count];
@@ -66,14 +59,11 @@ namespace UnityScript.Lang
 	{
 		public static int parseInt(string value) => int.Parse(value, NumberStyles.Integer, CultureInfo.InvariantCulture);
 		public static int parseInt(float value) => (int)value;
-		public static int parseInt(double value) => (int)value;
 		public static float parseFloat(string value) => float.Parse(value, NumberStyles.Float, CultureInfo.InvariantCulture);
-		public static float parseFloat(int value) => value;
 	}
 
 	public static class Extensions
 	{
 		public static int get_length(System.Array a) => a.Length;
-		public static int get_length(string s) => s.Length;
 	}
 }

@@ -7,25 +7,21 @@ using System.Collections.Generic;
 public static class VungleAndroid
 {
 	public static bool videoAvailable = true;
-	public static string appId;
-	public static bool paused;
 	public static readonly List<bool> incentivizedAdverts = new List<bool>();
 
 	public static void Reset()
 	{
 		videoAvailable = true;
-		appId = null;
-		paused = false;
 		incentivizedAdverts.Clear();
 		VungleAndroidManager.Reset();
 	}
 
-	public static void init(string appId) => VungleAndroid.appId = appId;
+	public static void init(string appId) { }
 	public static bool isVideoAvailable() => videoAvailable;
 	/// <summary>Records the advert (by its close-button flag); the end event is the test's to raise.</summary>
 	public static void displayIncentivizedAdvert(bool showCloseButton) => incentivizedAdverts.Add(showCloseButton);
-	public static void onPause() => paused = true;
-	public static void onResume() => paused = false;
+	public static void onPause() { }
+	public static void onResume() { }
 }
 
 public static class VungleAndroidManager

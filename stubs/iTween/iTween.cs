@@ -71,21 +71,13 @@ public class iTween : MonoBehaviour
 		foreach (iTween tween in target.GetComponents<iTween>()) tween.Halt();
 	}
 
-	/// <summary>Removes every running tween.</summary>
-	public static void Stop()
-	{
-		foreach (iTween tween in FindObjectsOfType<iTween>()) tween.Halt();
-	}
-
 	/// <summary>The full-screen fade object: a GUITexture, black and fully transparent, made once.</summary>
 	public static GameObject CameraFadeAdd()
 	{
 		if (cameraFade != null) return cameraFade;
 		cameraFade = new GameObject("iTween Camera Fade");
 		GUITexture texture = cameraFade.AddComponent<GUITexture>();
-		texture.texture = new Texture2D(1, 1);
 		texture.color = new Color(0f, 0f, 0f, 0f);
-		texture.pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
 		return cameraFade;
 	}
 
