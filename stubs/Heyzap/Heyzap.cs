@@ -11,14 +11,13 @@ namespace Heyzap
 	{
 		public delegate void AdDisplayListener(string adState, string adTag);
 
-		public static bool available = true;
 		public static int shows;
 		public static AdDisplayListener listener;
 
-		public static void Reset() { available = true; shows = 0; listener = null; }
+		public static void Reset() { shows = 0; listener = null; }
 
 		public static void Show() => shows++;
-		public static bool IsAvailable() => available;
+		public static bool IsAvailable() => true;
 		public static void SetDisplayListener(AdDisplayListener listener) => HZInterstitialAd.listener = listener;
 
 		/// <summary>For tests: the SDK reports an ad state ("available", "show", "hide", "click", "audio_starting", …).</summary>

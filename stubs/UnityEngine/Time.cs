@@ -25,12 +25,10 @@ namespace UnityEngine
 	{
 		/// <summary>Every line logged since the world was last reset, for the host to read.</summary>
 		public static readonly List<string> lines = new List<string>();
-		public static bool echo;
 		static void Write(string kind, object message)
 		{
 			string line = kind + (message == null ? "Null" : message.ToString());
 			lines.Add(line);
-			if (echo) Console.WriteLine(line);
 		}
 		public static void Log(object message) => Write("", message);
 		public static void LogWarning(object message) => Write("Warning: ", message);
