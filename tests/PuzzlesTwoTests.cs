@@ -335,13 +335,14 @@ public class PuzzlesTwoTests : WorldTest
 		return t;
 	}
 
-	void FallingFloor(int board)
+	/// <summary>Falling Floor's first board.</summary>
+	void FallingFloor()
 	{
 		Scene(new Vector3(0, 20, 0), new Vector3(90, 0, 0));
 		Main<FallingFloorMain>(f =>
 		{
-			f.puzzleId = "FallingFloor" + board;
-			f.level = (FallingFloorLevelState)(board - 1);
+			f.puzzleId = "FallingFloor1";
+			f.level = FallingFloorLevelState.LEVEL_1;
 			f.TilePrefab = FloorTile("Tile", false);
 			f.Columns = new[] { FloorTile("Column", true) };
 			f.gameHudScript = hud;
@@ -367,7 +368,7 @@ public class PuzzlesTwoTests : WorldTest
 	[Fact]
 	public void FallingFloorBoardCollapsedInOneRunShowsTheEndMarkThenWins()
 	{
-		FallingFloor(1);
+		FallingFloor();
 		Run(6, 3, "ULDRULDRUL");
 		Assert.Single(Floor(), t => !t.collapsed);
 		Assert.NotNull(GameObject.Find("exitPrefab(Clone)"));
@@ -379,7 +380,7 @@ public class PuzzlesTwoTests : WorldTest
 	[Fact]
 	public void FallingFloorStuckWithTilesLeftResetsTheBoard()
 	{
-		FallingFloor(1);
+		FallingFloor();
 		// Right, up, then left into the corner: stuck with tiles left; after a second they all rise again.
 		Run(0, 1, "RUL");
 		Assert.Equal(13, Floor().Count(t => t.collapsed));
