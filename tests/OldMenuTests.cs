@@ -224,6 +224,11 @@ public class OldMenuTests : WorldTest
 		Kit.Services();
 		strip = OldPuzzleList();
 		Assert.Equal((int)x, strip.transform.position.x);
+		// Dragged far right from there, the strip stops with its first column at the left margin (8 units
+		// in from the screen's edge), as from its first place.
+		Host.Drag(new Vector2(from.x, from.y), new Vector2(from.x + 800, from.y));
+		Host.Run(3f);
+		Assert.Equal(0.5f, strip.transform.position.x, 3);
 		Host.Run(1.5f);
 		Assert.Equal(300, Configuration.coins());
 		Assert.Null(UnityEngine.Object.FindObjectOfType<MessagePopup>());

@@ -76,6 +76,7 @@ public class PuzzlesOneTests : WorldTest
 		holder.ball.name = name;
 		holder.ball.transform.position = new Vector3(x, y, 0);
 		holder.ball.AddComponent<Rigidbody>();
+		Kit.Wire(holder.ball.AddComponent<BallDropFallingBallCollision>());
 		return holder.ball;
 	}
 
@@ -139,6 +140,11 @@ public class PuzzlesOneTests : WorldTest
 		Slide(1, 1);
 		Assert.Equal(1f, p.row1.transform.position.x, 3);
 		Assert.True(ballDrop.canClick);
+		// The physics engine's part: the ball lands on a surface and stops, then leaves it.
+		gold.rigidbody.velocity = new Vector3(0, -2, 0);
+		Host.Collide(gold, runway);
+		Assert.Equal(Vector3.zero, gold.rigidbody.velocity);
+		Host.Collide(gold, runway, "OnCollisionExit");
 		Drop(gold);
 		// A ball on the runway: the clock stops and taps do nothing.
 		int seconds = Seconds;
@@ -442,12 +448,12 @@ public class PuzzlesOneTests : WorldTest
 		return prefab;
 	}
 
-	/// <summary>The board under a wide main camera, pegs at (0, 0) and (0, 10), the gears on either side,
-	/// the size buttons under their own thumbnail camera.</summary>
+	/// <summary>The board under a wide main camera (its middle a little off the camera's axis), pegs at (0, 0)
+	/// and (0, 10), the gears on either side, the size buttons under their own thumbnail camera.</summary>
 	GearMainScript Gears() => gears = Scene<GearMainScript>("Gears1", m =>
 	{
 		Kit.MainCamera.orthographicSize = 20;
-		m.background = Obj("Background", 0, 0, 20, typeof(BoxCollider), typeof(MeshRenderer));
+		m.background = Obj("Background", 4, 3, 20, typeof(BoxCollider), typeof(MeshRenderer));
 		m.background.transform.localScale = new Vector3(80, 50, 1);
 		m.holes = Obj("Holes", 0, 0, 16);
 		Obj(m.holes, "peg0", 0, 0, 16);
@@ -503,7 +509,15 @@ public class PuzzlesOneTests : WorldTest
 	public void GearsAWheelDroppedOffAPegOrOverlappingIsRemoved()
 	{
 		Gears();
-		NewWheel(2, 20, -15);
+		// The new wheel follows the finger on the board's plane.
+		Vector3 from = thumbCam.WorldToScreenPoint(sizeButtons[2].transform.position), to = Kit.MainCamera.WorldToScreenPoint(new Vector3(20, -15, 20));
+		Host.Touch(new Vector2(from.x, from.y), TouchPhase.Began);
+		Host.Step();
+		Host.Touch(new Vector2(to.x, to.y), TouchPhase.Moved, new Vector2(to.x - from.x, to.y - from.y));
+		Host.Step();
+		Assert.Equal(new Vector3(20, -15, 20), Host.Objects().Single(o => o.name == "wheel").transform.position);
+		Host.Touch(new Vector2(to.x, to.y), TouchPhase.Ended);
+		Host.Step();
 		Host.Step();
 		Assert.Empty(gears.wheelsOnScene);
 		Assert.DoesNotContain(Host.Objects(), o => o.name == "wheel");
@@ -511,8 +525,11 @@ public class PuzzlesOneTests : WorldTest
 		NewWheel(1, 0, 9);
 		GameObject wheel = Assert.Single(gears.wheelsOnScene);
 		Assert.Equal(new Vector3(0, 10, 16), wheel.transform.position);
-		// The engine reports the new wheel's teeth overlapping the start gear.
-		Host.Trigger(wheel, gears.startGear.collider);
+		// The engine reports the new wheel's teeth overlapping the final gear: the final gear is locked,
+		// not the wheel.
+		Host.Trigger(wheel, gears.finalGear.collider);
+		Assert.Equal(RigidbodyConstraints.None, wheel.rigidbody.constraints);
+		Assert.True(gears.finalGear.rigidbody.constraints.HasFlag(RigidbodyConstraints.FreezeAll));
 		Host.Run(0.5f);
 		Assert.Equal(1f, gears.errorSign.renderer.material.color.a, 2);
 		Host.Step();

@@ -151,6 +151,16 @@ public class PuzzlesTwoTests : WorldTest
 		Host.Run(0.5f);
 		Assert.Equal(farStart, far.transform.position);
 		Assert.Equal("1", far.name);
+		// A slow press on the tile by the gap, then a press on the empty gap: nothing moves.
+		Finger(start, TouchPhase.Began);
+		Host.Run(0.2f);
+		Finger(start, TouchPhase.Ended);
+		Vector3 gap = start - new Vector3(0.76f, 0, 0);
+		Finger(gap, TouchPhase.Began);
+		Finger(gap, TouchPhase.Stationary);
+		Finger(gap, TouchPhase.Ended);
+		Host.Run(0.5f);
+		Assert.Equal(start, tile.transform.position);
 
 		Kit.Drag(tile, start - new Vector3(0.76f, 0, 0), Kit.MainCamera);
 		Host.Run(0.5f);
@@ -431,6 +441,17 @@ public class PuzzlesTwoTests : WorldTest
 		// A touch drag scrolls the picture (0.15 units a pixel) and never past its edges.
 		Host.Drag(new Vector2(640, 100), new Vector2(660, 110), 2);
 		At(new Vector3(3, 1.5f, 0), picture);
+		// A finger that moves, then holds still, scrolls no further.
+		Host.Touch(new Vector2(640, 100), TouchPhase.Began);
+		Host.Step();
+		Host.Touch(new Vector2(620, 100), TouchPhase.Moved, new Vector2(-20, 0));
+		Host.Step();
+		At(new Vector3(0, 1.5f, 0), picture);
+		Host.Touch(new Vector2(620, 100), TouchPhase.Stationary);
+		Host.Step();
+		At(new Vector3(0, 1.5f, 0), picture);
+		Host.Touch(new Vector2(620, 100), TouchPhase.Ended);
+		Host.Step();
 		Host.Drag(new Vector2(640, 100), new Vector2(1240, 100), 10);
 		Host.Run(1);
 		At(new Vector3(4, 1.5f, 0), picture);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -59,7 +60,14 @@ public class SceneHelpersTests : WorldTest
 		uiFader.StartCoroutine(uiFader.fadeOut());
 		Host.Run(0.6f);
 		Assert.Equal(0f, uiFader.guiTex.color.a);
-		Assert.False(uiFader.guiTex.enabled);
+		Assert.False(uiFader.guiTex.gameObject.activeSelf);
+		// A later fade for a scene change shows the overlay again.
+		uiFader.StartCoroutine(uiFader.fadeIn());
+		Assert.True(uiFader.guiTex.isActiveAndEnabled);
+		// The scene holding the fader is loaded again: its own fader is a duplicate and goes.
+		Kit.Live("NewBlackFader", typeof(NewBlackFader));
+		Host.Step();
+		Assert.Same(uiFader, Assert.Single(Object.FindObjectsOfType<NewBlackFader>()));
 	}
 
 	[Fact]
@@ -94,6 +102,10 @@ public class SceneHelpersTests : WorldTest
 		Application.LoadLevel(Scenes.PUZZLES_MENU);
 		Assert.False(theme.MainAudio.isPlaying);
 		Assert.True(BackgroundSound.instance.audio.isPlaying);
+		// A scene with its own music object: that one goes, the playing one stays.
+		Kit.Live("Music", typeof(BackgroundSound));
+		Host.Step();
+		Assert.Same(musicObject, Assert.Single(Object.FindObjectsOfType<BackgroundSound>()).gameObject);
 		BackgroundSound.instance.stopMusic();
 		Assert.False(musicObject.audio.isPlaying);
 	}
@@ -113,6 +125,12 @@ public class SceneHelpersTests : WorldTest
 		Near(-9.6f, cam.transform.position.z);
 		Assert.InRange(background.renderer.material.mainTextureOffset.x, 0.3f, 0.5f);
 		Assert.Equal(0f, background.renderer.material.mainTextureOffset.y);
+
+		// Tilted the other way, the camera moves toward the minimum limits.
+		Host.Acceleration(new Vector3(-0.5f, -0.4f, 0f));
+		Host.Run(4f);
+		Near(-0.5f, cam.transform.position.x);
+		Near(-10.4f, cam.transform.position.z);
 	}
 
 	[Fact]
@@ -230,6 +248,9 @@ public class SceneHelpersTests : WorldTest
 		Assert.Equal(FontLocalizer.instance.FACEBOLF_LATIN_CYRILLIC_FONT, store.BuyZoldText.font);
 		Assert.Equal("Buy Zold", store.BuyZoldText.text);
 		Assert.Equal(FontLocalizer.instance.FONT_MAT_ARIAL_BLACK_YELLOW, FontLocalizer.getFontColor(FontType.Normal, FontColor.Yellow));
+		Assert.Equal(FontLocalizer.instance.FONT_MAT_ARIAL_BLACK_RED, FontLocalizer.getFontColor(FontType.Normal, FontColor.Red));
+		Assert.Equal(FontLocalizer.instance.FONT_MAT_ARIAL_BLACK_GREY, FontLocalizer.getFontColor(FontType.Normal, FontColor.Grey));
+		Assert.Equal(new[] { "lt", "no", "it", "hu" }, new[] { SystemLanguage.Lithuanian, SystemLanguage.Norwegian, SystemLanguage.Italian, SystemLanguage.Hungarian }.Select(Configuration.getCountryId));
 		Object.Destroy(FontLocalizer.instance.gameObject);
 		Host.Step();
 		Application.systemLanguage = SystemLanguage.Japanese;

@@ -144,6 +144,13 @@ public class ServicesTests : WorldTest
 		Heyzap.HZInterstitialAd.raise("available");
 		Heyzap.HZInterstitialAd.raise("available");
 		Assert.Equal(1, Heyzap.HZInterstitialAd.shows);
+		// The scene holding the services is loaded again: its copy goes and shows no second ad.
+		HeyzapOperations first = HeyzapOperations.instance;
+		Kit.Live("Services", typeof(HeyzapOperations));
+		Host.Step();
+		Heyzap.HZInterstitialAd.raise("available");
+		Assert.Equal(1, Heyzap.HZInterstitialAd.shows);
+		Assert.Same(first, Assert.Single(UnityEngine.Object.FindObjectsOfType<HeyzapOperations>()));
 
 		Kit.Cameras();
 		Kit.Live("Input", typeof(CursorUtils), typeof(InteractionUtils));

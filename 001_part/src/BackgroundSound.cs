@@ -9,14 +9,16 @@ public class BackgroundSound : MonoBehaviour
 	public static BackgroundSound instance;
 
 	/// <summary>
-	/// Persists across scenes. A duplicate only logs and does not replace or destroy the first.
+	/// Persists across scenes. A duplicate logs and is destroyed, so the first keeps playing alone.
 	/// </summary>
 	public void Awake ()
 	{
 		DontDestroyOnLoad (gameObject);
 
-		if ( instance )
+		if ( instance ) {
 			print ("Only one instance of the BackgroundSound script in a scene is allowed");
+			Destroy (gameObject);
+		}
 		else instance = this;
 	}
 	

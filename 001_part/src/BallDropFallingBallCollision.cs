@@ -35,6 +35,9 @@ public class BallDropFallingBallCollision : MonoBehaviour
 	
 	public virtual void OnCollisionExit(Collision collision)
 	{
+		// A separation carries no contact points.
+		if(collision.contacts.Length == 0)
+			return;
 		ContactPoint contact = collision.contacts[0];
 		
 		if(Mathf.Abs(contact.normal.x) <= 0)

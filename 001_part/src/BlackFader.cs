@@ -14,13 +14,12 @@ public class BlackFader : MonoBehaviour
  
 	public virtual void Awake ()
 	{
-		// Runs before the instance check, so a duplicate is also kept across loads even though it
-		// never becomes instance.
 		DontDestroyOnLoad(gameObject);
 		
 		if ( instance )
 		{
 			print("Only one instance of the BlackFader script in a scene is allowed");
+			Destroy(gameObject);
 			return;
 		}
 		instance = this;

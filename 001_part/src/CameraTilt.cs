@@ -36,9 +36,9 @@ public class CameraTilt : MonoBehaviour
 			{
 				if ( dir.x < 0 )
 				{
-					// min holds negative limits, so a negative tilt times a negative limit turns
-					// positive; e.g. tilt -0.5 with min.x -1 gives 0.5.
-					dir.x = dir.x * min.x;
+					// min holds negative limits, so the tilt's size scales it; e.g. tilt -0.5 with
+					// min.x -1 gives -0.5.
+					dir.x = -dir.x * min.x;
 				}
 				else
 				{
@@ -46,7 +46,7 @@ public class CameraTilt : MonoBehaviour
 				}
 				if ( dir.z < 0 )
 				{
-					dir.z = dir.z * min.y;
+					dir.z = -dir.z * min.y;
 				}
 				else
 				{
@@ -61,7 +61,7 @@ public class CameraTilt : MonoBehaviour
 			{
 				if ( dir.x < 0 )
 				{
-					dir.x = dir.x * min.x;
+					dir.x = -dir.x * min.x;
 				}
 				else
 				{
@@ -69,7 +69,7 @@ public class CameraTilt : MonoBehaviour
 				}
 				if ( dir.y < 0 )
 				{
-					dir.y = dir.y * min.y;
+					dir.y = -dir.y * min.y;
 				}
 				else
 				{

@@ -202,10 +202,8 @@ public class Configuration : MonoBehaviour
 		case SystemLanguage.Japanese: id = "ja"; break;
 		case SystemLanguage.Korean: id = "ko"; break;
 		case SystemLanguage.Latvian: id = "lv"; break;
-		// Lithuanian gives "it", the same code as Italian.
-		case SystemLanguage.Lithuanian: id = "it"; break;
-		// Norwegian gives "hu", the same code as Hungarian.
-		case SystemLanguage.Norwegian: id = "hu"; break;
+		case SystemLanguage.Lithuanian: id = "lt"; break;
+		case SystemLanguage.Norwegian: id = "no"; break;
 		case SystemLanguage.Polish: id = "pl"; break;
 		case SystemLanguage.Portuguese: id = "pt"; break;
 		case SystemLanguage.Romanian: id = "ro"; break;

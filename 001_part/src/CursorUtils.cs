@@ -71,11 +71,11 @@ public class CursorUtils : MonoBehaviour {
 						cursorState = HitState.DownNoChange;
 				else if (cursorState == HitState.Up)
 						cursorState = HitState.UpNoChange;
-				// Deltas are updated only on Moved frames, so they keep their last values while
-				// the touch is stationary.
 				deltaPos = t.deltaPosition;
 				deltaT = t.deltaTime;
 			} else	if (t.phase == TouchPhase.Stationary) {
+				deltaPos = t.deltaPosition;
+				deltaT = t.deltaTime;
 				if (cursorState == HitState.Down) {
 					cursorState = HitState.DownNoChange;
 				} else if (cursorState == HitState.Up) {
@@ -154,8 +154,6 @@ public class CursorUtils : MonoBehaviour {
 	}
 	
 	public static Vector3 cursorPosition3D(GameObject @object, Camera cam) {
-		// Uses the straight-line distance to the object as screen depth, which matches the
-		// object's plane only on the camera's axis.
 		return cam.ScreenToWorldPoint(new Vector3(cursorPosition.x, cursorPosition.y, distanceFromCam(@object, cam)));
 	}
 	
@@ -163,12 +161,15 @@ public class CursorUtils : MonoBehaviour {
 		return Camera.main.ScreenToWorldPoint(new Vector3(cursorPosition.x, cursorPosition.y, distanceFromCam(@object, Camera.main)));
 	}
 	
+	/// <summary>
+	/// The object's depth along the camera's view, as ScreenToWorldPoint takes it.
+	/// </summary>
 	public static float distanceFromCam(GameObject @object, Camera cam) {
-		return Vector3.Distance(@object.transform.position, cam.transform.position);
+		return cam.WorldToScreenPoint(@object.transform.position).z;
 	}
 	
 	public static float distanceFromCam(GameObject @object) {
-		return Vector3.Distance(@object.transform.position, Camera.main.transform.position);
+		return Camera.main.WorldToScreenPoint(@object.transform.position).z;
 	}
 
 }

@@ -293,8 +293,8 @@ public class EndGamePopup : MonoBehaviour
 
 	public virtual IEnumerator onMainMenuBtnPressed()
 	{
-		// The pressed flag is shared by both menu buttons and Escape, so only the first of them
-		// starts a fade and scene load. Replay does not check it.
+		// The pressed flag is shared by both menu buttons, Escape and replay, so only the first of
+		// them starts a fade and scene load.
 		if (!pressed)
 		{
 			pressed = true;
@@ -554,6 +554,8 @@ public class EndGamePopup : MonoBehaviour
 
 	private IEnumerator onReplayPressed()
 	{
+		if (pressed) yield break;
+		pressed = true;
 		replayBtn.audio.Play();
 		yield return StartCoroutine(BlackFader.instance.fadeIn());
 		PopupManager.instance.clearMessages();

@@ -373,8 +373,8 @@ public class EndGamePopupSlide : MonoBehaviour
 	}
 
 	/// <summary>
-	/// pressed is shared by both menu buttons. It stops a second tap from starting another fade and
-	/// scene load.
+	/// pressed is shared by both menu buttons and replay. It stops a second tap from starting another
+	/// fade and scene load.
 	/// </summary>
 	public virtual IEnumerator onMainMenuBtnPressed()
 	{
@@ -660,6 +660,8 @@ public class EndGamePopupSlide : MonoBehaviour
 
 	private IEnumerator onReplayPressed()
 	{
+		if (pressed) yield break;
+		pressed = true;
 		replayBtn.audio.Play();
 		yield return StartCoroutine_Auto(BlackFader.instance.fadeIn());
 		PopupManager.instance.clearMessages();

@@ -288,18 +288,17 @@ public class FontLocalizer : MonoBehaviour
                                 case FontColor.White :
                                     return instance.FONT_MAT_ARIAL_BLACK_WHITE;
                                     
-                                // Grey has no case for Normal text here, so Grey also ends in
-                                // null.
                                 case FontColor.Black :
                                     return instance.FONT_MAT_ARIAL_BLACK_BLACK;
                                     
-                                // Red breaks out for Normal text, so the method falls through to
-                                // the final return and gives null.
                                 case FontColor.Red:
-                                    break;
+                                    return instance.FONT_MAT_ARIAL_BLACK_RED;
                                     
                                 case FontColor.Yellow :
                                     return instance.FONT_MAT_ARIAL_BLACK_YELLOW;
+                                    
+                                case FontColor.Grey :
+                                    return instance.FONT_MAT_ARIAL_BLACK_GREY;
                             }
                             break;
                         }
@@ -341,10 +340,13 @@ public class FontLocalizer : MonoBehaviour
                                     return instance.FONT_MAT_ARIAL_BLACK_BLACK;
                                     
                                 case FontColor.Red:
-                                    break;
+                                    return instance.FONT_MAT_ARIAL_BLACK_RED;
                                     
                                 case FontColor.Yellow :
                                     return instance.FONT_MAT_ARIAL_BLACK_YELLOW;
+                                    
+                                case FontColor.Grey :
+                                    return instance.FONT_MAT_ARIAL_BLACK_GREY;
                             }
                             break;
                         }
@@ -448,10 +450,13 @@ public class FontLocalizer : MonoBehaviour
                                     return instance.FONT_MAT_ARIAL_BLACK_BLACK;
                                     
                                 case FontColor.Red:
-                                    break;
+                                    return instance.FONT_MAT_ARIAL_BLACK_RED;
                                     
                                 case FontColor.Yellow :
                                     return instance.FONT_MAT_ARIAL_BLACK_YELLOW;
+                                    
+                                case FontColor.Grey :
+                                    return instance.FONT_MAT_ARIAL_BLACK_GREY;
                             }
                             break;
                         }
@@ -493,10 +498,13 @@ public class FontLocalizer : MonoBehaviour
                                     return instance.FONT_MAT_ARIAL_BLACK_BLACK;
                                     
                                 case FontColor.Red:
-                                    break;
+                                    return instance.FONT_MAT_ARIAL_BLACK_RED;
                                     
                                 case FontColor.Yellow :
                                     return instance.FONT_MAT_ARIAL_BLACK_YELLOW;
+                                    
+                                case FontColor.Grey :
+                                    return instance.FONT_MAT_ARIAL_BLACK_GREY;
                             }
                             break;
                         }
@@ -538,10 +546,13 @@ public class FontLocalizer : MonoBehaviour
                                     return instance.FONT_MAT_ARIAL_BLACK_BLACK;
                                     
                                 case FontColor.Red:
-                                    break;
+                                    return instance.FONT_MAT_ARIAL_BLACK_RED;
                                     
                                 case FontColor.Yellow :
                                     return instance.FONT_MAT_ARIAL_BLACK_YELLOW;
+                                    
+                                case FontColor.Grey :
+                                    return instance.FONT_MAT_ARIAL_BLACK_GREY;
                             }
                             break;
                         }
@@ -570,8 +581,6 @@ public class FontLocalizer : MonoBehaviour
             }
             else if (systemLanguage == SystemLanguage.Russian)
             {
-                // Only Russian returns Red and Grey for Normal text, using the Arial Black red and
-                // grey materials.
                 switch (fontType)
                 {
                     case FontType.Normal:
@@ -633,10 +642,13 @@ public class FontLocalizer : MonoBehaviour
                                     return instance.FONT_MAT_ARIAL_BLACK_BLACK;
                                     
                                 case FontColor.Red:
-                                    break;
+                                    return instance.FONT_MAT_ARIAL_BLACK_RED;
                                     
                                 case FontColor.Yellow :
                                     return instance.FONT_MAT_ARIAL_BLACK_YELLOW;
+                                    
+                                case FontColor.Grey :
+                                    return instance.FONT_MAT_ARIAL_BLACK_GREY;
                             }
                             break;
                         }
@@ -666,8 +678,7 @@ public class FontLocalizer : MonoBehaviour
         }
         else
         {
-            // The editor branch matches the English one, including null for Normal Red and Normal
-            // Grey.
+            // The editor branch matches the English one.
             switch (fontType)
             {
                 case FontType.Normal:
@@ -681,10 +692,13 @@ public class FontLocalizer : MonoBehaviour
                                 return instance.FONT_MAT_ARIAL_BLACK_BLACK;
                                 
                             case FontColor.Red:
-                                break;
+                                return instance.FONT_MAT_ARIAL_BLACK_RED;
                                 
                             case FontColor.Yellow :
                                 return instance.FONT_MAT_ARIAL_BLACK_YELLOW;
+                                
+                            case FontColor.Grey :
+                                return instance.FONT_MAT_ARIAL_BLACK_GREY;
                         }
                         break;
                     }
@@ -713,8 +727,7 @@ public class FontLocalizer : MonoBehaviour
         }
         
         
-        // Reached for an unhandled type or colour combination, including Normal text in Red or
-        // Grey outside Russian.
+        // Reached for an unhandled type or colour combination.
         return null;
     }
 }

@@ -17,7 +17,7 @@ public class GearColliderScript : MonoBehaviour
         mainScript.wrongPlacedWheel();
         rigidbody.angularVelocity = Vector3.zero;
         // Locks the final gear completely so the overlap cannot count toward the win.
-        if (go.name == "wheelFinal") rigidbody.constraints = RigidbodyConstraints.FreezeAll | (RigidbodyConstraints)1;
+        if (go.name == "wheelFinal") go.rigidbody.constraints = RigidbodyConstraints.FreezeAll | (RigidbodyConstraints)1;
         }
     }
 }

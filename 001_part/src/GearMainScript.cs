@@ -224,9 +224,8 @@ public class GearMainScript : MonoBehaviour
                     newScript.setAlpha(1.0f);
                 }
 
-                // Adding an already placed wheel again leaves duplicates in the list, and
-                // deleteGear removes only one entry.
-                wheelsOnScene.Add(selectedWheel);
+                // An already placed wheel dropped on a peg again is listed once.
+                if (!wheelsOnScene.Contains(selectedWheel)) wheelsOnScene.Add(selectedWheel);
                 audio.PlayOneShot(soundPlaceWheel, Mathf.Min(AudioListener.volume, audio.volume));
                 freeAllGears();
     }

@@ -15,7 +15,7 @@ public class InteractionUtils : MonoBehaviour
     public static int raycastDepth = 100;
     
     [System.NonSerialized]
-    private static List<Hashtable> objects = new List<Hashtable>();
+    private static System.Collections.Generic.List<Hashtable> objects = new System.Collections.Generic.List<Hashtable>();
     
     /// <summary>
     /// Objects without a collider or rigidbody are not added, because the raycast could never hit

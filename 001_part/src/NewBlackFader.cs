@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Persists across scene loads; only the first instance registers itself as the shared fader, later
-/// ones just log and stay unregistered.
+/// ones log and are destroyed.
 /// </summary>
 [System.Serializable]
 public class NewBlackFader : MonoBehaviour {
@@ -14,9 +14,10 @@ public class NewBlackFader : MonoBehaviour {
 
 	public virtual void Awake () {
 		DontDestroyOnLoad(gameObject);
-		if(instance)
+		if(instance) {
 			print ("Only one instance of the BlackFader script in a scene is allowed");
-		else {
+			Destroy(gameObject);
+		} else {
 			instance = this;
 			// Hidden until a fade is requested so it does not cover the screen at start.
 			guiTex.active = false;
@@ -62,8 +63,7 @@ public class NewBlackFader : MonoBehaviour {
 		b.a=a;
 		guiTex.color=b;
 		yield return StartCoroutine( Fade.use.Alpha(guiTex, 1, 0, 0.5f, EaseType.Out) );
-		// Only the Image component is disabled here, while the GameObject stays active.
-		guiTex.enabled=false;
+		guiTex.active = false;
 	}
 
 	/// <summary>

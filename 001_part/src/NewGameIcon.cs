@@ -71,9 +71,10 @@ public class NewGameIcon : MonoBehaviour
         {
             if (Configuration.coins() < price)
             {
-                // Locked and unaffordable shows the frame sprite. No branch resets the colour or
-                // hides the cost or stars, so whatever an earlier call showed stays visible.
+                // Locked and unaffordable shows the frame sprite, untinted and with no price.
                 iconObject.sprite = (Sprite)NewGameIcons.instance.ICONS[lockedTexture];
+                iconObject.color = new Color32(255, 255, 255, 255);
+                costParent.SetActive(false);
             }
             else
             {
@@ -101,6 +102,7 @@ public class NewGameIcon : MonoBehaviour
 
             iconObject.sprite = (Sprite)NewGameIcons.instance.ICONS[iconTexture];
             iconObject.color = new Color32(255, 255, 255, 255);
+            costParent.SetActive(false);
         }
         if (Configuration.pointsForPuzzle(puzzleId) > 0)
         {

@@ -234,8 +234,8 @@ public class PadlockMainScript : MonoBehaviour
 
 
 	/// <summary>
-	/// Besides checking, this releases every unpositioned wheel and plays the success sound whether
-	/// or not the puzzle is solved.
+	/// Besides checking, this releases every unpositioned wheel and plays the success sound once
+	/// the puzzle is solved.
 	/// </summary>
 	public virtual bool isItSolved()
 	{
@@ -258,7 +258,8 @@ public class PadlockMainScript : MonoBehaviour
 			}
 			i++;
 		}
-		audio.PlayOneShot(succsessSound, Mathf.Min(AudioListener.volume, audio.volume));
+		if (solved)
+			audio.PlayOneShot(succsessSound, Mathf.Min(AudioListener.volume, audio.volume));
 		return solved;
 	}
 

@@ -83,8 +83,9 @@ public class PuzzleMenuControllerJS : MonoBehaviour {
 						puzzleIDs.Add(tempString);
 					}
 					if(val2) {
-						tempString = puzzleIDs[x+1];
-						puzzleIDs.Remove(puzzleIDs[x+1]);
+						// After a removal at x, the second id has moved down to x.
+						tempString = puzzleIDs[val1 ? x : x+1];
+						puzzleIDs.Remove(tempString);
 						puzzleIDs.Add(tempString);
 					}
 				} else {

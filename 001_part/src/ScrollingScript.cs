@@ -28,19 +28,20 @@ public class ScrollingScript : MonoBehaviour {
 	private bool moved = false;
 	private int scrollVelocity = 0;
 	
-	private int timeTouchPhaseEnded = 0;
+	private float timeTouchPhaseEnded = 0;
 	
 	private Bounds bounds;
 	
 	/// <summary>
-	/// Bounds start at the object's own position with zero size and grow to cover every child
-	/// renderer. With no renderers the box stays a single point.
+	/// Bounds, in the object's own space, start at its origin with zero size and grow to cover
+	/// every child renderer. With no renderers the box stays a single point.
 	/// </summary>
 	void Start(){
-		bounds  = new Bounds (transform.position, Vector3.zero);
+		bounds  = new Bounds (Vector3.zero, Vector3.zero);
 	        Renderer[] renderers = gameObject.GetComponentsInChildren<Renderer>();
 	        foreach (Renderer renderer in renderers){
-	            bounds.Encapsulate (renderer.bounds);
+	            bounds.Encapsulate (transform.InverseTransformPoint(renderer.bounds.min));
+	            bounds.Encapsulate (transform.InverseTransformPoint(renderer.bounds.max));
 	        }
         // Left screen edge in world x at the object's depth, plus the margin. Example: edge at -8
         // and margin -10 gives a limit of -18.
@@ -75,9 +76,7 @@ public class ScrollingScript : MonoBehaviour {
 			scrollVelocity = 0;
 		else
 			scrollVelocity = (int)(CursorUtils.deltaPosition().x/CursorUtils.deltaTime());
-		// Stored as whole seconds, so the elapsed time used for the fade can be up to a second too
-		// long.
-		timeTouchPhaseEnded = (int)Time.time;
+		timeTouchPhaseEnded = Time.time;
 		}
 		
 		if(CursorUtils.hitState() == HitState.UpNoChange && !PopupManager.isPopupActive()){

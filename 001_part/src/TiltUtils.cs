@@ -41,10 +41,10 @@ public class TiltUtils : MonoBehaviour
 			
 				if (camLook == CameraLook.XZ) {
 				dir.x = LowPassFilterAccelerometer ().x;
-				dir.z = LowPassFilterAccelerometer ().y;
+				dir.z = lowPassValue.y;
 		} else if (camLook == CameraLook.XY) {
 				dir.x = LowPassFilterAccelerometer ().x;
-				dir.y = LowPassFilterAccelerometer ().z;
+				dir.y = lowPassValue.z;
 		}
 			}
 		}

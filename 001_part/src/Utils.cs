@@ -21,11 +21,11 @@ public class Utils : MonoBehaviour
 
     public static UnityScript.Lang.Array randomizeArray(UnityScript.Lang.Array arr)
     {
-        // Shuffles in place and returns the same instance; the int overload of Range never returns
-        // i, so r lies in 0..i-1.
+        // Shuffles in place and returns the same instance; the int overload of Range excludes its
+        // upper bound, so r lies in 0..i.
         for (int i = (arr.length - 1); i > 0; i--)
         {
-            int r = UnityEngine.Random.Range(0, i);
+            int r = UnityEngine.Random.Range(0, i + 1);
             object tmp = arr[i];
             arr[i] = arr[r];
             arr[r] = tmp;
@@ -40,7 +40,7 @@ public class Utils : MonoBehaviour
         UnityEngine.Random.seed = seed;
         for (int i = (arr.Length - 1); i > 0; i--)
         {
-            int r = UnityEngine.Random.Range(0, i);
+            int r = UnityEngine.Random.Range(0, i + 1);
             object tmp = arr[i];
             arr[i] = arr[r];
             arr[r] = tmp;

@@ -315,6 +315,8 @@ public class mainSlidingPuzzle : MonoBehaviour {
         if(!WIN) {
             if (CursorUtils.ray() != null && canClick && CursorUtils.hitState() == HitState.Down && !PopupManager.isPopupActive())
             {
+                // A press that hits no tile drags nothing.
+                draggedObject = null;
                 RaycastHit hit = new RaycastHit();
                 if (Physics.Raycast((Ray)CursorUtils.ray(), out hit, 15f) && hit.collider && CursorUtils.hitState() == HitState.Down)
                 {

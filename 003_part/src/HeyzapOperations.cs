@@ -14,6 +14,7 @@ public class HeyzapOperations : MonoBehaviour
         if (instance != null)
         {
             print("Only one instance of the HeyzapOperations script in a scene is allowed");
+            Destroy(gameObject);
             return;
         }
         else
@@ -22,6 +23,9 @@ public class HeyzapOperations : MonoBehaviour
 
     private void Start()
     {
+        // A duplicate, destroyed in Awake, leaves the SDK and its listener to the first instance.
+        if (instance != this)
+            return;
         Heyzap.HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", 0);
         Heyzap.HZInterstitialAd.AdDisplayListener adDisplayListener = delegate (string adState, string adTag)
         {

@@ -137,11 +137,13 @@ namespace UnityEngine
 
 		// ---- physics, as the physics engine would report it ----
 
-		/// <summary>Sends OnCollisionEnter to both objects, each with a Collision that names the other.</summary>
+		/// <summary>Sends OnCollisionEnter (or another collision message) to both objects, each with a Collision
+		/// that names the other; a separation (OnCollisionExit) carries no contact points.</summary>
 		public static void Collide(GameObject a, GameObject b, string message = "OnCollisionEnter")
 		{
-			Messages.Send(a, message, new Collision(b, a), true, SendMessageOptions.DontRequireReceiver);
-			Messages.Send(b, message, new Collision(a, b), true, SendMessageOptions.DontRequireReceiver);
+			bool touching = message != "OnCollisionExit";
+			Messages.Send(a, message, new Collision(b, a, touching), true, SendMessageOptions.DontRequireReceiver);
+			Messages.Send(b, message, new Collision(a, b, touching), true, SendMessageOptions.DontRequireReceiver);
 		}
 
 		/// <summary>Sends OnTriggerEnter (or another trigger message) to the object with the other collider.</summary>

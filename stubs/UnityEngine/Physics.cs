@@ -69,13 +69,14 @@ namespace UnityEngine
 		public Vector3 normal { get; internal set; }
 	}
 
-	/// <summary>What a collision message carries: one contact point between the two objects.</summary>
+	/// <summary>What a collision message carries: one contact point between the two objects while they touch,
+	/// none once they have separated.</summary>
 	public class Collision
 	{
-		public Collision(GameObject other, GameObject self)
+		public Collision(GameObject other, GameObject self, bool touching)
 		{
 			Vector3 a = self.transform.position, b = other.transform.position;
-			contacts = new[] { new ContactPoint { normal = (a - b).normalized } };
+			contacts = touching ? new[] { new ContactPoint { normal = (a - b).normalized } } : new ContactPoint[0];
 		}
 		public ContactPoint[] contacts { get; }
 	}
