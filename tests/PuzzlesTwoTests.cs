@@ -162,7 +162,7 @@ public class PuzzlesTwoTests : WorldTest
 		Host.Run(0.5f);
 		Assert.Equal(start, tile.transform.position);
 
-		Kit.Drag(tile, start - new Vector3(0.76f, 0, 0), Kit.MainCamera);
+		Kit.Drag(tile, gap, Kit.MainCamera);
 		Host.Run(0.5f);
 		Assert.Equal("16", tile.name);
 		Assert.Equal(start.x - 0.76f, tile.transform.position.x, 3);
