@@ -24,12 +24,12 @@ public class Cshp_Demo_OpenUDID : MonoBehaviour
 		GUILayout.BeginArea(area);
 		// Each button returns true only on the frame it is clicked, so the opt-out change and
 		// readout run once per click.
-		if((GUILayout.Button("Set Opt Out, then Get Value")))
+		if(GUILayout.Button("Set Opt Out, then Get Value"))
 		{
 			OpenUDID.setOptOut(true);
 			gameObject.guiText.text = "My iOS Device's Open UDID after opting out:   " + OpenUDID.value();
 		}
-		if((GUILayout.Button("Set Dont Opt Out, then Get Value")))
+		if(GUILayout.Button("Set Dont Opt Out, then Get Value"))
 		{
 			OpenUDID.setOptOut(false);
 			gameObject.guiText.text = "My iOS Device's Open UDID after opting in:   " + OpenUDID.value();
