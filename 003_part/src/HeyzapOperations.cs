@@ -58,7 +58,6 @@ public class HeyzapOperations : MonoBehaviour
             {
                 interactionDisabled = false;
             }
-            return;
         };
         Heyzap.HZInterstitialAd.SetDisplayListener(adDisplayListener);
         // Keeps DID_SHOW_FIRST_AD alive across scene loads, so the ad is not shown again.

@@ -27,15 +27,13 @@ public class OpenUdidAndroid
 		if (Application.platform != RuntimePlatform.Android)
 			return false;
 		
-		bool flag = OpenUDID_manager.CallStatic<bool>("isInitialized");
-		return flag;
+		return OpenUDID_manager.CallStatic<bool>("isInitialized");
 	}
 	
 	public static string getOpenUDID () {
 		if (Application.platform != RuntimePlatform.Android)
 			return null;
 
-		string value = OpenUDID_manager.CallStatic<string>( "getOpenUDID" );
-		return value;
+		return OpenUDID_manager.CallStatic<string>( "getOpenUDID" );
 	}
 }
