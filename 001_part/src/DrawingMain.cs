@@ -213,8 +213,8 @@ public class DrawingMain : MonoBehaviour
     {
         for (int i = 0; i < lines.Count; i++)
         {
-            GameObject obj = lines[i];
-            UnityEngine.Object.Destroy(obj);
+            GameObject drawnLine = lines[i];
+            UnityEngine.Object.Destroy(drawnLine);
         }
         lines = new List<GameObject>();
         // The in-progress line is not in lines, so it is destroyed separately.
@@ -227,14 +227,14 @@ public class DrawingMain : MonoBehaviour
         Vector3 position = new Vector3((p1.x + p2.x) / 2f, paperPos.y + 0.01f, (p1.z + p2.z) / 2f);
         // Angle gives only 0 to 180 degrees; the sign of the cross product's y picks the turn
         // direction so segments pointing either way around the y axis are rotated correctly.
-        float num = Mathf.Sign(Vector3.Cross((p1 - p2).normalized, Vector3.right).y);
-        float num2 = Vector3.Angle(p1 - p2, Vector3.right);
-        Quaternion rotation = Quaternion.Euler(0f, -num * num2, 0f);
+        float sign = Mathf.Sign(Vector3.Cross((p1 - p2).normalized, Vector3.right).y);
+        float angle = Vector3.Angle(p1 - p2, Vector3.right);
+        Quaternion rotation = Quaternion.Euler(0f, -sign * angle, 0f);
         line.transform.position = position;
         line.transform.rotation = rotation;
         // Length in units of LINE_WIDTH; points 7.2 apart give an x scale of 2.
-        float num3 = Vector3.Distance(p1, p2) / LINE_WIDTH;
-        line.transform.localScale = new Vector3(num3, 1f, 2f);
+        float length = Vector3.Distance(p1, p2) / LINE_WIDTH;
+        line.transform.localScale = new Vector3(length, 1f, 2f);
         // Only a placed segment plays its sound and is kept; a preview just moves the same object.
         if (place)
         {
