@@ -82,39 +82,38 @@ public class BallDropPuzzleScript : MonoBehaviour
         mainScript.canClick = false;
         int row = clickedObjectScript.row;
         int valve = clickedObjectScript.valve;
-        // These locals hide the row1 fields and hold whichever row was clicked; a row outside 1..4
-        // leaves them null.
-        GameObject[] row1Valves = null;
-        BallDropBoltScript[] row1Bolts = null;
-        GameObject row1 = null;
+        // These locals hold whichever row was clicked; a row outside 1..4 leaves them null.
+        GameObject[] clickedValves = null;
+        BallDropBoltScript[] clickedBolts = null;
+        GameObject clickedRow = null;
 
         if (row == 1)
         {
-            row1Valves = this.row1Valves;
-            row1Bolts = this.row1Bolts;
-            row1 = this.row1;
+            clickedValves = this.row1Valves;
+            clickedBolts = this.row1Bolts;
+            clickedRow = this.row1;
         }
         else if (row == 2)
         {
-            row1Valves = this.row2Valves;
-            row1Bolts = this.row2Bolts;
-            row1 = this.row2;
+            clickedValves = this.row2Valves;
+            clickedBolts = this.row2Bolts;
+            clickedRow = this.row2;
         }
         else if (row == 3)
         {
-            row1Valves = this.row3Valves;
-            row1Bolts = this.row3Bolts;
-            row1 = this.row3;
+            clickedValves = this.row3Valves;
+            clickedBolts = this.row3Bolts;
+            clickedRow = this.row3;
         }
         else if (row == 4)
         {
-            row1Valves = this.row4Valves;
-            row1Bolts = this.row4Bolts;
-            row1 = this.row4;
+            clickedValves = this.row4Valves;
+            clickedBolts = this.row4Bolts;
+            clickedRow = this.row4;
         }
         // Valve 0 checks bolt 1 and any other valve checks bolt 0, so the bolt on the side the row
         // would move toward decides whether it is blocked.
-        if (row1Bolts[(valve != 0) ? 0 : 1].collideWithStopper)
+        if (clickedBolts[(valve != 0) ? 0 : 1].collideWithStopper)
         {
             mainScript.canClick = true;
             return;
@@ -126,9 +125,9 @@ public class BallDropPuzzleScript : MonoBehaviour
         audio.PlayOneShot(moveRowSound, Mathf.Min(AudioListener.volume, audio.volume));
         // Valve 0 moves the row one unit toward -X, any other valve one unit toward +X.
         float movement = valve != 0 ? 1 : -1;
-        iTween.MoveTo(row1, (Hashtable)new Hashtable()
+        iTween.MoveTo(clickedRow, (Hashtable)new Hashtable()
         {
-            { "position", new Vector3(row1.transform.position.x + movement, row1.transform.position.y, row1.transform.position.z) },
+            { "position", new Vector3(clickedRow.transform.position.x + movement, clickedRow.transform.position.y, clickedRow.transform.position.z) },
             { "time", 1 },
             { "easetype", "easeInOutQuad" },
             { "oncomplete", "finishRowMovement" },
