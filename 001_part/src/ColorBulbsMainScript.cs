@@ -55,7 +55,7 @@ public class ColorBulbsMainScript : MonoBehaviour
     Color redColor;
     Material purpleMat = null;
     Color purpleColor;
-    Shader shed = null;
+    Shader shader = null;
     Vector3 clickedPos;
     int diffX;
     int diffY;
@@ -78,14 +78,14 @@ public class ColorBulbsMainScript : MonoBehaviour
 
     public void Awake()
     {
-        shed = Shader.Find("Mobile/Diffuse");
-        whiteMat = new Material(shed);
+        shader = Shader.Find("Mobile/Diffuse");
+        whiteMat = new Material(shader);
         whiteMat.mainTexture = bulbTexture_white;
-        yellowMat = new Material(shed);
+        yellowMat = new Material(shader);
         yellowMat.mainTexture = bulbTexture_yellow;
-        redMat = new Material(shed);
+        redMat = new Material(shader);
         redMat.mainTexture = bulbTexture_red;
-        purpleMat = new Material(shed);
+        purpleMat = new Material(shader);
         purpleMat.mainTexture = bulbTexture_purp;
         // Each ring lists six shared points in rotation order; rings overlap (for example point 1
         // sits in both yellow and red), so turning one ring changes its neighbours.
@@ -247,34 +247,34 @@ public class ColorBulbsMainScript : MonoBehaviour
     public void rotateClockwise(Vector3[] weelPoints)
     {
         ColorBulbScript colorBulbScript = null;
-        String firstColor = null;
-        String secondColor = null;
-        GameObject var = null;
+        String firstLedName = null;
+        String neighborLedName = null;
+        GameObject led = null;
         int i = 0;
-        String firstVarColor = null;
+        String firstColor = null;
         // Works only when the ring has at least two points; the break on the last index keeps i+1
         // inside the array.
         for (i = 0; i < weelPoints.Length; i++)
         {
             if (i == 0)
             {
-                var = (GameObject)allLEDHash[weelPoints[i].ToString()];
-                firstColor = var.name;
-                colorBulbScript = (ColorBulbScript)allLEDScripts[firstColor];
-                firstVarColor = colorBulbScript.color;
+                led = (GameObject)allLEDHash[weelPoints[i].ToString()];
+                firstLedName = led.name;
+                colorBulbScript = (ColorBulbScript)allLEDScripts[firstLedName];
+                firstColor = colorBulbScript.color;
             }
             else if (i == weelPoints.Length - 1)
             {
-                var = (GameObject)allLEDHash[weelPoints[i].ToString()];
-                this.changeLEDColor(var, firstVarColor);
+                led = (GameObject)allLEDHash[weelPoints[i].ToString()];
+                this.changeLEDColor(led, firstColor);
                 break;
             }
-            var = (GameObject)allLEDHash[weelPoints[i + 1].ToString()];
-            secondColor = var.name;
-            colorBulbScript = (ColorBulbScript)allLEDScripts[secondColor];
-            String varColor = colorBulbScript.color;
-            var = (GameObject)allLEDHash[weelPoints[i].ToString()];
-            this.changeLEDColor(var, varColor);
+            led = (GameObject)allLEDHash[weelPoints[i + 1].ToString()];
+            neighborLedName = led.name;
+            colorBulbScript = (ColorBulbScript)allLEDScripts[neighborLedName];
+            String neighborColor = colorBulbScript.color;
+            led = (GameObject)allLEDHash[weelPoints[i].ToString()];
+            this.changeLEDColor(led, neighborColor);
         }
     }
 
@@ -284,32 +284,32 @@ public class ColorBulbsMainScript : MonoBehaviour
     public void rotateCounterclockwise(Vector3[] weelPoints)
     {
         ColorBulbScript colorBulbScript = null;
-        String firstColor = null;
-        String secondColor = null;
-        GameObject var = null;
+        String firstLedName = null;
+        String neighborLedName = null;
+        GameObject led = null;
         int i = weelPoints.Length - 1;
-        String firstVarColor = null;
+        String firstColor = null;
         for (i = weelPoints.Length - 1; i > -1; i--)
         {
             if (i == weelPoints.Length - 1)
             {
-                var = (GameObject)allLEDHash[weelPoints[i].ToString()];
-                firstColor = var.name;
-                colorBulbScript = (ColorBulbScript)allLEDScripts[firstColor];
-                firstVarColor = colorBulbScript.color;
+                led = (GameObject)allLEDHash[weelPoints[i].ToString()];
+                firstLedName = led.name;
+                colorBulbScript = (ColorBulbScript)allLEDScripts[firstLedName];
+                firstColor = colorBulbScript.color;
             }
             else if (i == 0)
             {
-                var = (GameObject)allLEDHash[weelPoints[i].ToString()];
-                this.changeLEDColor(var, firstVarColor);
+                led = (GameObject)allLEDHash[weelPoints[i].ToString()];
+                this.changeLEDColor(led, firstColor);
                 break;
             }
-            var = (GameObject)allLEDHash[weelPoints[i - 1].ToString()];
-            secondColor = var.name;
-            colorBulbScript = (ColorBulbScript)allLEDScripts[secondColor];
-            string varColor = colorBulbScript.color;
-            var = (GameObject)allLEDHash[weelPoints[i].ToString()];
-            this.changeLEDColor(var, varColor);
+            led = (GameObject)allLEDHash[weelPoints[i - 1].ToString()];
+            neighborLedName = led.name;
+            colorBulbScript = (ColorBulbScript)allLEDScripts[neighborLedName];
+            string neighborColor = colorBulbScript.color;
+            led = (GameObject)allLEDHash[weelPoints[i].ToString()];
+            this.changeLEDColor(led, neighborColor);
         }
     }
 
@@ -329,29 +329,29 @@ public class ColorBulbsMainScript : MonoBehaviour
     public bool puzzleSolved()
     {
         ColorBulbScript colorBulbScript = null;
-        string newLedId1 = null;
-        newLedId1 = ((GameObject)allLEDHash[yellPoints[0].ToString()]).name;
-        colorBulbScript = (ColorBulbScript)allLEDScripts[newLedId1];
+        string ledName = null;
+        ledName = ((GameObject)allLEDHash[yellPoints[0].ToString()]).name;
+        colorBulbScript = (ColorBulbScript)allLEDScripts[ledName];
         if (colorBulbScript.color != "yell")
             return false;
-        newLedId1 = ((GameObject)allLEDHash[yellPoints[5].ToString()]).name;
-        colorBulbScript = (ColorBulbScript)allLEDScripts[newLedId1];
+        ledName = ((GameObject)allLEDHash[yellPoints[5].ToString()]).name;
+        colorBulbScript = (ColorBulbScript)allLEDScripts[ledName];
         if (colorBulbScript.color != "yell")
             return false;
-        newLedId1 = ((GameObject)allLEDHash[redPoints[1].ToString()]).name;
-        colorBulbScript = (ColorBulbScript)allLEDScripts[newLedId1];
+        ledName = ((GameObject)allLEDHash[redPoints[1].ToString()]).name;
+        colorBulbScript = (ColorBulbScript)allLEDScripts[ledName];
         if (colorBulbScript.color != "red")
             return false;
-        newLedId1 = ((GameObject)allLEDHash[redPoints[2].ToString()]).name;
-        colorBulbScript = (ColorBulbScript)allLEDScripts[newLedId1];
+        ledName = ((GameObject)allLEDHash[redPoints[2].ToString()]).name;
+        colorBulbScript = (ColorBulbScript)allLEDScripts[ledName];
         if (colorBulbScript.color != "red")
             return false;
-        newLedId1 = ((GameObject)allLEDHash[purpPoints[3].ToString()]).name;
-        colorBulbScript = (ColorBulbScript)allLEDScripts[newLedId1];
+        ledName = ((GameObject)allLEDHash[purpPoints[3].ToString()]).name;
+        colorBulbScript = (ColorBulbScript)allLEDScripts[ledName];
         if (colorBulbScript.color != "purp")
             return false;
-        newLedId1 = ((GameObject)allLEDHash[purpPoints[4].ToString()]).name;
-        colorBulbScript = (ColorBulbScript)allLEDScripts[newLedId1];
+        ledName = ((GameObject)allLEDHash[purpPoints[4].ToString()]).name;
+        colorBulbScript = (ColorBulbScript)allLEDScripts[ledName];
         if (colorBulbScript.color != "purp")
             return false;
         return true;
