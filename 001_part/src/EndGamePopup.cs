@@ -61,10 +61,8 @@ public class EndGamePopup : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		EndGamePopup endGamePopup = this;
-		EndGamePopup endGamePopup2 = this;
-		object obj = PuzzleData.PUZZLE_DATA[puzzleId];
-		endGamePopup2.puzzleData = (obj as Hashtable) ?? ((Hashtable)RuntimeServices.Coerce(obj, typeof(Hashtable)));
+		object entry = PuzzleData.PUZZLE_DATA[puzzleId];
+		puzzleData = (entry as Hashtable) ?? ((Hashtable)RuntimeServices.Coerce(entry, typeof(Hashtable)));
 		puzzleTitle.font = FontLocalizer.getFont(FontType.Special);
 		puzzleTitle.renderer.material = FontLocalizer.getFontColor(FontType.Special, FontColor.White);
 		puzzleTitle.text = Localizer.getString(puzzleId);
@@ -100,7 +98,6 @@ public class EndGamePopup : MonoBehaviour
 			newResult = 100;
 			starMultiplier = Configuration.STARS_MULTIPLIER_BRONZE;
 		}
-		EndGamePopupType endGamePopupType = this.endGamePopupType;
 		if (endGamePopupType == EndGamePopupType.Win)
 		{
 			audio.PlayOneShot(winSound, Mathf.Min(AudioListener.volume, audio.volume));
@@ -167,7 +164,7 @@ public class EndGamePopup : MonoBehaviour
 		// straight to zero.
 		if (pointsToGive != 0 && endGamePopupType == EndGamePopupType.Win)
 		{
-			StartCoroutine(endGamePopup.startPointsAnim());
+			StartCoroutine(startPointsAnim());
 		}
 		else
 		{
@@ -176,20 +173,18 @@ public class EndGamePopup : MonoBehaviour
 		// Stars already earned earlier are drawn at half alpha. animateStars later checks for
 		// exactly 0.5 to tell an earlier star, which only fades up, from a new one, which flies
 		// in.
-		int shownResult = previousResult;
-		if (shownResult != 100)
+		if (previousResult != 100)
 		{
-			if (shownResult != 110)
+			if (previousResult != 110)
 			{
-				if (shownResult == 111)
+				if (previousResult == 111)
 				{
 					for (int i = 0; i < Extensions.get_length(stars); i++)
 					{
 						stars[i].renderer.enabled = true;
-						float alpha = 0.5f;
 						Color color = stars[i].renderer.material.color;
-						float appliedAlpha = (color.a = alpha);
-						Color appliedColor = (stars[i].renderer.material.color = color);
+						color.a = 0.5f;
+						stars[i].renderer.material.color = color;
 					}
 				}
 			}
@@ -200,10 +195,9 @@ public class EndGamePopup : MonoBehaviour
 				for (int i = 0; i < Extensions.get_length(stars) - 1; i++)
 				{
 					stars[i].renderer.enabled = true;
-					float alpha = 0.5f;
 					Color color = stars[i].renderer.material.color;
-					float appliedAlpha = (color.a = alpha);
-					Color appliedColor = (stars[i].renderer.material.color = color);
+					color.a = 0.5f;
+					stars[i].renderer.material.color = color;
 				}
 			}
 		}
@@ -212,10 +206,9 @@ public class EndGamePopup : MonoBehaviour
 			// A previousResult of zero or any value other than 100, 110 or 111 shows no earlier
 			// stars.
 			stars[0].renderer.enabled = true;
-			float alpha = 0.5f;
 			Color color = stars[0].renderer.material.color;
-			float appliedAlpha = (color.a = alpha);
-			Color appliedColor = (stars[0].renderer.material.color = color);
+			color.a = 0.5f;
+			stars[0].renderer.material.color = color;
 		}
 		// Subtracting the stored pattern from the new one leaves a digit set for each newly earned
 		// star only. For example, previous 100 and new 111 gives 11, which pays silver plus gold
@@ -229,32 +222,31 @@ public class EndGamePopup : MonoBehaviour
 			{
 				Configuration.resultForPuzzle(puzzleId, newResult);
 			}
-			StartCoroutine(endGamePopup.animateStars(newResult));
+			StartCoroutine(animateStars(newResult));
 		}
 		// Only the gains 111, 110, 100, 11, 10 and 1 are handled; any other value leaves
 		// bonusToGive at zero, so no coins are added.
-		int gain = resultGain;
-		if (gain == 111)
+		if (resultGain == 111)
 		{
 			bonusToGive = (int)((float)maxZold * (Configuration.BRONZE_COINS + Configuration.SILVER_COINS + Configuration.GOLD_COINS));
 		}
-		else if (gain == 11)
+		else if (resultGain == 11)
 		{
 			bonusToGive = (int)((float)maxZold * (Configuration.SILVER_COINS + Configuration.GOLD_COINS));
 		}
-		else if (gain == 1)
+		else if (resultGain == 1)
 		{
 			bonusToGive = (int)((float)maxZold * Configuration.GOLD_COINS);
 		}
-		else if (gain == 10)
+		else if (resultGain == 10)
 		{
 			bonusToGive = (int)((float)maxZold * Configuration.SILVER_COINS);
 		}
-		else if (gain == 110)
+		else if (resultGain == 110)
 		{
 			bonusToGive = (int)((float)maxZold * (Configuration.BRONZE_COINS + Configuration.SILVER_COINS));
 		}
-		else if (gain == 100)
+		else if (resultGain == 100)
 		{
 			bonusToGive = (int)((float)maxZold * Configuration.BRONZE_COINS);
 		}
@@ -263,7 +255,7 @@ public class EndGamePopup : MonoBehaviour
 		if (bonusToGive != 0 && endGamePopupType == EndGamePopupType.Win)
 		{
 			Configuration.coins(Configuration.coins() + bonusToGive);
-			StartCoroutine(endGamePopup.startBonusAnim());
+			StartCoroutine(startBonusAnim());
 		}
 		else
 		{
@@ -358,10 +350,9 @@ public class EndGamePopup : MonoBehaviour
 
 	private void onPointAnimEnd()
 	{
-		EndGamePopup endGamePopup = this;
 		if (haveHighscore)
 		{
-			endGamePopup.startHighscoreSignAnim();
+			startHighscoreSignAnim();
 		}
 	}
 
@@ -483,10 +474,9 @@ public class EndGamePopup : MonoBehaviour
 		star.renderer.enabled = true;
 		// New stars are set fully opaque at once, then iTween flies, spins and shrinks them into
 		// place from the given offsets over two seconds.
-		int fullAlpha = 1;
 		Color color = star.renderer.material.color;
-		float appliedAlpha = (color.a = fullAlpha);
-		Color appliedColor = (star.renderer.material.color = color);
+		color.a = 1f;
+		star.renderer.material.color = color;
 		GameObject gameObject = star;
 		Hashtable hashtable = new Hash();
 		hashtable.Add("x", 0);
@@ -559,8 +549,8 @@ public class EndGamePopup : MonoBehaviour
 		replayBtn.audio.Play();
 		yield return StartCoroutine(BlackFader.instance.fadeIn());
 		PopupManager.instance.clearMessages();
-		object obj = Scenes.PUZZLE_SCENES[puzzleId];
-		string scene = (obj as string) ?? ((string)RuntimeServices.Coerce(obj, typeof(string)));
+		object sceneEntry = Scenes.PUZZLE_SCENES[puzzleId];
+		string scene = (sceneEntry as string) ?? ((string)RuntimeServices.Coerce(sceneEntry, typeof(string)));
 		Application.LoadLevel(scene);
 	}
 
