@@ -329,7 +329,6 @@ public class EndGamePopup : MonoBehaviour
 		// count-up waits five seconds so it follows the score.
 		yield return new WaitForSeconds((float)3);
 		scoreText.audio.Play();
-		GameObject gameObject = base.gameObject;
 		Hashtable hashtable = new Hash();
 		hashtable.Add("from", 0);
 		hashtable.Add("to", pointsToGive);
@@ -339,7 +338,7 @@ public class EndGamePopup : MonoBehaviour
 		hashtable.Add("oncomplete", "onPointAnimEnd");
 		// The update and complete callbacks are called by name on this object through iTween
 		// messages, so renaming those methods breaks the animation.
-		hashtable.Add("onCompleteTarget", base.gameObject);
+		hashtable.Add("onCompleteTarget", gameObject);
 		iTween.ValueTo(gameObject, hashtable);
 	}
 
@@ -359,20 +358,18 @@ public class EndGamePopup : MonoBehaviour
 	private void startHighscoreSignAnim()
 	{
 		highscoreSign.renderer.enabled = true;
-		GameObject gameObject = highscoreSign;
-		Hashtable hashtable = new Hash();
-		hashtable.Add("x", -4);
-		hashtable.Add("y", 15);
-		hashtable.Add("time", 0.5f);
-		hashtable.Add("easetype", "easeInQuint");
-		iTween.MoveFrom(gameObject, hashtable);
-		GameObject gameObject2 = highscoreSign;
-		Hashtable hashtable2 = new Hash();
-		hashtable2.Add("x", 5);
-		hashtable2.Add("y", 5);
-		hashtable2.Add("time", 0.5f);
-		hashtable2.Add("easetype", "easeInQuint");
-		iTween.ScaleFrom(gameObject2, hashtable2);
+		Hashtable moveArgs = new Hash();
+		moveArgs.Add("x", -4);
+		moveArgs.Add("y", 15);
+		moveArgs.Add("time", 0.5f);
+		moveArgs.Add("easetype", "easeInQuint");
+		iTween.MoveFrom(highscoreSign, moveArgs);
+		Hashtable scaleArgs = new Hash();
+		scaleArgs.Add("x", 5);
+		scaleArgs.Add("y", 5);
+		scaleArgs.Add("time", 0.5f);
+		scaleArgs.Add("easetype", "easeInQuint");
+		iTween.ScaleFrom(highscoreSign, scaleArgs);
 	}
 
 	private IEnumerator animateStars(int starsNow)
@@ -429,15 +426,14 @@ public class EndGamePopup : MonoBehaviour
 
 	private void beginStarFadeAnim(GameObject star)
 	{
-		GameObject gameObject = star;
 		Hashtable hashtable = new Hash();
 		hashtable.Add("alpha", 1);
 		hashtable.Add("time", 1);
 		hashtable.Add("easetype", "easeInQuint");
 		hashtable.Add("oncomplete", "onStarFadedIn");
 		hashtable.Add("oncompleteparams", star);
-		hashtable.Add("onCompleteTarget", base.gameObject);
-		iTween.FadeTo(gameObject, hashtable);
+		hashtable.Add("onCompleteTarget", gameObject);
+		iTween.FadeTo(star, hashtable);
 	}
 
 	/// <summary>
@@ -446,7 +442,6 @@ public class EndGamePopup : MonoBehaviour
 	/// </summary>
 	private void onStarFadedIn(GameObject star)
 	{
-		GameObject gameObject = star;
 		Hashtable hashtable = new Hash();
 		hashtable.Add("x", star.transform.localScale.x * 1.2f);
 		hashtable.Add("y", star.transform.localScale.y * 1.2f);
@@ -454,19 +449,18 @@ public class EndGamePopup : MonoBehaviour
 		hashtable.Add("easetype", "linear");
 		hashtable.Add("oncomplete", "onStarScaledUp");
 		hashtable.Add("oncompleteparams", star);
-		hashtable.Add("onCompleteTarget", base.gameObject);
-		iTween.ScaleTo(gameObject, hashtable);
+		hashtable.Add("onCompleteTarget", gameObject);
+		iTween.ScaleTo(star, hashtable);
 	}
 
 	private void onStarScaledUp(GameObject star)
 	{
-		GameObject gameObject = star;
 		Hashtable hashtable = new Hash();
 		hashtable.Add("x", star.transform.localScale.x / 1.2f);
 		hashtable.Add("y", star.transform.localScale.y / 1.2f);
 		hashtable.Add("time", 0.3f);
 		hashtable.Add("easetype", "linear");
-		iTween.ScaleTo(gameObject, hashtable);
+		iTween.ScaleTo(star, hashtable);
 	}
 
 	private IEnumerator beginNewStarAnim(GameObject star)
@@ -477,38 +471,35 @@ public class EndGamePopup : MonoBehaviour
 		Color color = star.renderer.material.color;
 		color.a = 1f;
 		star.renderer.material.color = color;
-		GameObject gameObject = star;
-		Hashtable hashtable = new Hash();
-		hashtable.Add("x", 0);
-		hashtable.Add("y", 18);
-		hashtable.Add("z", -13);
-		hashtable.Add("time", 2);
-		hashtable.Add("easetype", "easeInQuint");
-		iTween.MoveFrom(gameObject, hashtable);
-		GameObject gameObject2 = star;
-		Hashtable hashtable2 = new Hash();
-		hashtable2.Add("x", 0);
-		hashtable2.Add("y", 180);
-		hashtable2.Add("z", 180);
-		hashtable2.Add("time", 2);
-		hashtable2.Add("easetype", "easeInQuint");
-		iTween.RotateFrom(gameObject2, hashtable2);
-		GameObject gameObject3 = star;
-		Hashtable hashtable3 = new Hash();
-		hashtable3.Add("x", 5);
-		hashtable3.Add("y", 5);
-		hashtable3.Add("time", 2);
-		hashtable3.Add("easetype", "easeInQuint");
-		iTween.ScaleFrom(gameObject3, hashtable3);
-		GameObject gameObject4 = Utils.getCamera("HudCam").gameObject;
-		Hashtable hashtable4 = new Hash();
-		hashtable4.Add("time", 0.1f);
-		hashtable4.Add("x", 0.3f);
-		hashtable4.Add("y", 0.5f);
+		Hashtable moveArgs = new Hash();
+		moveArgs.Add("x", 0);
+		moveArgs.Add("y", 18);
+		moveArgs.Add("z", -13);
+		moveArgs.Add("time", 2);
+		moveArgs.Add("easetype", "easeInQuint");
+		iTween.MoveFrom(star, moveArgs);
+		Hashtable rotateArgs = new Hash();
+		rotateArgs.Add("x", 0);
+		rotateArgs.Add("y", 180);
+		rotateArgs.Add("z", 180);
+		rotateArgs.Add("time", 2);
+		rotateArgs.Add("easetype", "easeInQuint");
+		iTween.RotateFrom(star, rotateArgs);
+		Hashtable scaleArgs = new Hash();
+		scaleArgs.Add("x", 5);
+		scaleArgs.Add("y", 5);
+		scaleArgs.Add("time", 2);
+		scaleArgs.Add("easetype", "easeInQuint");
+		iTween.ScaleFrom(star, scaleArgs);
+		GameObject hudCamObject = Utils.getCamera("HudCam").gameObject;
+		Hashtable shakeArgs = new Hash();
+		shakeArgs.Add("time", 0.1f);
+		shakeArgs.Add("x", 0.3f);
+		shakeArgs.Add("y", 0.5f);
 		// The camera shake is delayed two seconds to match the landing of the star at the end of
 		// the fly-in.
-		hashtable4.Add("delay", 2);
-		iTween.ShakePosition(gameObject4, hashtable4);
+		shakeArgs.Add("delay", 2);
+		iTween.ShakePosition(hudCamObject, shakeArgs);
 		// The sound and firework wait for the same two seconds so they go off as the star lands.
 		yield return new WaitForSeconds((float)2);
 		star.audio.Play();
@@ -520,14 +511,13 @@ public class EndGamePopup : MonoBehaviour
 	{
 		yield return new WaitForSeconds((float)5);
 		bonusText.audio.Play();
-		GameObject gameObject = base.gameObject;
 		Hashtable hashtable = new Hash();
 		hashtable.Add("from", 0);
 		hashtable.Add("to", bonusToGive);
 		hashtable.Add("time", 2);
 		hashtable.Add("easetype", "easeInQuad");
 		hashtable.Add("onupdate", "onBonusUpdate");
-		hashtable.Add("onCompleteTarget", base.gameObject);
+		hashtable.Add("onCompleteTarget", gameObject);
 		hashtable.Add("oncomplete", "onBonusComplete");
 		iTween.ValueTo(gameObject, hashtable);
 	}
