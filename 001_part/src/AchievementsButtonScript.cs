@@ -22,11 +22,11 @@ public class AchievementsButtonScript : UnityEngine.MonoBehaviour
 	{
 		// Logs the entry event at most once, because the flag is set here and later presses skip
 		// this block.
-		if (!Configuration.flurryUnique((FlurryEvents.UNIQUE + FlurryEvents.ENTRY_EVENT)))
+		if (!Configuration.flurryUnique(FlurryEvents.UNIQUE + FlurryEvents.ENTRY_EVENT))
 		{
 			System.Collections.Generic.Dictionary<string, string> d = new System.Collections.Generic.Dictionary<string, string>();
 			d["Action"] = "Achievements";
-			Configuration.flurryUnique((FlurryEvents.UNIQUE + FlurryEvents.ENTRY_EVENT), true);
+			Configuration.flurryUnique(FlurryEvents.UNIQUE + FlurryEvents.ENTRY_EVENT, true);
 			Prime31.FlurryAnalytics.logEvent(FlurryEvents.ENTRY_EVENT, d, false);
 		}
 		iTween.ShakePosition(gameObject, new Hashtable { {"time", 0.3f}, {"x", 0.1f} });

@@ -80,7 +80,7 @@ public class BallDropMainScript : MonoBehaviour
 		if(win == false)
 		{
 			win = true;
-			showEndGamePopup(EndGamePopupType.Win, (int)clock.getSeconds() );
+			showEndGamePopup(EndGamePopupType.Win, clock.getSeconds() );
 		}
     }
   
@@ -105,7 +105,7 @@ public class BallDropMainScript : MonoBehaviour
 		yield return StartCoroutine_Auto(BlackFader.instance.fadeIn());
 		
 		//Only when a puzzle script with rows is defined
-		if((puzzleScript) && puzzleScript.rowsInitPosition.Length > 0)
+		if(puzzleScript && puzzleScript.rowsInitPosition.Length > 0)
   		{
 		  	//Set rows to original position
 	    	{

@@ -60,7 +60,7 @@ public class BallDropPuzzleScript : MonoBehaviour
     {
         // Clicks are taken only on the press frame, while the main script allows input and no
         // popup is open.
-        if (!RuntimeServices.EqualityOperator(CursorUtils.ray(), null) && mainScript.canClick && CursorUtils.hitState() == HitState.Down && !(Boolean)PopupManager.isPopupActive())
+        if (!RuntimeServices.EqualityOperator(CursorUtils.ray(), null) && mainScript.canClick && CursorUtils.hitState() == HitState.Down && !PopupManager.isPopupActive())
         {
             RaycastHit raycastHit;
             raycastHit = new RaycastHit();
@@ -125,7 +125,7 @@ public class BallDropPuzzleScript : MonoBehaviour
         audio.PlayOneShot(moveRowSound, Mathf.Min(AudioListener.volume, audio.volume));
         // Valve 0 moves the row one unit toward -X, any other valve one unit toward +X.
         float movement = valve != 0 ? 1 : -1;
-        iTween.MoveTo(clickedRow, (Hashtable)new Hashtable()
+        iTween.MoveTo(clickedRow, new Hashtable()
         {
             { "position", new Vector3(clickedRow.transform.position.x + movement, clickedRow.transform.position.y, clickedRow.transform.position.z) },
             { "time", 1 },

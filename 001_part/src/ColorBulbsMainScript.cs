@@ -160,7 +160,7 @@ public class ColorBulbsMainScript : MonoBehaviour
 
     public void Update()
     {
-        if (!win && this.startGame && !(Boolean)PopupManager.isPopupActive())
+        if (!win && this.startGame && !PopupManager.isPopupActive())
         {
             if (!RuntimeServices.EqualityOperator(CursorUtils.ray(), null))
             {
@@ -393,7 +393,7 @@ public class ColorBulbsMainScript : MonoBehaviour
         gameHudScript.setPuzzlePassed(true);
         puzzlePassed = true;
         // A 1 s MoveTo with no target position serves as a delay before finalAnimationEnd.
-        iTween.MoveTo(gameObject, (Hashtable)new Hashtable()
+        iTween.MoveTo(gameObject, new Hashtable()
         {
             { "time", 1 },
             { "oncomplete", "finalAnimationEnd" },

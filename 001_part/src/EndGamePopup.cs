@@ -72,14 +72,14 @@ public class EndGamePopup : MonoBehaviour
 		bonusLabel.font = FontLocalizer.getFont(FontType.Special);
 		bonusLabel.renderer.material = FontLocalizer.getFontColor(FontType.Special, FontColor.White);
 		bonusLabel.text = Localizer.getString("resultScreen_bonus");
-		int timeLimit = RuntimeServices.UnboxInt32(puzzleData[(object)"timeLimit"]);
-		float difMultiplier = RuntimeServices.UnboxSingle(puzzleData[(object)"difMultiplier"]);
-		int maxZold = RuntimeServices.UnboxInt32(puzzleData[(object)"maxZold"]);
+		int timeLimit = RuntimeServices.UnboxInt32(puzzleData["timeLimit"]);
+		float difMultiplier = RuntimeServices.UnboxSingle(puzzleData["difMultiplier"]);
+		int maxZold = RuntimeServices.UnboxInt32(puzzleData["maxZold"]);
 		float starMultiplier = 0f;
 		int previousResult = Configuration.resultForPuzzle(puzzleId);
 		int newResult = 0;
-		int targetSilver = RuntimeServices.UnboxInt32(puzzleData[(object)"targetSilver"]);
-		int targetGold = RuntimeServices.UnboxInt32(puzzleData[(object)"targetGold"]);
+		int targetSilver = RuntimeServices.UnboxInt32(puzzleData["targetSilver"]);
+		int targetGold = RuntimeServices.UnboxInt32(puzzleData["targetGold"]);
 		// Results are encoded as digit patterns: 100 is bronze only, 110 bronze and silver, 111
 		// all three stars. A lower result is better, so at or under targetGold earns gold;
 		// anything above targetSilver still earns bronze.
@@ -109,7 +109,7 @@ public class EndGamePopup : MonoBehaviour
 			// by difficulty. For example, multiplier 3, coefficients 100 and 10, limit 60, result
 			// 20 and difMultiplier 1.5 give (300 + 400) * 1.5 = 1050. A result over timeLimit
 			// subtracts points.
-			pointsToGive = (int)(((float)starMultiplier * Configuration.POINTS_COEF_1 + ((float)timeLimit - (float)result) * Configuration.POINTS_COEF_2) * difMultiplier);
+			pointsToGive = (int)((starMultiplier * Configuration.POINTS_COEF_1 + ((float)timeLimit - (float)result) * Configuration.POINTS_COEF_2) * difMultiplier);
 			// The total score is reported only when this puzzle's best improves, since only then
 			// can the sum change. The sum is taken after the new best is stored, so it includes
 			// it.
@@ -327,7 +327,7 @@ public class EndGamePopup : MonoBehaviour
 	{
 		// The three-second delay lets the opening sounds and star animation start first. The bonus
 		// count-up waits five seconds so it follows the score.
-		yield return new WaitForSeconds((float)3);
+		yield return new WaitForSeconds(3f);
 		scoreText.audio.Play();
 		Hashtable hashtable = new Hash();
 		hashtable.Add("from", 0);
@@ -501,7 +501,7 @@ public class EndGamePopup : MonoBehaviour
 		shakeArgs.Add("delay", 2);
 		iTween.ShakePosition(hudCamObject, shakeArgs);
 		// The sound and firework wait for the same two seconds so they go off as the star lands.
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2f);
 		star.audio.Play();
 		// The firework is placed one unit further along z than the star.
 		UnityEngine.Object.Instantiate(fireworkPrefab, new Vector3(star.transform.position.x, star.transform.position.y, star.transform.position.z + 1), Quaternion.identity);
@@ -509,7 +509,7 @@ public class EndGamePopup : MonoBehaviour
 
 	private IEnumerator startBonusAnim()
 	{
-		yield return new WaitForSeconds((float)5);
+		yield return new WaitForSeconds(5f);
 		bonusText.audio.Play();
 		Hashtable hashtable = new Hash();
 		hashtable.Add("from", 0);
@@ -524,7 +524,7 @@ public class EndGamePopup : MonoBehaviour
 
 	private void onBonusUpdate(int newBonusVal)
 	{
-		bonusText.text = "+" + ((object)newBonusVal).ToString();
+		bonusText.text = "+" + newBonusVal.ToString();
 	}
 
 	private void onBonusComplete()
@@ -551,11 +551,11 @@ public class EndGamePopup : MonoBehaviour
 		coolString = null;
 		if (pointsToGive != 0)
 		{
-			coolString = RuntimeServices.op_Addition(coolString, Localizer.getString("share_facebookScore1", (UnityScript.Lang.Array)(System.Array)new string[1] { pointsToGive.ToString() }));
+			coolString = RuntimeServices.op_Addition(coolString, Localizer.getString("share_facebookScore1", (UnityScript.Lang.Array)new string[1] { pointsToGive.ToString() }));
 		}
 		if (bonusToGive != 0)
 		{
-			coolString = RuntimeServices.op_Addition(coolString, Localizer.getString("share_facebookScore2", (UnityScript.Lang.Array)(System.Array)new string[1] { bonusToGive.ToString() }));
+			coolString = RuntimeServices.op_Addition(coolString, Localizer.getString("share_facebookScore2", (UnityScript.Lang.Array)new string[1] { bonusToGive.ToString() }));
 		}
 		// Posting waits until the login callback runs, so coolString must be built before login is
 		// requested.
