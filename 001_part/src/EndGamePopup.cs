@@ -179,7 +179,7 @@ public class EndGamePopup : MonoBehaviour
 			{
 				if (previousResult == 111)
 				{
-					for (int i = 0; i < Extensions.get_length(stars); i++)
+					for (int i = 0; i < stars.Length; i++)
 					{
 						stars[i].renderer.enabled = true;
 						Color color = stars[i].renderer.material.color;
@@ -192,7 +192,7 @@ public class EndGamePopup : MonoBehaviour
 			{
 				// For 110, every star except the last is shown, so this assumes stars holds three
 				// entries ordered bronze, silver, gold.
-				for (int i = 0; i < Extensions.get_length(stars) - 1; i++)
+				for (int i = 0; i < stars.Length - 1; i++)
 				{
 					stars[i].renderer.enabled = true;
 					Color color = stars[i].renderer.material.color;
@@ -391,7 +391,7 @@ public class EndGamePopup : MonoBehaviour
 		case 110:
 		{
 			// Stars are revealed one at a time, 0.3 seconds apart.
-			for (int k = 0; k < Extensions.get_length(stars) - 1; k++)
+			for (int k = 0; k < stars.Length - 1; k++)
 			{
 				if (stars[k].renderer.material.color.a == 0.5f)
 				{
@@ -407,7 +407,7 @@ public class EndGamePopup : MonoBehaviour
 		}
 		case 111:
 		{
-			for (int i = 0; i < Extensions.get_length(stars); i++)
+			for (int i = 0; i < stars.Length; i++)
 			{
 				if (stars[i].renderer.material.color.a == 0.5f)
 				{
