@@ -203,8 +203,8 @@ public class EndGamePopup : MonoBehaviour
 		}
 		else
 		{
-			// A previousResult of zero or any value other than 100, 110 or 111 shows no earlier
-			// stars.
+			// For 100 only the first star is shown; a previousResult of zero or any value other
+			// than 100, 110 or 111 shows no earlier stars.
 			stars[0].renderer.enabled = true;
 			Color color = stars[0].renderer.material.color;
 			color.a = 0.5f;
