@@ -24,10 +24,10 @@ public class AchievementsButtonScript : UnityEngine.MonoBehaviour
 		// this block.
 		if (!Configuration.flurryUnique(FlurryEvents.UNIQUE + FlurryEvents.ENTRY_EVENT))
 		{
-			System.Collections.Generic.Dictionary<string, string> d = new System.Collections.Generic.Dictionary<string, string>();
-			d["Action"] = "Achievements";
+			System.Collections.Generic.Dictionary<string, string> eventParams = new System.Collections.Generic.Dictionary<string, string>();
+			eventParams["Action"] = "Achievements";
 			Configuration.flurryUnique(FlurryEvents.UNIQUE + FlurryEvents.ENTRY_EVENT, true);
-			Prime31.FlurryAnalytics.logEvent(FlurryEvents.ENTRY_EVENT, d, false);
+			Prime31.FlurryAnalytics.logEvent(FlurryEvents.ENTRY_EVENT, eventParams, false);
 		}
 		iTween.ShakePosition(gameObject, new Hashtable { {"time", 0.3f}, {"x", 0.1f} });
 		onShakeComplete();

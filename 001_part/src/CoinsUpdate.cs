@@ -19,9 +19,9 @@ public class CoinsUpdate : MonoBehaviour
 
         // Puts the coin's centre half its width left of the text, so its right edge meets the
         // text's left edge: text min x 2, coin extents 0.5 gives 1.5.
-        float right = textMesh.gameObject.renderer.bounds.min.x - coin.renderer.bounds.extents.x;
+        float coinX = textMesh.gameObject.renderer.bounds.min.x - coin.renderer.bounds.extents.x;
         Vector3 pos = coin.transform.position;
-        pos.x = right;
+        pos.x = coinX;
         coin.transform.position = pos;
     }
 
@@ -34,9 +34,9 @@ public class CoinsUpdate : MonoBehaviour
             textMesh.text = Configuration.coins().ToString();
             oldCoins = Configuration.coins();
 
-            float right = textMesh.gameObject.renderer.bounds.min.x - coin.renderer.bounds.extents.x;
+            float coinX = textMesh.gameObject.renderer.bounds.min.x - coin.renderer.bounds.extents.x;
             Vector3 pos = coin.transform.position;
-            pos.x = right;
+            pos.x = coinX;
             coin.transform.position = pos;
         }
     }

@@ -257,12 +257,12 @@ public class ColorFusesMainScript : MonoBehaviour
     /// Returns the first free contact within MINIMUM_DISTANCE in array order, not necessarily the
     /// closest one.
     /// </summary>
-    private GameObject nearestContact(GameObject obj)
+    private GameObject nearestContact(GameObject fuse)
     {
         float distance = 0f;
         for (int i = 0; i < contactPoints.Length; i++)
         {
-            distance = Vector3.Distance(obj.transform.position, contactPoints[i].transform.position);
+            distance = Vector3.Distance(fuse.transform.position, contactPoints[i].transform.position);
             if (!(Mathf.Abs(distance) > MINIMUM_DISTANCE) && noOtherFuseOnPosition(contactPoints[i]))
             {
                 return contactPoints[i];
@@ -270,12 +270,12 @@ public class ColorFusesMainScript : MonoBehaviour
         }
         return null;
     }
-    private GameObject nearestFusePlace(GameObject obj)
+    private GameObject nearestFusePlace(GameObject fuse)
     {
         float distance = 0f;
         for (int i = 0; i < fusesSlots.Length; i++)
         {
-            distance = Vector3.Distance(obj.transform.position, fusesSlots[i].transform.position);
+            distance = Vector3.Distance(fuse.transform.position, fusesSlots[i].transform.position);
             if (!(Mathf.Abs(distance) > MINIMUM_DISTANCE) && noOtherFuseOnPosition(fusesSlots[i]))
             {
                 return fusesSlots[i];
@@ -286,13 +286,13 @@ public class ColorFusesMainScript : MonoBehaviour
     /// <summary>
     /// True when no fuse records this object as its positionedIn.
     /// </summary>
-    private bool noOtherFuseOnPosition(GameObject obj)
+    private bool noOtherFuseOnPosition(GameObject place)
     {
         ColorFuseScript colorFuseScript = null;
         for (int i = 0; i < fusesArray.Length; i++)
         {
             colorFuseScript = (ColorFuseScript)RuntimeServices.Coerce(fusesScripts[fusesArray[i].name], typeof(ColorFuseScript));
-            if (obj == colorFuseScript.positionedIn)
+            if (place == colorFuseScript.positionedIn)
             {
                 return false;
             }

@@ -228,9 +228,9 @@ public class Configuration : MonoBehaviour
 	/// and the key exists from then on.
 	/// </summary>
 	public static int puzzlesPassed(){
-		int points = PlayerPrefs.GetInt("puzzlesPassed", 0);
-		PlayerPrefs.SetInt("puzzlesPassed", points);
-		return points;
+		int passed = PlayerPrefs.GetInt("puzzlesPassed", 0);
+		PlayerPrefs.SetInt("puzzlesPassed", passed);
+		return passed;
 	}
 	
 	public static void puzzlesPassed(int value){
@@ -433,9 +433,9 @@ public class Configuration : MonoBehaviour
 
 	public static int resultForPuzzle(string puzzle){
 		string label = puzzle+"_"+"result";
-		int points = PlayerPrefs.GetInt(label);
-		PlayerPrefs.SetInt(label, points);
-		return points;
+		int result = PlayerPrefs.GetInt(label);
+		PlayerPrefs.SetInt(label, result);
+		return result;
 	}
 	
 	public static void resultForPuzzle(string puzzle, int value){

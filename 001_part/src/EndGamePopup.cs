@@ -57,7 +57,7 @@ public class EndGamePopup : MonoBehaviour
 
 	private bool pressed = false;
 
-	private string coolString = null;
+	private string shareText = null;
 
 	public virtual void Awake()
 	{
@@ -548,23 +548,23 @@ public class EndGamePopup : MonoBehaviour
 	{
 		facebookBtn.audio.Play();
 		print("   ====================== onFacebookPressed()");
-		coolString = null;
+		shareText = null;
 		if (pointsToGive != 0)
 		{
-			coolString = RuntimeServices.op_Addition(coolString, Localizer.getString("share_facebookScore1", (UnityScript.Lang.Array)new string[1] { pointsToGive.ToString() }));
+			shareText = RuntimeServices.op_Addition(shareText, Localizer.getString("share_facebookScore1", (UnityScript.Lang.Array)new string[1] { pointsToGive.ToString() }));
 		}
 		if (bonusToGive != 0)
 		{
-			coolString = RuntimeServices.op_Addition(coolString, Localizer.getString("share_facebookScore2", (UnityScript.Lang.Array)new string[1] { bonusToGive.ToString() }));
+			shareText = RuntimeServices.op_Addition(shareText, Localizer.getString("share_facebookScore2", (UnityScript.Lang.Array)new string[1] { bonusToGive.ToString() }));
 		}
-		// Posting waits until the login callback runs, so coolString must be built before login is
+		// Posting waits until the login callback runs, so shareText must be built before login is
 		// requested.
 		FacebookOperations.instance.login("onFacebookLoginComplete", gameObject);
 	}
 
 	public virtual void onFacebookLoginComplete()
 	{
-		FacebookOperations.instance.showPostMessageDialogWithOptions(Configuration.FACEBOOK_PAGE, Configuration.APP_NAME, Configuration.FACEBOOK_SHARE_ICON, coolString);
+		FacebookOperations.instance.showPostMessageDialogWithOptions(Configuration.FACEBOOK_PAGE, Configuration.APP_NAME, Configuration.FACEBOOK_SHARE_ICON, shareText);
 	}
 
 	/// <summary>
