@@ -57,14 +57,12 @@ public class EndGamePopup : MonoBehaviour
 
 	private bool pressed = false;
 
-	private string coolString = null;
+	private string shareText = null;
 
 	public virtual void Awake()
 	{
-		EndGamePopup endGamePopup = this;
-		EndGamePopup endGamePopup2 = this;
-		object obj = PuzzleData.PUZZLE_DATA[puzzleId];
-		endGamePopup2.puzzleData = (obj as Hashtable) ?? ((Hashtable)RuntimeServices.Coerce(obj, typeof(Hashtable)));
+		object entry = PuzzleData.PUZZLE_DATA[puzzleId];
+		puzzleData = (entry as Hashtable) ?? ((Hashtable)RuntimeServices.Coerce(entry, typeof(Hashtable)));
 		puzzleTitle.font = FontLocalizer.getFont(FontType.Special);
 		puzzleTitle.renderer.material = FontLocalizer.getFontColor(FontType.Special, FontColor.White);
 		puzzleTitle.text = Localizer.getString(puzzleId);
@@ -74,14 +72,14 @@ public class EndGamePopup : MonoBehaviour
 		bonusLabel.font = FontLocalizer.getFont(FontType.Special);
 		bonusLabel.renderer.material = FontLocalizer.getFontColor(FontType.Special, FontColor.White);
 		bonusLabel.text = Localizer.getString("resultScreen_bonus");
-		int timeLimit = RuntimeServices.UnboxInt32(puzzleData[(object)"timeLimit"]);
-		float difMultiplier = RuntimeServices.UnboxSingle(puzzleData[(object)"difMultiplier"]);
-		int maxZold = RuntimeServices.UnboxInt32(puzzleData[(object)"maxZold"]);
+		int timeLimit = RuntimeServices.UnboxInt32(puzzleData["timeLimit"]);
+		float difMultiplier = RuntimeServices.UnboxSingle(puzzleData["difMultiplier"]);
+		int maxZold = RuntimeServices.UnboxInt32(puzzleData["maxZold"]);
 		float starMultiplier = 0f;
 		int previousResult = Configuration.resultForPuzzle(puzzleId);
 		int newResult = 0;
-		int targetSilver = RuntimeServices.UnboxInt32(puzzleData[(object)"targetSilver"]);
-		int targetGold = RuntimeServices.UnboxInt32(puzzleData[(object)"targetGold"]);
+		int targetSilver = RuntimeServices.UnboxInt32(puzzleData["targetSilver"]);
+		int targetGold = RuntimeServices.UnboxInt32(puzzleData["targetGold"]);
 		// Results are encoded as digit patterns: 100 is bronze only, 110 bronze and silver, 111
 		// all three stars. A lower result is better, so at or under targetGold earns gold;
 		// anything above targetSilver still earns bronze.
@@ -100,7 +98,6 @@ public class EndGamePopup : MonoBehaviour
 			newResult = 100;
 			starMultiplier = Configuration.STARS_MULTIPLIER_BRONZE;
 		}
-		EndGamePopupType endGamePopupType = this.endGamePopupType;
 		if (endGamePopupType == EndGamePopupType.Win)
 		{
 			audio.PlayOneShot(winSound, Mathf.Min(AudioListener.volume, audio.volume));
@@ -112,7 +109,7 @@ public class EndGamePopup : MonoBehaviour
 			// by difficulty. For example, multiplier 3, coefficients 100 and 10, limit 60, result
 			// 20 and difMultiplier 1.5 give (300 + 400) * 1.5 = 1050. A result over timeLimit
 			// subtracts points.
-			pointsToGive = (int)(((float)starMultiplier * Configuration.POINTS_COEF_1 + ((float)timeLimit - (float)result) * Configuration.POINTS_COEF_2) * difMultiplier);
+			pointsToGive = (int)((starMultiplier * Configuration.POINTS_COEF_1 + ((float)timeLimit - (float)result) * Configuration.POINTS_COEF_2) * difMultiplier);
 			// The total score is reported only when this puzzle's best improves, since only then
 			// can the sum change. The sum is taken after the new best is stored, so it includes
 			// it.
@@ -167,7 +164,7 @@ public class EndGamePopup : MonoBehaviour
 		// straight to zero.
 		if (pointsToGive != 0 && endGamePopupType == EndGamePopupType.Win)
 		{
-			StartCoroutine(endGamePopup.startPointsAnim());
+			StartCoroutine(startPointsAnim());
 		}
 		else
 		{
@@ -176,20 +173,18 @@ public class EndGamePopup : MonoBehaviour
 		// Stars already earned earlier are drawn at half alpha. animateStars later checks for
 		// exactly 0.5 to tell an earlier star, which only fades up, from a new one, which flies
 		// in.
-		int shownResult = previousResult;
-		if (shownResult != 100)
+		if (previousResult != 100)
 		{
-			if (shownResult != 110)
+			if (previousResult != 110)
 			{
-				if (shownResult == 111)
+				if (previousResult == 111)
 				{
-					for (int i = 0; i < Extensions.get_length(stars); i++)
+					for (int i = 0; i < stars.Length; i++)
 					{
 						stars[i].renderer.enabled = true;
-						float alpha = 0.5f;
 						Color color = stars[i].renderer.material.color;
-						float appliedAlpha = (color.a = alpha);
-						Color appliedColor = (stars[i].renderer.material.color = color);
+						color.a = 0.5f;
+						stars[i].renderer.material.color = color;
 					}
 				}
 			}
@@ -197,25 +192,23 @@ public class EndGamePopup : MonoBehaviour
 			{
 				// For 110, every star except the last is shown, so this assumes stars holds three
 				// entries ordered bronze, silver, gold.
-				for (int i = 0; i < Extensions.get_length(stars) - 1; i++)
+				for (int i = 0; i < stars.Length - 1; i++)
 				{
 					stars[i].renderer.enabled = true;
-					float alpha = 0.5f;
 					Color color = stars[i].renderer.material.color;
-					float appliedAlpha = (color.a = alpha);
-					Color appliedColor = (stars[i].renderer.material.color = color);
+					color.a = 0.5f;
+					stars[i].renderer.material.color = color;
 				}
 			}
 		}
 		else
 		{
-			// A previousResult of zero or any value other than 100, 110 or 111 shows no earlier
-			// stars.
+			// For 100 only the first star is shown; a previousResult of zero or any value other
+			// than 100, 110 or 111 shows no earlier stars.
 			stars[0].renderer.enabled = true;
-			float alpha = 0.5f;
 			Color color = stars[0].renderer.material.color;
-			float appliedAlpha = (color.a = alpha);
-			Color appliedColor = (stars[0].renderer.material.color = color);
+			color.a = 0.5f;
+			stars[0].renderer.material.color = color;
 		}
 		// Subtracting the stored pattern from the new one leaves a digit set for each newly earned
 		// star only. For example, previous 100 and new 111 gives 11, which pays silver plus gold
@@ -229,32 +222,31 @@ public class EndGamePopup : MonoBehaviour
 			{
 				Configuration.resultForPuzzle(puzzleId, newResult);
 			}
-			StartCoroutine(endGamePopup.animateStars(newResult));
+			StartCoroutine(animateStars(newResult));
 		}
 		// Only the gains 111, 110, 100, 11, 10 and 1 are handled; any other value leaves
 		// bonusToGive at zero, so no coins are added.
-		int gain = resultGain;
-		if (gain == 111)
+		if (resultGain == 111)
 		{
 			bonusToGive = (int)((float)maxZold * (Configuration.BRONZE_COINS + Configuration.SILVER_COINS + Configuration.GOLD_COINS));
 		}
-		else if (gain == 11)
+		else if (resultGain == 11)
 		{
 			bonusToGive = (int)((float)maxZold * (Configuration.SILVER_COINS + Configuration.GOLD_COINS));
 		}
-		else if (gain == 1)
+		else if (resultGain == 1)
 		{
 			bonusToGive = (int)((float)maxZold * Configuration.GOLD_COINS);
 		}
-		else if (gain == 10)
+		else if (resultGain == 10)
 		{
 			bonusToGive = (int)((float)maxZold * Configuration.SILVER_COINS);
 		}
-		else if (gain == 110)
+		else if (resultGain == 110)
 		{
 			bonusToGive = (int)((float)maxZold * (Configuration.BRONZE_COINS + Configuration.SILVER_COINS));
 		}
-		else if (gain == 100)
+		else if (resultGain == 100)
 		{
 			bonusToGive = (int)((float)maxZold * Configuration.BRONZE_COINS);
 		}
@@ -263,7 +255,7 @@ public class EndGamePopup : MonoBehaviour
 		if (bonusToGive != 0 && endGamePopupType == EndGamePopupType.Win)
 		{
 			Configuration.coins(Configuration.coins() + bonusToGive);
-			StartCoroutine(endGamePopup.startBonusAnim());
+			StartCoroutine(startBonusAnim());
 		}
 		else
 		{
@@ -335,9 +327,8 @@ public class EndGamePopup : MonoBehaviour
 	{
 		// The three-second delay lets the opening sounds and star animation start first. The bonus
 		// count-up waits five seconds so it follows the score.
-		yield return new WaitForSeconds((float)3);
+		yield return new WaitForSeconds(3f);
 		scoreText.audio.Play();
-		GameObject gameObject = base.gameObject;
 		Hashtable hashtable = new Hash();
 		hashtable.Add("from", 0);
 		hashtable.Add("to", pointsToGive);
@@ -347,7 +338,7 @@ public class EndGamePopup : MonoBehaviour
 		hashtable.Add("oncomplete", "onPointAnimEnd");
 		// The update and complete callbacks are called by name on this object through iTween
 		// messages, so renaming those methods breaks the animation.
-		hashtable.Add("onCompleteTarget", base.gameObject);
+		hashtable.Add("onCompleteTarget", gameObject);
 		iTween.ValueTo(gameObject, hashtable);
 	}
 
@@ -358,30 +349,27 @@ public class EndGamePopup : MonoBehaviour
 
 	private void onPointAnimEnd()
 	{
-		EndGamePopup endGamePopup = this;
 		if (haveHighscore)
 		{
-			endGamePopup.startHighscoreSignAnim();
+			startHighscoreSignAnim();
 		}
 	}
 
 	private void startHighscoreSignAnim()
 	{
 		highscoreSign.renderer.enabled = true;
-		GameObject gameObject = highscoreSign;
-		Hashtable hashtable = new Hash();
-		hashtable.Add("x", -4);
-		hashtable.Add("y", 15);
-		hashtable.Add("time", 0.5f);
-		hashtable.Add("easetype", "easeInQuint");
-		iTween.MoveFrom(gameObject, hashtable);
-		GameObject gameObject2 = highscoreSign;
-		Hashtable hashtable2 = new Hash();
-		hashtable2.Add("x", 5);
-		hashtable2.Add("y", 5);
-		hashtable2.Add("time", 0.5f);
-		hashtable2.Add("easetype", "easeInQuint");
-		iTween.ScaleFrom(gameObject2, hashtable2);
+		Hashtable moveArgs = new Hash();
+		moveArgs.Add("x", -4);
+		moveArgs.Add("y", 15);
+		moveArgs.Add("time", 0.5f);
+		moveArgs.Add("easetype", "easeInQuint");
+		iTween.MoveFrom(highscoreSign, moveArgs);
+		Hashtable scaleArgs = new Hash();
+		scaleArgs.Add("x", 5);
+		scaleArgs.Add("y", 5);
+		scaleArgs.Add("time", 0.5f);
+		scaleArgs.Add("easetype", "easeInQuint");
+		iTween.ScaleFrom(highscoreSign, scaleArgs);
 	}
 
 	private IEnumerator animateStars(int starsNow)
@@ -403,7 +391,7 @@ public class EndGamePopup : MonoBehaviour
 		case 110:
 		{
 			// Stars are revealed one at a time, 0.3 seconds apart.
-			for (int k = 0; k < Extensions.get_length(stars) - 1; k++)
+			for (int k = 0; k < stars.Length - 1; k++)
 			{
 				if (stars[k].renderer.material.color.a == 0.5f)
 				{
@@ -419,7 +407,7 @@ public class EndGamePopup : MonoBehaviour
 		}
 		case 111:
 		{
-			for (int i = 0; i < Extensions.get_length(stars); i++)
+			for (int i = 0; i < stars.Length; i++)
 			{
 				if (stars[i].renderer.material.color.a == 0.5f)
 				{
@@ -438,15 +426,14 @@ public class EndGamePopup : MonoBehaviour
 
 	private void beginStarFadeAnim(GameObject star)
 	{
-		GameObject gameObject = star;
 		Hashtable hashtable = new Hash();
 		hashtable.Add("alpha", 1);
 		hashtable.Add("time", 1);
 		hashtable.Add("easetype", "easeInQuint");
 		hashtable.Add("oncomplete", "onStarFadedIn");
 		hashtable.Add("oncompleteparams", star);
-		hashtable.Add("onCompleteTarget", base.gameObject);
-		iTween.FadeTo(gameObject, hashtable);
+		hashtable.Add("onCompleteTarget", gameObject);
+		iTween.FadeTo(star, hashtable);
 	}
 
 	/// <summary>
@@ -455,7 +442,6 @@ public class EndGamePopup : MonoBehaviour
 	/// </summary>
 	private void onStarFadedIn(GameObject star)
 	{
-		GameObject gameObject = star;
 		Hashtable hashtable = new Hash();
 		hashtable.Add("x", star.transform.localScale.x * 1.2f);
 		hashtable.Add("y", star.transform.localScale.y * 1.2f);
@@ -463,19 +449,18 @@ public class EndGamePopup : MonoBehaviour
 		hashtable.Add("easetype", "linear");
 		hashtable.Add("oncomplete", "onStarScaledUp");
 		hashtable.Add("oncompleteparams", star);
-		hashtable.Add("onCompleteTarget", base.gameObject);
-		iTween.ScaleTo(gameObject, hashtable);
+		hashtable.Add("onCompleteTarget", gameObject);
+		iTween.ScaleTo(star, hashtable);
 	}
 
 	private void onStarScaledUp(GameObject star)
 	{
-		GameObject gameObject = star;
 		Hashtable hashtable = new Hash();
 		hashtable.Add("x", star.transform.localScale.x / 1.2f);
 		hashtable.Add("y", star.transform.localScale.y / 1.2f);
 		hashtable.Add("time", 0.3f);
 		hashtable.Add("easetype", "linear");
-		iTween.ScaleTo(gameObject, hashtable);
+		iTween.ScaleTo(star, hashtable);
 	}
 
 	private IEnumerator beginNewStarAnim(GameObject star)
@@ -483,44 +468,40 @@ public class EndGamePopup : MonoBehaviour
 		star.renderer.enabled = true;
 		// New stars are set fully opaque at once, then iTween flies, spins and shrinks them into
 		// place from the given offsets over two seconds.
-		int fullAlpha = 1;
 		Color color = star.renderer.material.color;
-		float appliedAlpha = (color.a = fullAlpha);
-		Color appliedColor = (star.renderer.material.color = color);
-		GameObject gameObject = star;
-		Hashtable hashtable = new Hash();
-		hashtable.Add("x", 0);
-		hashtable.Add("y", 18);
-		hashtable.Add("z", -13);
-		hashtable.Add("time", 2);
-		hashtable.Add("easetype", "easeInQuint");
-		iTween.MoveFrom(gameObject, hashtable);
-		GameObject gameObject2 = star;
-		Hashtable hashtable2 = new Hash();
-		hashtable2.Add("x", 0);
-		hashtable2.Add("y", 180);
-		hashtable2.Add("z", 180);
-		hashtable2.Add("time", 2);
-		hashtable2.Add("easetype", "easeInQuint");
-		iTween.RotateFrom(gameObject2, hashtable2);
-		GameObject gameObject3 = star;
-		Hashtable hashtable3 = new Hash();
-		hashtable3.Add("x", 5);
-		hashtable3.Add("y", 5);
-		hashtable3.Add("time", 2);
-		hashtable3.Add("easetype", "easeInQuint");
-		iTween.ScaleFrom(gameObject3, hashtable3);
-		GameObject gameObject4 = Utils.getCamera("HudCam").gameObject;
-		Hashtable hashtable4 = new Hash();
-		hashtable4.Add("time", 0.1f);
-		hashtable4.Add("x", 0.3f);
-		hashtable4.Add("y", 0.5f);
+		color.a = 1f;
+		star.renderer.material.color = color;
+		Hashtable moveArgs = new Hash();
+		moveArgs.Add("x", 0);
+		moveArgs.Add("y", 18);
+		moveArgs.Add("z", -13);
+		moveArgs.Add("time", 2);
+		moveArgs.Add("easetype", "easeInQuint");
+		iTween.MoveFrom(star, moveArgs);
+		Hashtable rotateArgs = new Hash();
+		rotateArgs.Add("x", 0);
+		rotateArgs.Add("y", 180);
+		rotateArgs.Add("z", 180);
+		rotateArgs.Add("time", 2);
+		rotateArgs.Add("easetype", "easeInQuint");
+		iTween.RotateFrom(star, rotateArgs);
+		Hashtable scaleArgs = new Hash();
+		scaleArgs.Add("x", 5);
+		scaleArgs.Add("y", 5);
+		scaleArgs.Add("time", 2);
+		scaleArgs.Add("easetype", "easeInQuint");
+		iTween.ScaleFrom(star, scaleArgs);
+		GameObject hudCamObject = Utils.getCamera("HudCam").gameObject;
+		Hashtable shakeArgs = new Hash();
+		shakeArgs.Add("time", 0.1f);
+		shakeArgs.Add("x", 0.3f);
+		shakeArgs.Add("y", 0.5f);
 		// The camera shake is delayed two seconds to match the landing of the star at the end of
 		// the fly-in.
-		hashtable4.Add("delay", 2);
-		iTween.ShakePosition(gameObject4, hashtable4);
+		shakeArgs.Add("delay", 2);
+		iTween.ShakePosition(hudCamObject, shakeArgs);
 		// The sound and firework wait for the same two seconds so they go off as the star lands.
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2f);
 		star.audio.Play();
 		// The firework is placed one unit further along z than the star.
 		UnityEngine.Object.Instantiate(fireworkPrefab, new Vector3(star.transform.position.x, star.transform.position.y, star.transform.position.z + 1), Quaternion.identity);
@@ -528,23 +509,22 @@ public class EndGamePopup : MonoBehaviour
 
 	private IEnumerator startBonusAnim()
 	{
-		yield return new WaitForSeconds((float)5);
+		yield return new WaitForSeconds(5f);
 		bonusText.audio.Play();
-		GameObject gameObject = base.gameObject;
 		Hashtable hashtable = new Hash();
 		hashtable.Add("from", 0);
 		hashtable.Add("to", bonusToGive);
 		hashtable.Add("time", 2);
 		hashtable.Add("easetype", "easeInQuad");
 		hashtable.Add("onupdate", "onBonusUpdate");
-		hashtable.Add("onCompleteTarget", base.gameObject);
+		hashtable.Add("onCompleteTarget", gameObject);
 		hashtable.Add("oncomplete", "onBonusComplete");
 		iTween.ValueTo(gameObject, hashtable);
 	}
 
 	private void onBonusUpdate(int newBonusVal)
 	{
-		bonusText.text = "+" + ((object)newBonusVal).ToString();
+		bonusText.text = "+" + newBonusVal.ToString();
 	}
 
 	private void onBonusComplete()
@@ -559,8 +539,8 @@ public class EndGamePopup : MonoBehaviour
 		replayBtn.audio.Play();
 		yield return StartCoroutine(BlackFader.instance.fadeIn());
 		PopupManager.instance.clearMessages();
-		object obj = Scenes.PUZZLE_SCENES[puzzleId];
-		string scene = (obj as string) ?? ((string)RuntimeServices.Coerce(obj, typeof(string)));
+		object sceneEntry = Scenes.PUZZLE_SCENES[puzzleId];
+		string scene = (sceneEntry as string) ?? ((string)RuntimeServices.Coerce(sceneEntry, typeof(string)));
 		Application.LoadLevel(scene);
 	}
 
@@ -568,23 +548,23 @@ public class EndGamePopup : MonoBehaviour
 	{
 		facebookBtn.audio.Play();
 		print("   ====================== onFacebookPressed()");
-		coolString = null;
+		shareText = null;
 		if (pointsToGive != 0)
 		{
-			coolString = RuntimeServices.op_Addition(coolString, Localizer.getString("share_facebookScore1", (UnityScript.Lang.Array)(System.Array)new string[1] { pointsToGive.ToString() }));
+			shareText = RuntimeServices.op_Addition(shareText, Localizer.getString("share_facebookScore1", (UnityScript.Lang.Array)new string[1] { pointsToGive.ToString() }));
 		}
 		if (bonusToGive != 0)
 		{
-			coolString = RuntimeServices.op_Addition(coolString, Localizer.getString("share_facebookScore2", (UnityScript.Lang.Array)(System.Array)new string[1] { bonusToGive.ToString() }));
+			shareText = RuntimeServices.op_Addition(shareText, Localizer.getString("share_facebookScore2", (UnityScript.Lang.Array)new string[1] { bonusToGive.ToString() }));
 		}
-		// Posting waits until the login callback runs, so coolString must be built before login is
+		// Posting waits until the login callback runs, so shareText must be built before login is
 		// requested.
 		FacebookOperations.instance.login("onFacebookLoginComplete", gameObject);
 	}
 
 	public virtual void onFacebookLoginComplete()
 	{
-		FacebookOperations.instance.showPostMessageDialogWithOptions(Configuration.FACEBOOK_PAGE, Configuration.APP_NAME, Configuration.FACEBOOK_SHARE_ICON, coolString);
+		FacebookOperations.instance.showPostMessageDialogWithOptions(Configuration.FACEBOOK_PAGE, Configuration.APP_NAME, Configuration.FACEBOOK_SHARE_ICON, shareText);
 	}
 
 	/// <summary>
