@@ -48,30 +48,30 @@ public class FallingFloorMain : MonoBehaviour
 		{
 			for (int j = 0; j < FallingFloorLevels.WIDTH; j++)
 			{
-				GameObject column = null;
+				GameObject prefab = null;
 				// Level data is row-major, one int per cell: 1 places a walkable tile and any
 				// other value places a column. With WIDTH 7, row 2 column 3 reads index 17.
 				if (levelData[i * FallingFloorLevels.WIDTH + j] == 1)
 				{
-					column = TilePrefab;
+					prefab = TilePrefab;
 				}
 				else
 				{
 					// Random.Range with ints excludes the upper bound, so the last entry of
 					// Columns is never picked here.
-					column = Columns[UnityEngine.Random.Range(0, Columns.Length - 1)];
+					prefab = Columns[UnityEngine.Random.Range(0, Columns.Length - 1)];
 				}
 				// Each cell is 2 units apart; x runs from -6 and z from 4 downward as the row
 				// grows. The rotation is a random multiple of 90 degrees.
-				GameObject obj = (GameObject)GameObject.Instantiate(column, new Vector3((float)(j * 2 - 6), (float)2, (float)(-i * 2 + 4)), Quaternion.Euler((float)0, (float)90 * UnityEngine.Random.Range(0, 4), (float)0));
-				obj.name = "tile_" + i + "-" + j;
-				FallingFloorTile tileScript = (FallingFloorTile)obj.GetComponent("FallingFloorTile");
+				GameObject tile = (GameObject)GameObject.Instantiate(prefab, new Vector3((float)(j * 2 - 6), (float)2, (float)(-i * 2 + 4)), Quaternion.Euler((float)0, (float)90 * UnityEngine.Random.Range(0, 4), (float)0));
+				tile.name = "tile_" + i + "-" + j;
+				FallingFloorTile tileScript = (FallingFloorTile)tile.GetComponent("FallingFloorTile");
 				tileScript.xPos = j;
 				tileScript.zPos = i;
 				// The grid is indexed [x, z], column first, while the loops run row first.
-				currentTiles[j, i] = obj;
+				currentTiles[j, i] = tile;
 				// Scripts are looked up by object name, so tile names must stay unique per cell.
-				currentTilesScripts[obj.name] = tileScript;
+				currentTilesScripts[tile.name] = tileScript;
 			}
 		}
 	}
@@ -87,10 +87,10 @@ public class FallingFloorMain : MonoBehaviour
 			{
 				for (int j = 0; j < height; j++)
 				{
-					GameObject obj = currentTiles[i, j];
-					if (obj != null)
+					GameObject tile = currentTiles[i, j];
+					if (tile != null)
 					{
-						tileScript = (FallingFloorTile)currentTilesScripts[obj.name];
+						tileScript = (FallingFloorTile)currentTilesScripts[tile.name];
 						if (!tileScript.column && !tileScript.collapsed)
 						{
 							tileScript.showArrow(false);
@@ -113,12 +113,12 @@ public class FallingFloorMain : MonoBehaviour
 			{
 				for (int j = 0; j < height; j++)
 				{
-					GameObject obj = currentTiles[i, j];
+					GameObject tile = currentTiles[i, j];
 					// The tile the player stands on is not counted, because it would still be open
 					// after the last move; with it excluded, no open tile means the puzzle is won.
-					if (obj != null && obj.name != currentClickedTile.name)
+					if (tile != null && tile.name != currentClickedTile.name)
 					{
-						tileScript = (FallingFloorTile)currentTilesScripts[obj.name];
+						tileScript = (FallingFloorTile)currentTilesScripts[tile.name];
 						if (!tileScript.column && !tileScript.collapsed)
 						{
 							result = true;
@@ -260,41 +260,41 @@ public class FallingFloorMain : MonoBehaviour
 		FallingFloorTile clickedTileScript = (FallingFloorTile)currentTilesScripts[currentClickedTile.name];
 		if (clickedTileScript.xPos - 1 >= 0)
 		{
-			GameObject tile1 = currentTiles[clickedTileScript.xPos - 1, clickedTileScript.zPos];
-			FallingFloorTile tile1Script = (FallingFloorTile)currentTilesScripts[tile1.name];
-			if (!tile1Script.column && !tile1Script.collapsed)
+			GameObject leftTile = currentTiles[clickedTileScript.xPos - 1, clickedTileScript.zPos];
+			FallingFloorTile leftTileScript = (FallingFloorTile)currentTilesScripts[leftTile.name];
+			if (!leftTileScript.column && !leftTileScript.collapsed)
 			{
-				tile1Script.showArrow(true, ArrowDirection.LEFT);
+				leftTileScript.showArrow(true, ArrowDirection.LEFT);
 				noArrowsToShow = false;
 			}
 		}
 		if (clickedTileScript.zPos - 1 >= 0)
 		{
-			GameObject tile2 = currentTiles[clickedTileScript.xPos, clickedTileScript.zPos - 1];
-			FallingFloorTile tile2Script = (FallingFloorTile)currentTilesScripts[tile2.name];
-			if (!tile2Script.column && !tile2Script.collapsed)
+			GameObject upTile = currentTiles[clickedTileScript.xPos, clickedTileScript.zPos - 1];
+			FallingFloorTile upTileScript = (FallingFloorTile)currentTilesScripts[upTile.name];
+			if (!upTileScript.column && !upTileScript.collapsed)
 			{
-				tile2Script.showArrow(true, ArrowDirection.UP);
+				upTileScript.showArrow(true, ArrowDirection.UP);
 				noArrowsToShow = false;
 			}
 		}
 		if (clickedTileScript.xPos + 1 < currentTiles.GetUpperBound(0) + 1)
 		{
-			GameObject tile3 = currentTiles[clickedTileScript.xPos + 1, clickedTileScript.zPos];
-			FallingFloorTile tile3Script = (FallingFloorTile)currentTilesScripts[tile3.name];
-			if (!tile3Script.column && !tile3Script.collapsed)
+			GameObject rightTile = currentTiles[clickedTileScript.xPos + 1, clickedTileScript.zPos];
+			FallingFloorTile rightTileScript = (FallingFloorTile)currentTilesScripts[rightTile.name];
+			if (!rightTileScript.column && !rightTileScript.collapsed)
 			{
-				tile3Script.showArrow(true, ArrowDirection.RIGHT);
+				rightTileScript.showArrow(true, ArrowDirection.RIGHT);
 				noArrowsToShow = false;
 			}
 		}
 		if (clickedTileScript.zPos + 1 < currentTiles.GetUpperBound(1) + 1)
 		{
-			GameObject tile4 = currentTiles[clickedTileScript.xPos, clickedTileScript.zPos + 1];
-			FallingFloorTile tile4Script = (FallingFloorTile)currentTilesScripts[tile4.name];
-			if (!tile4Script.column && !tile4Script.collapsed)
+			GameObject downTile = currentTiles[clickedTileScript.xPos, clickedTileScript.zPos + 1];
+			FallingFloorTile downTileScript = (FallingFloorTile)currentTilesScripts[downTile.name];
+			if (!downTileScript.column && !downTileScript.collapsed)
 			{
-				tile4Script.showArrow(true, ArrowDirection.DOWN);
+				downTileScript.showArrow(true, ArrowDirection.DOWN);
 				noArrowsToShow = false;
 			}
 		}

@@ -8,8 +8,8 @@ public class Figure : MonoBehaviour
     {
         for (int i = 0; i < points.Length; i++)
         {
-            GameObject gameObject = points[i];
-            PointFigure pointFigure = (PointFigure)gameObject.GetComponent(typeof(PointFigure));
+            GameObject point = points[i];
+            PointFigure pointFigure = (PointFigure)point.GetComponent(typeof(PointFigure));
             pointFigure.selected = false;
         }
     }
