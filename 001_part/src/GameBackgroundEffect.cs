@@ -131,10 +131,10 @@ public class GameBackgroundEffect : MonoBehaviour
     public virtual void setPuzzleId(string pid)
     {
         this.puzzleId = pid;
-        object obj = PuzzleData.PUZZLE_DATA[puzzleId];
-        if (!(obj is Hashtable))
-            obj = RuntimeServices.Coerce(obj, typeof(Hashtable));
-        this.puzzleData = (Hashtable) obj;
+        object entry = PuzzleData.PUZZLE_DATA[puzzleId];
+        if (!(entry is Hashtable))
+            entry = RuntimeServices.Coerce(entry, typeof(Hashtable));
+        this.puzzleData = (Hashtable) entry;
         this.timeLimit = RuntimeServices.UnboxInt32(puzzleData["timeLimit"]);
         startSunAnim();
     }

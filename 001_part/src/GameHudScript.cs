@@ -45,10 +45,10 @@ public class GameHudScript : MonoBehaviour
     public virtual void setPuzzleId(string pid)
     {
         this.puzzleId = pid;
-        object obj = PuzzleData.PUZZLE_DATA[puzzleId];
-        if (!(obj is Hashtable))
-            obj = RuntimeServices.Coerce(obj, typeof(Hashtable));
-        this.puzzleData = (Hashtable) obj;
+        object entry = PuzzleData.PUZZLE_DATA[puzzleId];
+        if (!(entry is Hashtable))
+            entry = RuntimeServices.Coerce(entry, typeof(Hashtable));
+        this.puzzleData = (Hashtable) entry;
         // setPuzzleType runs before setTimeLimit, so the moves display is set up before the clock
         // starts.
         setPuzzleType((PuzzleType) puzzleData["type"]);
@@ -72,14 +72,14 @@ public class GameHudScript : MonoBehaviour
         }
     }
 
-    public virtual void setMoves(int m)
+    public virtual void setMoves(int moves)
     {
-        movesText.text = string.Empty + m;
+        movesText.text = string.Empty + moves;
     }
 
-    private void setTimeLimit(int tl)
+    private void setTimeLimit(int limit)
     {
-        timeLimit = tl;
+        timeLimit = limit;
         clock.startClock();
     }
 
@@ -97,8 +97,8 @@ public class GameHudScript : MonoBehaviour
             // menu reports it is no longer paused.
             if (!isPaused) {
                 isPaused = true;
-                GameObject gameObject = (GameObject) UnityEngine.Object.Instantiate(PauseMenuPrefab);
-                PauseScript = gameObject.GetComponent<PauseMenu>();
+                GameObject pauseMenu = (GameObject) UnityEngine.Object.Instantiate(PauseMenuPrefab);
+                PauseScript = pauseMenu.GetComponent<PauseMenu>();
                 PauseScript.puzzleId = puzzleId;
             }
         }

@@ -41,11 +41,11 @@ public class GameIconsController : MonoBehaviour
         
         print(puzzles.Count);
 
-        int j = 0;
-        int i0 = 0;
+        int row = 0;
+        int column = 0;
 
-        String puzzleId1 = String.Empty;
-        Hashtable inData1 = null;
+        String puzzleId = String.Empty;
+        Hashtable puzzleData = null;
 
         GameIcon buttonScript = (GameIcon) gameIconPrefab.GetComponent("GameIcon");
 
@@ -53,12 +53,12 @@ public class GameIconsController : MonoBehaviour
 
         for (int i = 0; i < iconsCount; i++)
         {
-            // j is 1 for even indices (top row) and 0 for odd ones. For example, i = 5 gives
+            // row is 1 for even indices (top row) and 0 for odd ones. For example, i = 5 gives
             // column 2 on the bottom row.
-            j = Mathf.Abs(i % 2 - 1);
-            i0 = i / 2;
-            puzzleId1 = (String) PuzzleData.PUZZLES_IDS[i];
-            inData1 = (Hashtable) PuzzleData.PUZZLE_DATA[puzzleId1];
+            row = Mathf.Abs(i % 2 - 1);
+            column = i / 2;
+            puzzleId = (String) PuzzleData.PUZZLES_IDS[i];
+            puzzleData = (Hashtable) PuzzleData.PUZZLE_DATA[puzzleId];
 
 
             // The fields are written to the prefab's own component before each Instantiate, so
@@ -67,16 +67,16 @@ public class GameIconsController : MonoBehaviour
             buttonScript.scrollerScript =
                 (ScrollingScript) this.gameObject.GetComponent(typeof (ScrollingScript));
             buttonScript.mainScript = mainScript;
-            buttonScript.price = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(inData1["price"]);
-            buttonScript.puzzleId = puzzleId1;
-            buttonScript.iconTexture = (string) inData1["iconTexture"];
-            buttonScript.hiddenTexture = (string) inData1["hiddenTexture"];
+            buttonScript.price = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(puzzleData["price"]);
+            buttonScript.puzzleId = puzzleId;
+            buttonScript.iconTexture = (string) puzzleData["iconTexture"];
+            buttonScript.hiddenTexture = (string) puzzleData["hiddenTexture"];
             buttonScript.unlockedDefault =
-                Boo.Lang.Runtime.RuntimeServices.UnboxBoolean(inData1["unlockedDefault"]);
-            buttonScript.commingSoon = Boo.Lang.Runtime.RuntimeServices.UnboxBoolean(inData1["commingSoon"]);
+                Boo.Lang.Runtime.RuntimeServices.UnboxBoolean(puzzleData["unlockedDefault"]);
+            buttonScript.commingSoon = Boo.Lang.Runtime.RuntimeServices.UnboxBoolean(puzzleData["commingSoon"]);
 
             newButton = (GameObject) Instantiate(gameIconPrefab,
-                                                 new Vector3(i0*(ICON_WIDTH + H_SPACING), j*ICON_HEIGHT + V_OFFSET,
+                                                 new Vector3(column*(ICON_WIDTH + H_SPACING), row*ICON_HEIGHT + V_OFFSET,
                                                              0), Quaternion.identity);
             newButton.transform.parent = transform;
         }
@@ -86,25 +86,25 @@ public class GameIconsController : MonoBehaviour
             // The index continues after the classic puzzles so the rows stay interleaved. With 7
             // classic puzzles, slide index 0 becomes column (0 + 7) / 2 = 3, while its row still
             // comes from i alone.
-            j = Mathf.Abs(i % 2 - 1);
-            i0 = (i + iconsCount) / 2;
-            puzzleId1 = (String)puzzles[i];
-            inData1 = (Hashtable)SlidePuzzleData.PUZZLE_DATA[puzzleId1];
+            row = Mathf.Abs(i % 2 - 1);
+            column = (i + iconsCount) / 2;
+            puzzleId = (String)puzzles[i];
+            puzzleData = (Hashtable)SlidePuzzleData.PUZZLE_DATA[puzzleId];
 
 
             buttonScript.scrollerScript =
                 (ScrollingScript)this.gameObject.GetComponent(typeof(ScrollingScript));
             buttonScript.mainScript = mainScript;
-            buttonScript.price = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(inData1["price"]);
-            buttonScript.puzzleId = puzzleId1;
-            buttonScript.iconTexture = (string)inData1["iconTexture"];
-            buttonScript.hiddenTexture = (string)inData1["hiddenTexture"];
+            buttonScript.price = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(puzzleData["price"]);
+            buttonScript.puzzleId = puzzleId;
+            buttonScript.iconTexture = (string)puzzleData["iconTexture"];
+            buttonScript.hiddenTexture = (string)puzzleData["hiddenTexture"];
             buttonScript.unlockedDefault =
-                Boo.Lang.Runtime.RuntimeServices.UnboxBoolean(inData1["unlockedDefault"]);
-            buttonScript.commingSoon = Boo.Lang.Runtime.RuntimeServices.UnboxBoolean(inData1["commingSoon"]);
+                Boo.Lang.Runtime.RuntimeServices.UnboxBoolean(puzzleData["unlockedDefault"]);
+            buttonScript.commingSoon = Boo.Lang.Runtime.RuntimeServices.UnboxBoolean(puzzleData["commingSoon"]);
 
             newButton = (GameObject)Instantiate(gameIconPrefab,
-                                                 new Vector3(i0 * (ICON_WIDTH + H_SPACING), j * ICON_HEIGHT + V_OFFSET,
+                                                 new Vector3(column * (ICON_WIDTH + H_SPACING), row * ICON_HEIGHT + V_OFFSET,
                                                              0), Quaternion.identity);
             newButton.transform.parent = transform;
         }
