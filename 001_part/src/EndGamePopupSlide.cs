@@ -650,7 +650,7 @@ public class EndGamePopupSlide : MonoBehaviour
 			"oncomplete", "onTotalComplete"));
 	}
 
-	private void onTotalUpdate(int newBonusVal)
+	private void onTotalUpdate(int newTotalVal)
 	{
 	}
 

@@ -119,13 +119,13 @@ public class FacebookOperations : MonoBehaviour
 			{
 				target = RuntimeServices.Coerce(target, typeof(GameObject));
 			}
-			GameObject gameObject = (GameObject)target;
+			GameObject callbackTarget = (GameObject)target;
 			object callbackName = loginCallback["callback"];
 			if (!(callbackName is string))
 			{
 				callbackName = RuntimeServices.Coerce(callbackName, typeof(string));
 			}
-			gameObject.SendMessage((string)callbackName, null, SendMessageOptions.DontRequireReceiver);
+			callbackTarget.SendMessage((string)callbackName, null, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
@@ -154,13 +154,13 @@ public class FacebookOperations : MonoBehaviour
 			{
 				target = RuntimeServices.Coerce(target, typeof(GameObject));
 			}
-			GameObject gameObject = (GameObject)target;
+			GameObject callbackTarget = (GameObject)target;
 			object callbackName = loginCallback["callback"];
 			if (!(callbackName is string))
 			{
 				callbackName = RuntimeServices.Coerce(callbackName, typeof(string));
 			}
-			gameObject.SendMessage((string)callbackName, null, SendMessageOptions.DontRequireReceiver);
+			callbackTarget.SendMessage((string)callbackName, null, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

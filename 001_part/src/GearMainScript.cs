@@ -86,15 +86,15 @@ public class GearMainScript : MonoBehaviour
 
 
 
-        int holeAlpha = desk.renderer.material.renderQueue;
+        int deskRenderQueue = desk.renderer.material.renderQueue;
 
 
 
         // Every direct child of holes is a peg hole; their order decides which one wins when two
         // lie within range.
-        foreach (Transform trans in holes.transform)
+        foreach (Transform hole in holes.transform)
         {
-            pointsList.Add(trans);
+            pointsList.Add(hole);
         }
 
         canClick = true;
