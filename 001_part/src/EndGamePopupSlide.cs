@@ -381,7 +381,7 @@ public class EndGamePopupSlide : MonoBehaviour
 		if (!pressed)
 		{
 			pressed = true;
-			if ((bool)mainMenuBtn.audio)
+			if (mainMenuBtn.audio)
 			{
 				mainMenuBtn.audio.Play();
 			}
@@ -396,7 +396,7 @@ public class EndGamePopupSlide : MonoBehaviour
 		if (!pressed)
 		{
 			pressed = true;
-			if ((bool)puzzlesMenuBtn.audio)
+			if (puzzlesMenuBtn.audio)
 			{
 				puzzlesMenuBtn.audio.Play();
 			}

@@ -30,7 +30,7 @@ public class FacebookOperations : MonoBehaviour
 			FacebookManager.dialogFailedEvent += new Action<P31Error>(dialogFailedEvent);
 			FacebookManager.reauthorizationSucceededEvent += new Action(reauthorizationSucceededEvent);
 			FacebookManager.reauthorizationFailedEvent += new Action<P31Error>(reauthorizationFailedEvent);
-			print((object)"\t\t ========================================= <fb>  initialize");
+			print("\t\t ========================================= <fb>  initialize");
 			Facebook.instance.debugRequests = true;
 			FacebookAndroid.init(true);
 			// SUPPRESS_SSO makes the plugin log in through its own dialog instead of single
@@ -39,19 +39,19 @@ public class FacebookOperations : MonoBehaviour
 		}
 		else
 		{
-			print((object)"Only one instance of the FacebookOperations script in a scene is allowed");
+			print("Only one instance of the FacebookOperations script in a scene is allowed");
 		}
 	}
 
 	public virtual void logout()
 	{
-		print((object)"\t\t ========================================= <fb> logout");
+		print("\t\t ========================================= <fb> logout");
 		FacebookAndroid.logout();
 	}
 
 	public virtual void login(string callback, GameObject callbackTarget)
 	{
-		print((object)("\t\t ========================================= <fb> login(" + callback + ", " + ((UnityEngine.Object)callbackTarget).name + ") isLoggedIn(): " + isLoggedIn()));
+		print("\t\t ========================================= <fb> login(" + callback + ", " + callbackTarget.name + ") isLoggedIn(): " + isLoggedIn());
 		if (!isLoggedIn())
 		{
 			// The callback is kept until the session opens or reauthorization succeeds. It is
@@ -73,12 +73,12 @@ public class FacebookOperations : MonoBehaviour
 
 	public virtual void loginFailedEvent(P31Error error)
 	{
-		print((object)("\t\t ========================================= <fb> loginFailedEvent() " + error));
+		print("\t\t ========================================= <fb> loginFailedEvent() " + error);
 	}
 
 	public virtual void sessionOpenedEvent()
 	{
-		print((object)"\t\t ========================================= <fb> sessionOpenedEvent()");
+		print("\t\t ========================================= <fb> sessionOpenedEvent()");
 		Dictionary<string, string> dictionary = new Dictionary<string, string>();
 		// The first login ever is logged with BY_UNIQUE and the persisted flag is set. Every later
 		// login is logged with BY_SESSION, so each event carries exactly one of the two keys.
@@ -92,7 +92,7 @@ public class FacebookOperations : MonoBehaviour
 			dictionary[FlurryEvents.BY_SESSION] = "Count";
 		}
 		FlurryAnalytics.logEvent(FlurryEvents.FACEBOOK_LOGIN, dictionary, false);
-		print((object)"\t\t ========================================= <fb> 2 sessionOpenedEvent()");
+		print("\t\t ========================================= <fb> 2 sessionOpenedEvent()");
 		// The persisted flag limits the coin reward to once per install. The in-memory flag also
 		// blocks a second grant and popup while the first popup is still open.
 		if (!Configuration.gotZoldForFBLogin() && !fbRewardMessageReceived)
@@ -102,7 +102,7 @@ public class FacebookOperations : MonoBehaviour
 			// the reward could be granted again on the next login.
 			Configuration.coins(Configuration.coins() + FreeZoldPopupScript.FACEBOOK_ZOLD_REWARD);
 			PopupManager.instance.hudCam = Utils.getCamera("HudCam");
-			string message = Localizer.getString("bonusZoldFB", (UnityScript.Lang.Array)new string[]
+			string message = Localizer.getString("bonusZoldFB", new string[]
 			{
 				FreeZoldPopupScript.FACEBOOK_ZOLD_REWARD.ToString()
 			});
@@ -139,7 +139,7 @@ public class FacebookOperations : MonoBehaviour
 			fbRewardMessageReceived = true;
 			Configuration.coins(Configuration.coins() + FreeZoldPopupScript.FACEBOOK_ZOLD_REWARD);
 			PopupManager.instance.hudCam = Utils.getCamera("HudCam");
-			string message = Localizer.getString("bonusZoldFB", (UnityScript.Lang.Array)new string[]
+			string message = Localizer.getString("bonusZoldFB", new string[]
 			{
 				FreeZoldPopupScript.FACEBOOK_ZOLD_REWARD.ToString()
 			});
@@ -166,12 +166,12 @@ public class FacebookOperations : MonoBehaviour
 
 	public virtual void reauthorizationFailedEvent(P31Error error)
 	{
-		print((object)("<fb> reauthorizationFailedEvent() " + error));
+		print("<fb> reauthorizationFailedEvent() " + error);
 	}
 
 	public virtual void postOnWall()
 	{
-		print((object)"<fb> postOnWall");
+		print("<fb> postOnWall");
 		// Amazon builds share the Amazon store link and text; every other build shares the Google
 		// link.
 		if (Configuration.AMAZON_BUILD)
@@ -180,7 +180,7 @@ public class FacebookOperations : MonoBehaviour
 		}
 		else
 		{
-			print((object)"<fb> 2 postOnWall");
+			print("<fb> 2 postOnWall");
 			Facebook.instance.postMessageWithLinkAndLinkToImage(Localizer.getString("postFB_messageGoogle"), Configuration.GOOGLE_LINK, "Brain Puzzle FREE", Configuration.FACEBOOK_SHARE_ICON, Localizer.getString("postFB_forGoogle"), new Action<string, object>(completionHandler));
 		}
 	}
@@ -191,10 +191,10 @@ public class FacebookOperations : MonoBehaviour
 	/// </summary>
 	public virtual void completionHandler(string error, object result)
 	{
-		print((object)"IMA POST");
+		print("IMA POST");
 		if (error != null)
 		{
-			print((object)error);
+			print(error);
 		}
 		else
 		{
@@ -219,7 +219,7 @@ public class FacebookOperations : MonoBehaviour
 	/// </summary>
 	public virtual void showPostMessageDialogWithOptions(string link, string linkName, string linkToImage, string caption)
 	{
-		print((object)("   ================= <fb> showPostMessageDialogWithOptions() " + link + " - " + linkName + " - " + linkToImage + " - " + caption));
+		print("   ================= <fb> showPostMessageDialogWithOptions() " + link + " - " + linkName + " - " + linkToImage + " - " + caption);
 		Dictionary<string, string> parameters = new Dictionary<string, string>();
 		parameters["app_id"] = Configuration.FACEBOOK_ID;
 		parameters["link"] = link;
@@ -231,17 +231,17 @@ public class FacebookOperations : MonoBehaviour
 
 	public virtual void successfullyPosted(string error, object result)
 	{
-		print((object)"<fb> successfullyPosted");
+		print("<fb> successfullyPosted");
 		if (error != null)
 		{
-			print((object)error);
+			print(error);
 		}
 		else
 		{
 			ResultLogger.logObject(result);
 			// The previous success popup is removed first so that only one stays on screen and
 			// msgWindow always refers to the one shown.
-			if ((bool)msgWindow)
+			if (msgWindow)
 			{
 				destroyMessagePopupFacebook();
 			}
@@ -273,7 +273,7 @@ public class FacebookOperations : MonoBehaviour
 
 	private void dialogFailedEvent(P31Error err)
 	{
-		print((object)("\t\t =========================================  <fb> dialogFailedEvent(" + err + ")"));
+		print("\t\t =========================================  <fb> dialogFailedEvent(" + err + ")");
 	}
 
 	public virtual void destroyMessageRewardFbPopup()

@@ -63,7 +63,7 @@ public class FallingFloorMain : MonoBehaviour
 				}
 				// Each cell is 2 units apart; x runs from -6 and z from 4 downward as the row
 				// grows. The rotation is a random multiple of 90 degrees.
-				GameObject tile = (GameObject)GameObject.Instantiate(prefab, new Vector3((float)(j * 2 - 6), (float)2, (float)(-i * 2 + 4)), Quaternion.Euler((float)0, (float)90 * UnityEngine.Random.Range(0, 4), (float)0));
+				GameObject tile = (GameObject)GameObject.Instantiate(prefab, new Vector3(j * 2 - 6, 2, -i * 2 + 4), Quaternion.Euler(0, 90 * UnityEngine.Random.Range(0, 4), 0));
 				tile.name = "tile_" + i + "-" + j;
 				FallingFloorTile tileScript = (FallingFloorTile)tile.GetComponent("FallingFloorTile");
 				tileScript.xPos = j;
@@ -309,7 +309,7 @@ public class FallingFloorMain : MonoBehaviour
 				audio.PlayOneShot(errorSound, Mathf.Min(AudioListener.volume, audio.volume));
 				GameObject curtile = currentTiles[clickedTileScript.xPos, clickedTileScript.zPos];
 				iTween.ShakeRotation(curtile, new Hashtable() { { "time", 0.6f }, { "y", 10 } });
-				yield return new WaitForSeconds((float)1);
+				yield return new WaitForSeconds(1);
 				StartCoroutine_Auto(resetCurrentLevel());
 			}
 			else if (!puzzlePassed)
@@ -324,10 +324,10 @@ public class FallingFloorMain : MonoBehaviour
 
 	private IEnumerator showEndMark()
 	{
-		GameObject exit = (GameObject)GameObject.Instantiate(exitPrefab, currentClickedTile.transform.position + new Vector3((float)0, 0.1f, (float)0), Quaternion.identity);
+		GameObject exit = (GameObject)GameObject.Instantiate(exitPrefab, currentClickedTile.transform.position + new Vector3(0, 0.1f, 0), Quaternion.identity);
 		iTween.MoveFrom(exit, new Hashtable() { { "x", 9 }, { "y", 23 }, { "z", 6 }, { "time", 0.5f }, { "easetype", "easeInQuint" } });
 		iTween.ScaleFrom(exit, new Hashtable() { { "x", 5 }, { "z", 5 }, { "time", 0.5f }, { "easetype", "easeInQuint" } });
-		yield return new WaitForSeconds((float)4);
+		yield return new WaitForSeconds(4);
 		showEndGamePopup(EndGamePopupType.Win, clock.getSeconds());
 	}
 

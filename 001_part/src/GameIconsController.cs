@@ -57,7 +57,7 @@ public class GameIconsController : MonoBehaviour
             // column 2 on the bottom row.
             row = Mathf.Abs(i % 2 - 1);
             column = i / 2;
-            puzzleId = (String) PuzzleData.PUZZLES_IDS[i];
+            puzzleId = PuzzleData.PUZZLES_IDS[i];
             puzzleData = (Hashtable) PuzzleData.PUZZLE_DATA[puzzleId];
 
 
@@ -88,7 +88,7 @@ public class GameIconsController : MonoBehaviour
             // comes from i alone.
             row = Mathf.Abs(i % 2 - 1);
             column = (i + iconsCount) / 2;
-            puzzleId = (String)puzzles[i];
+            puzzleId = puzzles[i];
             puzzleData = (Hashtable)SlidePuzzleData.PUZZLE_DATA[puzzleId];
 
 
