@@ -145,8 +145,7 @@ public class EndGamePopupSlide : MonoBehaviour
 				starsMultiplier = Configuration.STARS_MULTIPLIER_BRONZE;
 			}
 		}
-		EndGamePopupType popupType = endGamePopupType;
-		if (popupType == EndGamePopupType.Win)
+		if (endGamePopupType == EndGamePopupType.Win)
 		{
 			audio.PlayOneShot(winSound);
 			audio.PlayOneShot(applause);
@@ -250,9 +249,8 @@ public class EndGamePopupSlide : MonoBehaviour
 		if (previousResult == 100)
 		{
 			stars[0].renderer.enabled = true;
-			float alpha = 0.5f;
 			Color color = stars[0].renderer.material.color;
-			color.a = alpha;
+			color.a = 0.5f;
 			stars[0].renderer.material.color = color;
 		}
 		else
@@ -263,9 +261,8 @@ public class EndGamePopupSlide : MonoBehaviour
 				while (i < Extensions.get_length(stars) - 1)
 				{
 					stars[i].renderer.enabled = true;
-					float alpha = 0.5f;
 					Color color = stars[i].renderer.material.color;
-					color.a = alpha;
+					color.a = 0.5f;
 					stars[i].renderer.material.color = color;
 					i++;
 				}
@@ -278,9 +275,8 @@ public class EndGamePopupSlide : MonoBehaviour
 					while (i < Extensions.get_length(stars))
 					{
 						stars[i].renderer.enabled = true;
-						float alpha = 0.5f;
 						Color color = stars[i].renderer.material.color;
-						color.a = alpha;
+						color.a = 0.5f;
 						stars[i].renderer.material.color = color;
 						i++;
 					}
@@ -551,9 +547,8 @@ public class EndGamePopupSlide : MonoBehaviour
 	private IEnumerator beginNewStarAnim(GameObject star)
 	{
 		star.renderer.enabled = true;
-		float alpha = 1f;
 		Color color = star.renderer.material.color;
-		color.a = alpha;
+		color.a = 1f;
 		star.renderer.material.color = color;
 		iTween.MoveFrom(star, iTween.Hash(
 			"x", 0,

@@ -142,8 +142,7 @@ public class FallingFloorMain : MonoBehaviour
 		{
 			if (CursorUtils.hitState() == HitState.Down && !clickOnUI)
 			{
-				RaycastHit hit;
-				hit = new RaycastHit();
+				RaycastHit hit = new RaycastHit();
 				if (Physics.Raycast((Ray)CursorUtils.ray(), out hit, 30))
 				{
 					currentClickedTile = hit.transform.gameObject;
@@ -184,10 +183,9 @@ public class FallingFloorMain : MonoBehaviour
 		}
 		else if (!clickedTileScript.column && !clickedTileScript.collapsed && clickedTileScript.arrowDirection != ArrowDirection.NONE)
 		{
-			ArrowDirection arDir = clickedTileScript.arrowDirection;
 			int xMove = 0;
 			int zMove = 0;
-			switch (arDir)
+			switch (clickedTileScript.arrowDirection)
 			{
 				case ArrowDirection.UP:
 					xMove = 0;

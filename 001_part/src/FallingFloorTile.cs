@@ -34,12 +34,11 @@ public class FallingFloorTile : MonoBehaviour
             {
                 foreach (GameObject part in parts)
                 {
-                     Color tileColor = col;
-                    if (tileColor == Color.green)
+                    if (col == Color.green)
                     {
                         part.renderer.material.color = new Color(0.67f, 0.97f, 0.66f);
                     }
-                    else if (tileColor == Color.red)
+                    else if (col == Color.red)
                     {
                         part.renderer.material.color = new Color(1, 0.3f, 0.3f);
                     }
@@ -92,11 +91,10 @@ public class FallingFloorTile : MonoBehaviour
 
 		arrow.renderer.enabled = status;
 
-		 ArrowDirection arrowDir = direction;
-		if (arrowDir == ArrowDirection.UP){														arrow.transform.eulerAngles = new Vector3(arrow.transform.eulerAngles.x,90,arrow.transform.eulerAngles.z);}
-		else if (arrowDir == ArrowDirection.RIGHT){												arrow.transform.eulerAngles = new Vector3(arrow.transform.eulerAngles.x,180,arrow.transform.eulerAngles.z);}
-		else if (arrowDir == ArrowDirection.DOWN){											arrow.transform.eulerAngles = new Vector3(arrow.transform.eulerAngles.x,270,arrow.transform.eulerAngles.z);}
-		else if (arrowDir == ArrowDirection.LEFT){												arrow.transform.eulerAngles = new Vector3(arrow.transform.eulerAngles.x,0,arrow.transform.eulerAngles.z);}
+		if (direction == ArrowDirection.UP){														arrow.transform.eulerAngles = new Vector3(arrow.transform.eulerAngles.x,90,arrow.transform.eulerAngles.z);}
+		else if (direction == ArrowDirection.RIGHT){												arrow.transform.eulerAngles = new Vector3(arrow.transform.eulerAngles.x,180,arrow.transform.eulerAngles.z);}
+		else if (direction == ArrowDirection.DOWN){											arrow.transform.eulerAngles = new Vector3(arrow.transform.eulerAngles.x,270,arrow.transform.eulerAngles.z);}
+		else if (direction == ArrowDirection.LEFT){												arrow.transform.eulerAngles = new Vector3(arrow.transform.eulerAngles.x,0,arrow.transform.eulerAngles.z);}
 		arrowDirection = direction;
 
 	}

@@ -14,7 +14,7 @@ public class GameIconPrice : MonoBehaviour
     public void setPrice(int price)
     {
         textMesh.text = price.ToString();
-        var moveOffset = (textMesh.gameObject.renderer.bounds.min.x - coinIcon.renderer.bounds.extents.x);
+        var moveOffset = textMesh.gameObject.renderer.bounds.min.x - coinIcon.renderer.bounds.extents.x;
         var position = coinIcon.transform.position;
         position.x = moveOffset;
         coinIcon.transform.position = position;
@@ -22,8 +22,7 @@ public class GameIconPrice : MonoBehaviour
         // The bounds start at this object's position with zero size, so that point is always
         // included in the union of the child renderers.
         Bounds bounds = new Bounds(this.transform.position, Vector3.zero);
-        Renderer[] rendererArray = null;
-        rendererArray = gameObject.GetComponentsInChildren<Renderer>();
+        Renderer[] rendererArray = gameObject.GetComponentsInChildren<Renderer>();
         for (int i = 0; i < rendererArray.Length; i++) {
             bounds.Encapsulate(rendererArray[i].bounds);
         }

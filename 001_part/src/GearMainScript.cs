@@ -75,10 +75,9 @@ public class GearMainScript : MonoBehaviour
         // Orthographic sorting orders transparent sprites by depth only, which the faded wheels
         // and error sign need.
         Camera.mainCamera.transparencySortMode = TransparencySortMode.Orthographic;
-        int desk_opacity = 0;
         Color signColor = errorSign.renderer.material.color;
         // The error sign starts fully transparent and is only faded in on a bad placement.
-        signColor.a = desk_opacity;
+        signColor.a = 0;
         errorSign.renderer.material.color = signColor;
         wheelsOnScene = new List<GameObject>();
 
@@ -137,8 +136,7 @@ public class GearMainScript : MonoBehaviour
                             if (selectedWheel)
                             {
 
-                                GearWheelScript selectedScript = null;
-                                selectedScript = (GearWheelScript)selectedWheel.GetComponent("GearWheelScript");
+                                GearWheelScript selectedScript = (GearWheelScript)selectedWheel.GetComponent("GearWheelScript");
                                 selectedScript.setAlpha(1.0f);
                             }
 
@@ -331,7 +329,6 @@ public class GearMainScript : MonoBehaviour
                 script.setAlpha(1.0f);
             }
             selectedWheel = clickedObject.transform.parent.gameObject;
-            selectedWheel = selectedWheel;
             script = (GearWheelScript)selectedWheel.GetComponent("GearWheelScript");
             // Colliders stay off while dragging so the wheel does not set off overlap checks on
             // its way.
