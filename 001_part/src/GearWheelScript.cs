@@ -41,17 +41,17 @@ public class GearWheelScript : MonoBehaviour
     /// </summary>
     public virtual void setAlpha(float alpha) {
 
-		float fadeSpeed;
+		float clampedAlpha;
 
-		fadeSpeed = alpha;
+		clampedAlpha = alpha;
 
-		if(fadeSpeed>1) fadeSpeed = 1;
+		if(clampedAlpha>1) clampedAlpha = 1;
 
-		if(fadeSpeed<0) fadeSpeed = 0;
+		if(clampedAlpha<0) clampedAlpha = 0;
 
 
 		Color wheelColor = render.gameObject.renderer.material.color;
-		wheelColor.a = fadeSpeed;
+		wheelColor.a = clampedAlpha;
 		render.gameObject.renderer.material.color = wheelColor;
 
 

@@ -40,24 +40,24 @@ public class GetMoreScript : UnityEngine.MonoBehaviour
 		Configuration.isGetMoreNotificationVisible(false);
 		if (!Configuration.flurryUnique((FlurryEvents.UNIQUE + FlurryEvents.ENTRY_EVENT)))
 		{
-			System.Collections.Generic.Dictionary<string, string> d = new System.Collections.Generic.Dictionary<string, string>();
-			d["Action"] = "Get More";
+			System.Collections.Generic.Dictionary<string, string> entryParams = new System.Collections.Generic.Dictionary<string, string>();
+			entryParams["Action"] = "Get More";
 			Configuration.flurryUnique((FlurryEvents.UNIQUE + FlurryEvents.ENTRY_EVENT), true);
-			Prime31.FlurryAnalytics.logEvent(FlurryEvents.ENTRY_EVENT, d, false);
+			Prime31.FlurryAnalytics.logEvent(FlurryEvents.ENTRY_EVENT, entryParams, false);
 		}
 		// The first recorded press is tagged BY_UNIQUE and sets the flag. Every later press is
 		// tagged BY_SESSION.
-		System.Collections.Generic.Dictionary<string, string> d2 = new System.Collections.Generic.Dictionary<string, string>();
+		System.Collections.Generic.Dictionary<string, string> eventParams = new System.Collections.Generic.Dictionary<string, string>();
 		if (!Configuration.flurryUnique((FlurryEvents.UNIQUE + FlurryEvents.GET_MORE)))
 		{
-			d2[FlurryEvents.BY_UNIQUE] = "Count";
+			eventParams[FlurryEvents.BY_UNIQUE] = "Count";
 			Configuration.flurryUnique((FlurryEvents.UNIQUE + FlurryEvents.GET_MORE), true);
 		}
 		else
 		{
-			d2[FlurryEvents.BY_SESSION] = "Count";
+			eventParams[FlurryEvents.BY_SESSION] = "Count";
 		}
-		Prime31.FlurryAnalytics.logEvent(FlurryEvents.GET_MORE, d2, false);
+		Prime31.FlurryAnalytics.logEvent(FlurryEvents.GET_MORE, eventParams, false);
 		iTween.ShakePosition(gameObject, new Hashtable { {"time", 0.3f}, {"x", 0.1f} });
 		onShakeComplete();
 		audio.Play();

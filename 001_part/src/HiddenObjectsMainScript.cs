@@ -160,14 +160,14 @@ public class HiddenObjectsMainScript : MonoBehaviour
 		pEmitter.transform.position = new Vector3(clickedObject.transform.position.x, clickedObject.transform.position.y, clickedObject.transform.position.z - 1f);
 		pEmitter.particleEmitter.Emit();
 		GameObject gameObject = clickedObject;
-		Hashtable hashtable = new Boo.Lang.Hash();
-		hashtable.Add("a", 0);
-		hashtable.Add("time", 1);
-		hashtable.Add("oncomplete", "destroyObject");
-		hashtable.Add("oncompletetarget", this.gameObject);
+		Hashtable tweenArgs = new Boo.Lang.Hash();
+		tweenArgs.Add("a", 0);
+		tweenArgs.Add("time", 1);
+		tweenArgs.Add("oncomplete", "destroyObject");
+		tweenArgs.Add("oncompletetarget", this.gameObject);
 		// The item is not destroyed; it only fades to alpha 0 over 1 second, then destroyObject
 		// counts it.
-		iTween.ColorTo(gameObject, hashtable);
+		iTween.ColorTo(gameObject, tweenArgs);
 	}
 
 	private void destroyObject()
@@ -185,13 +185,13 @@ public class HiddenObjectsMainScript : MonoBehaviour
 	private void changeThumb()
 	{
 		GameObject gameObject = thumb;
-		Hashtable hashtable = new Boo.Lang.Hash();
-		hashtable.Add("a", 0);
-		hashtable.Add("time", 1);
+		Hashtable tweenArgs = new Boo.Lang.Hash();
+		tweenArgs.Add("a", 0);
+		tweenArgs.Add("time", 1);
 		// win is always false when this runs, so the callback is always changeThumbTexture.
-		hashtable.Add("oncomplete", win ? string.Empty : "changeThumbTexture");
-		hashtable.Add("oncompletetarget", this.gameObject);
-		iTween.ColorTo(gameObject, hashtable);
+		tweenArgs.Add("oncomplete", win ? string.Empty : "changeThumbTexture");
+		tweenArgs.Add("oncompletetarget", this.gameObject);
+		iTween.ColorTo(gameObject, tweenArgs);
 	}
 
 	private void changeThumbTexture()
@@ -205,10 +205,10 @@ public class HiddenObjectsMainScript : MonoBehaviour
 	private void showThumb()
 	{
 		GameObject gameObject = thumb;
-		Hashtable hashtable = new Boo.Lang.Hash();
-		hashtable.Add("a", 1);
-		hashtable.Add("time", 1);
-		iTween.ColorTo(gameObject, hashtable);
+		Hashtable tweenArgs = new Boo.Lang.Hash();
+		tweenArgs.Add("a", 1);
+		tweenArgs.Add("time", 1);
+		iTween.ColorTo(gameObject, tweenArgs);
 	}
 
 	private void checkForWin()

@@ -81,16 +81,16 @@ public class HiddenObjectsScrollingScript : MonoBehaviour
 		if (topBound != null)
 		{
 			float topY = bounds.max.y - (bounds.max.y - topBound.transform.position.y);
-			Vector3 max2 = bounds.max;
-			max2.y = topY;
-			bounds.max = max2;
+			Vector3 max = bounds.max;
+			max.y = topY;
+			bounds.max = max;
 		}
 		if (bottomBound != null)
 		{
 			float bottomY = bounds.min.y - (bounds.min.y - bottomBound.transform.position.y);
-			Vector3 min2 = bounds.min;
-			min2.y = bottomY;
-			bounds.min = min2;
+			Vector3 min = bounds.min;
+			min.y = bottomY;
+			bounds.min = min;
 		}
 		// Screen edges in world space at the scene's depth; computed once, so a later resolution
 		// or camera change is not picked up.
@@ -160,9 +160,9 @@ public class HiddenObjectsScrollingScript : MonoBehaviour
 				{
 					velocity = Mathf.Lerp(scrollVelocityX, 0f, progress);
 					float newX = transform.position.x + velocity * Time.deltaTime * SCROLL_SPEED;
-					Vector3 position3 = transform.position;
-					position3.x = newX;
-					transform.position = position3;
+					Vector3 position = transform.position;
+					position.x = newX;
+					transform.position = position;
 					if (!(progress < INERTIA_DURATION))
 					{
 						scrollVelocityX = 0;
@@ -172,9 +172,9 @@ public class HiddenObjectsScrollingScript : MonoBehaviour
 				{
 					velocity = Mathf.Lerp(scrollVelocityY, 0f, progress);
 					float newY = transform.position.y + velocity * Time.deltaTime * SCROLL_SPEED;
-					Vector3 position4 = transform.position;
-					position4.y = newY;
-					transform.position = position4;
+					Vector3 position = transform.position;
+					position.y = newY;
+					transform.position = position;
 					if (!(progress < INERTIA_DURATION))
 					{
 						scrollVelocityY = 0;
@@ -187,36 +187,36 @@ public class HiddenObjectsScrollingScript : MonoBehaviour
 			{
 				float offset = transform.TransformPoint(bounds.min).x - minBoundX;
 				float newX = transform.position.x - offset;
-				Vector3 position5 = transform.position;
-				position5.x = newX;
-				transform.position = position5;
+				Vector3 position = transform.position;
+				position.x = newX;
+				transform.position = position;
 				scrollVelocityX = 0;
 			}
 			if (!(transform.TransformPoint(bounds.max).x >= maxBoundX))
 			{
 				float offset = maxBoundX - transform.TransformPoint(bounds.max).x;
 				float newX = transform.position.x + offset;
-				Vector3 position6 = transform.position;
-				position6.x = newX;
-				transform.position = position6;
+				Vector3 position = transform.position;
+				position.x = newX;
+				transform.position = position;
 				scrollVelocityX = 0;
 			}
 			if (!(transform.TransformPoint(bounds.min).y <= minBoundY))
 			{
 				float offset = transform.TransformPoint(bounds.min).y - minBoundY;
 				float newY = transform.position.y - offset;
-				Vector3 position7 = transform.position;
-				position7.y = newY;
-				transform.position = position7;
+				Vector3 position = transform.position;
+				position.y = newY;
+				transform.position = position;
 				scrollVelocityY = 0;
 			}
 			if (!(transform.TransformPoint(bounds.max).y >= maxBoundY))
 			{
 				float offset = maxBoundY - transform.TransformPoint(bounds.max).y;
 				float newY = transform.position.y + offset;
-				Vector3 position8 = transform.position;
-				position8.y = newY;
-				transform.position = position8;
+				Vector3 position = transform.position;
+				position.y = newY;
+				transform.position = position;
 				scrollVelocityY = 0;
 			}
 		}

@@ -25,14 +25,14 @@ public class InteractionUtils : MonoBehaviour
     {
         if (go.collider != null || go.rigidbody != null)
         {
-            Hashtable euho = new Hash();
-            euho.Add("go", go);
-            euho.Add("callback", callback);
-            euho.Add("callbackTarget", callbackTarget);
-            euho.Add("cam", cam);
-            euho.Add("params", @params);
+            Hashtable entry = new Hash();
+            entry.Add("go", go);
+            entry.Add("callback", callback);
+            entry.Add("callbackTarget", callbackTarget);
+            entry.Add("cam", cam);
+            entry.Add("params", @params);
             
-            objects.Add(euho);
+            objects.Add(entry);
             
         }
         else
@@ -56,8 +56,8 @@ public class InteractionUtils : MonoBehaviour
     {
         for (int i=0; i < objects.Count; i++)
         {
-            Hashtable obj = (Hashtable)objects[i];
-            GameObject objectGo = (GameObject)obj["go"];
+            Hashtable entry = (Hashtable)objects[i];
+            GameObject objectGo = (GameObject)entry["go"];
             
             if (go == objectGo)
             {
@@ -75,8 +75,8 @@ public class InteractionUtils : MonoBehaviour
             
             for (int i=0; i < objects.Count; i++)
             {
-                Hashtable obj = (Hashtable)objects[i];
-                Camera cam = (Camera)obj["cam"];
+                Hashtable entry = (Hashtable)objects[i];
+                Camera cam = (Camera)entry["cam"];
                 // Each entry casts its own ray with its own camera, so objects shown by different
                 // cameras are tested correctly.
                 if (CursorUtils.ray(cam) != null)
@@ -90,14 +90,14 @@ public class InteractionUtils : MonoBehaviour
                         // with that entry's collider or rigidbody.
                         if (Physics.Raycast((Ray)CursorUtils.ray(cam), out hit, raycastDepth))
                         {
-                            GameObject go = (GameObject)obj["go"];
+                            GameObject go = (GameObject)entry["go"];
                             if ( ( go.collider != null && hit.collider == go.collider ) ||
                                  ( go.rigidbody != null && hit.rigidbody == go.rigidbody ) )
                             {
-                                GameObject target = (GameObject)obj["callbackTarget"];
+                                GameObject target = (GameObject)entry["callbackTarget"];
                                 // Sent with DontRequireReceiver, so a target lacking the method is
                                 // skipped silently; params may be null.
-                                target.SendMessage((string)obj["callback"], obj["params"], SendMessageOptions.DontRequireReceiver);
+                                target.SendMessage((string)entry["callback"], entry["params"], SendMessageOptions.DontRequireReceiver);
                                 // Stops after the first match, so each tap calls at most one
                                 // callback per frame.
                                 break;

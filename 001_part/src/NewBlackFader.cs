@@ -30,10 +30,10 @@ public class NewBlackFader : MonoBehaviour {
 	/// </summary>
 	public virtual IEnumerator fadeIn () {
 		guiTex.active = true;
-		var a = 0;
-		var b = guiTex.color;
-		b.a=a;
-		guiTex.color=b;
+		var alpha = 0;
+		var color = guiTex.color;
+		color.a=alpha;
+		guiTex.color=color;
 		yield return StartCoroutine( Fade.use.Alpha(guiTex, 0, 1, 0.5f, EaseType.In) );
 	}
 
@@ -43,25 +43,25 @@ public class NewBlackFader : MonoBehaviour {
 	public virtual IEnumerator fadeIn (bool instant) {
 		guiTex.active = true;
 		if(instant) {
-			var a = 1.0f;
-			var b = guiTex.color;
-			b.a=a;
-			guiTex.color=b;
+			var alpha = 1.0f;
+			var color = guiTex.color;
+			color.a=alpha;
+			guiTex.color=color;
 		} else {
-			var a2 = 0;
-			var b2 = guiTex.color;
-			b2.a=a2;
-			guiTex.color=b2;
+			var alpha = 0;
+			var color = guiTex.color;
+			color.a=alpha;
+			guiTex.color=color;
 			yield return StartCoroutine( Fade.use.Alpha(guiTex, 0, 1, 0.5f, EaseType.In) );
 		}
 	}
 
 	public virtual IEnumerator fadeOut () {
 		guiTex.active = true;
-		var a = 1.0f;
-		var b = guiTex.color;
-		b.a=a;
-		guiTex.color=b;
+		var alpha = 1.0f;
+		var color = guiTex.color;
+		color.a=alpha;
+		guiTex.color=color;
 		yield return StartCoroutine( Fade.use.Alpha(guiTex, 1, 0, 0.5f, EaseType.Out) );
 		guiTex.active = false;
 	}
@@ -72,10 +72,10 @@ public class NewBlackFader : MonoBehaviour {
 	public virtual IEnumerator fadeOut (bool instant) {
 		if(!instant) {
 			guiTex.active = true;
-			var a = 1.0f;
-			var b = guiTex.color;
-			b.a=a;
-			guiTex.color=b;
+			var alpha = 1.0f;
+			var color = guiTex.color;
+			color.a=alpha;
+			guiTex.color=color;
 			yield return StartCoroutine( Fade.use.Alpha(guiTex, 1, 0, 0.5f, EaseType.Out) );
 		}
 		guiTex.active = false;

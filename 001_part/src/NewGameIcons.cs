@@ -26,10 +26,10 @@ public class NewGameIcons : MonoBehaviour {
 			print ("Only one instance of the GameIcons script in a scene is allowed");
 		else {
 			instance = this;
-			Sprite t = null;
+			Sprite icon = null;
 			for(int i = 0; i < ICONS_LIST.Length; i++) {
-				t = ICONS_LIST[i];
-				ICONS[t.name] = t;
+				icon = ICONS_LIST[i];
+				ICONS[icon.name] = icon;
 			}
 		}
 	}

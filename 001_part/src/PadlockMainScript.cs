@@ -84,16 +84,16 @@ public class PadlockMainScript : MonoBehaviour
 	{
 		cylindersHash = new Hashtable();
 		cylindersHashScript = new Hashtable();
-    	string name = null;
+    	string cylinderName = null;
     	for (int i = 0; i < ((System.Array)(cylinders)).Length; i++)
     	{
    			// Wheels are renamed cylinder_0, cylinder_1 and so on, and click lookups use these
    			// names as keys, so the renaming must happen before any click.
-   			name = RuntimeServices.op_Addition("cylinder_", i);
-			cylinders[i].name = name;
-   			cylindersHash[name] = cylinders[i];
-   			cylindersHashScript[name] = cylinders[i].GetComponent("PadlockCylinderBehavior");
-			object cylinderComponent = cylindersHashScript[name];
+   			cylinderName = RuntimeServices.op_Addition("cylinder_", i);
+			cylinders[i].name = cylinderName;
+   			cylindersHash[cylinderName] = cylinders[i];
+   			cylindersHashScript[cylinderName] = cylinders[i].GetComponent("PadlockCylinderBehavior");
+			object cylinderComponent = cylindersHashScript[cylinderName];
     		if (!(cylinderComponent is PadlockCylinderBehavior))
   			{
      			cylinderComponent = RuntimeServices.Coerce(cylinderComponent, typeof(PadlockCylinderBehavior));
@@ -165,12 +165,12 @@ public class PadlockMainScript : MonoBehaviour
 		// again.
 		if (behavior && !behavior.possitioned)
 		{
-			bool stopped = behavior.StopRotating();
+			bool missed = behavior.StopRotating();
 			// isItSolved runs after every stop and also clears clicked on wheels that are not yet
 			// positioned, so the other wheels start spinning again.
 			if (!isItSolved())
 			{
-				if (stopped)
+				if (missed)
 				{
 					// On a miss, every clicked wheel is released and unpositioned, undoing all
 					// progress.
