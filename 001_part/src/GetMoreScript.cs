@@ -38,20 +38,20 @@ public class GetMoreScript : UnityEngine.MonoBehaviour
 		// show it.
 		notificationIcon.SetActive(false);
 		Configuration.isGetMoreNotificationVisible(false);
-		if (!Configuration.flurryUnique((FlurryEvents.UNIQUE + FlurryEvents.ENTRY_EVENT)))
+		if (!Configuration.flurryUnique(FlurryEvents.UNIQUE + FlurryEvents.ENTRY_EVENT))
 		{
 			System.Collections.Generic.Dictionary<string, string> entryParams = new System.Collections.Generic.Dictionary<string, string>();
 			entryParams["Action"] = "Get More";
-			Configuration.flurryUnique((FlurryEvents.UNIQUE + FlurryEvents.ENTRY_EVENT), true);
+			Configuration.flurryUnique(FlurryEvents.UNIQUE + FlurryEvents.ENTRY_EVENT, true);
 			Prime31.FlurryAnalytics.logEvent(FlurryEvents.ENTRY_EVENT, entryParams, false);
 		}
 		// The first recorded press is tagged BY_UNIQUE and sets the flag. Every later press is
 		// tagged BY_SESSION.
 		System.Collections.Generic.Dictionary<string, string> eventParams = new System.Collections.Generic.Dictionary<string, string>();
-		if (!Configuration.flurryUnique((FlurryEvents.UNIQUE + FlurryEvents.GET_MORE)))
+		if (!Configuration.flurryUnique(FlurryEvents.UNIQUE + FlurryEvents.GET_MORE))
 		{
 			eventParams[FlurryEvents.BY_UNIQUE] = "Count";
-			Configuration.flurryUnique((FlurryEvents.UNIQUE + FlurryEvents.GET_MORE), true);
+			Configuration.flurryUnique(FlurryEvents.UNIQUE + FlurryEvents.GET_MORE, true);
 		}
 		else
 		{

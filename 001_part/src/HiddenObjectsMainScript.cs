@@ -76,9 +76,9 @@ public class HiddenObjectsMainScript : MonoBehaviour
 		items = (GameObject[])Utils.randomizeArray(new UnityScript.Lang.Array(items)).ToBuiltin(typeof(GameObject));
 		puzzlePassed = false;
 		int i = 0;
-		itemsScripts = new HiddenObjectsObjectScript[((System.Array)items).Length];
+		itemsScripts = new HiddenObjectsObjectScript[items.Length];
 		i = 0;
-		while (i < ((System.Array)items).Length)
+		while (i < items.Length)
 		{
 			itemsScripts[i] = (HiddenObjectsObjectScript)items[i].GetComponent("HiddenObjectsObjectScript");
 			i++;
@@ -137,7 +137,7 @@ public class HiddenObjectsMainScript : MonoBehaviour
 	private void clickOnObject()
 	{
 		// foundObjects doubles as the index of the item currently asked for.
-		if ((UnityEngine.Object)clickedObject == (UnityEngine.Object)items[foundObjects])
+		if (clickedObject == items[foundObjects])
 		{
 			rightObject();
 		}
@@ -236,7 +236,7 @@ public class HiddenObjectsMainScript : MonoBehaviour
 		// script.
 		gameHudScript.setPuzzlePassed(true);
 		puzzlePassed = true;
-		if ((UnityEngine.Object)backgroundSound != (UnityEngine.Object)null)
+		if (backgroundSound != null)
 		{
 			backgroundSound.audio.Stop();
 		}

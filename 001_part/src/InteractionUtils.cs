@@ -56,7 +56,7 @@ public class InteractionUtils : MonoBehaviour
     {
         for (int i=0; i < objects.Count; i++)
         {
-            Hashtable entry = (Hashtable)objects[i];
+            Hashtable entry = objects[i];
             GameObject objectGo = (GameObject)entry["go"];
             
             if (go == objectGo)
@@ -75,7 +75,7 @@ public class InteractionUtils : MonoBehaviour
             
             for (int i=0; i < objects.Count; i++)
             {
-                Hashtable entry = (Hashtable)objects[i];
+                Hashtable entry = objects[i];
                 Camera cam = (Camera)entry["cam"];
                 // Each entry casts its own ray with its own camera, so objects shown by different
                 // cameras are tested correctly.

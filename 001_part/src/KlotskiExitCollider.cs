@@ -17,7 +17,7 @@ public class KlotskiExitCollider : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if ((UnityEngine.Object)other.gameObject == (UnityEngine.Object)latch)
+		if (other.gameObject == latch)
 		{
 			StartCoroutine(mainScript.onEndPuzzle());
 		}

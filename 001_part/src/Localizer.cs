@@ -37,7 +37,7 @@ public class Localizer : MonoBehaviour {
 		// throws on a null dictionary.
 		instance.localData.TryGetValue(name, out local);
 		if (local == null) {
-			Debug.LogError(("STRING DOESN'T EXIST: ( " + name + " ) FOR LANG - " + Application.systemLanguage));
+			Debug.LogError("STRING DOESN'T EXIST: ( " + name + " ) FOR LANG - " + Application.systemLanguage);
 			return null;
 		}
 		if (@params != null) {
@@ -48,7 +48,7 @@ public class Localizer : MonoBehaviour {
 				}
 				// Every occurrence of a placeholder is replaced. Placeholders with no matching
 				// param stay in the text unchanged.
-				local = local.Replace(("{" + i + "}"), ((string)(param)));
+				local = local.Replace("{" + i + "}", (string)param);
 			}
 		}
 		// Line breaks in the text are turned into the platform's newline sequence before the text

@@ -50,7 +50,7 @@ public class NativeXOperations : MonoBehaviour {
 	private void fetchAdForEachLocation() {
 	}
 	private void sessionIdEvent(string info) {
-		print(("Session ID info: " + info));
+		print("Session ID info: " + info);
 	}
 	public virtual void OnDestroy() {
 	}

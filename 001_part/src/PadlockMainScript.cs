@@ -85,7 +85,7 @@ public class PadlockMainScript : MonoBehaviour
 		cylindersHash = new Hashtable();
 		cylindersHashScript = new Hashtable();
     	string cylinderName = null;
-    	for (int i = 0; i < ((System.Array)(cylinders)).Length; i++)
+    	for (int i = 0; i < cylinders.Length; i++)
     	{
    			// Wheels are renamed cylinder_0, cylinder_1 and so on, and click lookups use these
    			// names as keys, so the renaming must happen before any click.
@@ -174,7 +174,7 @@ public class PadlockMainScript : MonoBehaviour
 				{
 					// On a miss, every clicked wheel is released and unpositioned, undoing all
 					// progress.
-					for (int i = 0; i < ((System.Array)(cylinders)).Length; i++)
+					for (int i = 0; i < cylinders.Length; i++)
 					{
 						object cylinderComponent = cylindersHashScript[cylinders[i].name];
 						if (!(cylinderComponent is PadlockCylinderBehavior))
@@ -210,7 +210,7 @@ public class PadlockMainScript : MonoBehaviour
 	public virtual void updateCylindersSpeed(float speed)
 	{
 		PadlockCylinderBehavior behavior = null;
-		for (int i = 0; i < ((System.Array)(cylinders)).Length; i++)
+		for (int i = 0; i < cylinders.Length; i++)
 		{
 			object cylinderComponent = cylindersHashScript[cylinders[i].name];
 			if (!(cylinderComponent is PadlockCylinderBehavior))
@@ -243,7 +243,7 @@ public class PadlockMainScript : MonoBehaviour
 		int i;
 		bool solved = true;
 		i = 0;
-		while (i < ((System.Array)(cylinders)).Length)
+		while (i < cylinders.Length)
 		{
 			object cylinderComponent = cylindersHashScript[cylinders[i].name];
 			if (!(cylinderComponent is PadlockCylinderBehavior))
