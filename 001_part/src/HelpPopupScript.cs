@@ -38,8 +38,7 @@ public class HelpPopupScript : MonoBehaviour
         feedbackBtnLabel.renderer.material = FontLocalizer.getFontColor(FontType.Special, FontColor.White);
         feedbackBtnLabel.text = Localizer.getString("helpPopup_feedbackBtnLabel");
         // The array order sets the page order. The third page is formatted with the app version.
-        String[] pages = new String[] { Localizer.getString("helpPage1"), Localizer.getString("helpPage2"), Localizer.getString("helpPage3", new String[] { Configuration.APP_VERSION }) };
-        this.pageStrings = pages;
+        pageStrings = new String[] { Localizer.getString("helpPage1"), Localizer.getString("helpPage2"), Localizer.getString("helpPage3", new String[] { Configuration.APP_VERSION }) };
         maxPages = pageStrings.Length;
         // This must follow the pageStrings assignment, because switchPage indexes
         // pageStrings[page] and page starts at 0.
@@ -56,12 +55,11 @@ public class HelpPopupScript : MonoBehaviour
 
     public virtual void Update()
     {
-        HelpPopupScript self = this;
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             // Queued messages are cleared first, so none stays on screen after the popup is gone.
             PopupManager.instance.clearMessages();
-            self.closePopup();
+            closePopup();
         }
     }
 
@@ -122,10 +120,9 @@ public class HelpPopupScript : MonoBehaviour
 
     private void nextPageHandler()
     {
-        bool visible = true;
         // The click sound plays only while the button is visible. A tap on the hidden last-page
         // button is silent and does nothing.
-        if ((nextButton.transform.renderer.enabled == visible))
+        if (nextButton.transform.renderer.enabled)
         {
             nextButton.audio.Play();
         }
@@ -134,8 +131,7 @@ public class HelpPopupScript : MonoBehaviour
 
     private void prevPageHandler()
     {
-        bool visible = true;
-        if ((prevButton.transform.renderer.enabled == visible))
+        if (prevButton.transform.renderer.enabled)
         {
             prevButton.audio.Play();
         }

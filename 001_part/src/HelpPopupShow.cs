@@ -14,7 +14,6 @@ public class HelpPopupShow: MonoBehaviour
 	
 	public virtual void Awake()
 	{
-		GameObject target = gameObject;
         Hashtable tweenArgs = new Boo.Lang.Hash();
         // MoveFrom slides the button from x = 7 to its placed position over 1 second.
         tweenArgs.Add("x", 7);
@@ -24,7 +23,7 @@ public class HelpPopupShow: MonoBehaviour
         // mid-animation.
         tweenArgs.Add("onComplete", "onInitialAnimComplete");
         tweenArgs.Add("onCompleteTarget", this.gameObject);
-        iTween.MoveFrom(target, tweenArgs);
+        iTween.MoveFrom(gameObject, tweenArgs);
 	}
 
     public virtual void onInitialAnimComplete()
@@ -42,13 +41,12 @@ public class HelpPopupShow: MonoBehaviour
             Configuration.flurryUnique(FlurryEvents.UNIQUE+FlurryEvents.ENTRY_EVENT, true);
             Prime31.FlurryAnalytics.logEvent(FlurryEvents.ENTRY_EVENT, eventParams, false);
         }
-        GameObject target = gameObject;
         Hashtable shakeArgs = new Boo.Lang.Hash();
         shakeArgs.Add("time", 0.3f);
         shakeArgs.Add("x", 0.1f);
         shakeArgs.Add("oncomplete", "onShakeComplete");
         shakeArgs.Add("onCompleteTarget", this.gameObject);
-        iTween.ShakePosition(target, shakeArgs);
+        iTween.ShakePosition(gameObject, shakeArgs);
         this.audio.Play();
     }
 
@@ -58,7 +56,7 @@ public class HelpPopupShow: MonoBehaviour
         // cam is set on the prefab before Instantiate, because the copy's Awake passes cam to
         // addObject.
         helpScript.cam = hudCam;
-        GameObject obj = (GameObject)Instantiate(helpPopupPrefab,
+        Instantiate(helpPopupPrefab,
 				                new Vector3(0f, 0f, -4f),
 				                Quaternion.identity);
     }

@@ -159,7 +159,6 @@ public class HiddenObjectsMainScript : MonoBehaviour
 		// Emitter goes 1 unit nearer the camera on z so particles draw in front of the item.
 		pEmitter.transform.position = new Vector3(clickedObject.transform.position.x, clickedObject.transform.position.y, clickedObject.transform.position.z - 1f);
 		pEmitter.particleEmitter.Emit();
-		GameObject gameObject = clickedObject;
 		Hashtable tweenArgs = new Boo.Lang.Hash();
 		tweenArgs.Add("a", 0);
 		tweenArgs.Add("time", 1);
@@ -167,7 +166,7 @@ public class HiddenObjectsMainScript : MonoBehaviour
 		tweenArgs.Add("oncompletetarget", this.gameObject);
 		// The item is not destroyed; it only fades to alpha 0 over 1 second, then destroyObject
 		// counts it.
-		iTween.ColorTo(gameObject, tweenArgs);
+		iTween.ColorTo(clickedObject, tweenArgs);
 	}
 
 	private void destroyObject()
@@ -184,14 +183,13 @@ public class HiddenObjectsMainScript : MonoBehaviour
 
 	private void changeThumb()
 	{
-		GameObject gameObject = thumb;
 		Hashtable tweenArgs = new Boo.Lang.Hash();
 		tweenArgs.Add("a", 0);
 		tweenArgs.Add("time", 1);
 		// win is always false when this runs, so the callback is always changeThumbTexture.
 		tweenArgs.Add("oncomplete", win ? string.Empty : "changeThumbTexture");
 		tweenArgs.Add("oncompletetarget", this.gameObject);
-		iTween.ColorTo(gameObject, tweenArgs);
+		iTween.ColorTo(thumb, tweenArgs);
 	}
 
 	private void changeThumbTexture()
@@ -204,11 +202,10 @@ public class HiddenObjectsMainScript : MonoBehaviour
 
 	private void showThumb()
 	{
-		GameObject gameObject = thumb;
 		Hashtable tweenArgs = new Boo.Lang.Hash();
 		tweenArgs.Add("a", 1);
 		tweenArgs.Add("time", 1);
-		iTween.ColorTo(gameObject, tweenArgs);
+		iTween.ColorTo(thumb, tweenArgs);
 	}
 
 	private void checkForWin()

@@ -18,14 +18,13 @@ public class LoadingEffect : MonoBehaviour
 
     private void rotateLeft()
     {
-        GameObject target = this.gameObject;
         Hashtable properties = new Hash();
         properties.Add("y", -60);
         properties.Add("time", 2);
         properties.Add("easetype", "easeInOutQuad");
         properties.Add("onComplete", "onRotateLeft");
         properties.Add("onCompleteTarget", this.gameObject);
-        iTween.RotateTo(target, properties);
+        iTween.RotateTo(gameObject, properties);
     }
 
     private void onRotateLeft()
@@ -35,7 +34,6 @@ public class LoadingEffect : MonoBehaviour
 
     private void rotateRight()
     {
-        GameObject target = this.gameObject;
         Hashtable properties = new Hash();
         properties.Add("y", 60);
         properties.Add("time", 2);
@@ -44,7 +42,7 @@ public class LoadingEffect : MonoBehaviour
         // callback here.
         properties.Add("onComplete", "rotateLeft");
         properties.Add("onCompleteTarget", this.gameObject);
-        iTween.RotateTo(target, properties);
+        iTween.RotateTo(gameObject, properties);
     }
 
     private void onRotateRight()

@@ -83,7 +83,7 @@ public class MainMenuButtonScript : MonoBehaviour
     {
 		// Set before creating the prompt, so Update cannot open a second one.
 		Instance.isQuitPopupShown = true;
-        GameObject go = (GameObject)UnityEngine.Object.Instantiate(QuitPrefab);
+        UnityEngine.Object.Instantiate(QuitPrefab);
 	}
 	
 	public virtual void onPlayPressed()
