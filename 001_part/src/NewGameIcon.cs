@@ -114,8 +114,8 @@ public class NewGameIcon : MonoBehaviour
     }
 
     /// <summary>
-    /// Callback invoked when puzzle button is clicked. The popup window
-    /// calling and ui editing is processed here.
+    /// Callback invoked when puzzle button is clicked. It only marks the
+    /// button as pressed; doClick opens the popup window.
     /// </summary>
     private void onButtonPressed()
     {
