@@ -19,8 +19,8 @@ public class GoToScene : MonoBehaviour
     private bool pressed = false;
     
     /// <summary>
-    /// Registers for taps with the camera set in the Inspector; a null camera makes ray lookups use
-    /// null.
+    /// Registers for taps with the camera set in the Inspector; a null camera makes ray lookups fall
+    /// back to Camera.main.
     /// </summary>
     public virtual void Start()
     {    
