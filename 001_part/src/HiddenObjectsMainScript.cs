@@ -76,9 +76,9 @@ public class HiddenObjectsMainScript : MonoBehaviour
 		items = (GameObject[])Utils.randomizeArray(new UnityScript.Lang.Array(items)).ToBuiltin(typeof(GameObject));
 		puzzlePassed = false;
 		int i = 0;
-		itemsScripts = new HiddenObjectsObjectScript[((System.Array)items).Length];
+		itemsScripts = new HiddenObjectsObjectScript[items.Length];
 		i = 0;
-		while (i < ((System.Array)items).Length)
+		while (i < items.Length)
 		{
 			itemsScripts[i] = (HiddenObjectsObjectScript)items[i].GetComponent("HiddenObjectsObjectScript");
 			i++;
@@ -137,7 +137,7 @@ public class HiddenObjectsMainScript : MonoBehaviour
 	private void clickOnObject()
 	{
 		// foundObjects doubles as the index of the item currently asked for.
-		if ((UnityEngine.Object)clickedObject == (UnityEngine.Object)items[foundObjects])
+		if (clickedObject == items[foundObjects])
 		{
 			rightObject();
 		}
@@ -159,15 +159,14 @@ public class HiddenObjectsMainScript : MonoBehaviour
 		// Emitter goes 1 unit nearer the camera on z so particles draw in front of the item.
 		pEmitter.transform.position = new Vector3(clickedObject.transform.position.x, clickedObject.transform.position.y, clickedObject.transform.position.z - 1f);
 		pEmitter.particleEmitter.Emit();
-		GameObject gameObject = clickedObject;
-		Hashtable hashtable = new Boo.Lang.Hash();
-		hashtable.Add("a", 0);
-		hashtable.Add("time", 1);
-		hashtable.Add("oncomplete", "destroyObject");
-		hashtable.Add("oncompletetarget", this.gameObject);
+		Hashtable tweenArgs = new Boo.Lang.Hash();
+		tweenArgs.Add("a", 0);
+		tweenArgs.Add("time", 1);
+		tweenArgs.Add("oncomplete", "destroyObject");
+		tweenArgs.Add("oncompletetarget", this.gameObject);
 		// The item is not destroyed; it only fades to alpha 0 over 1 second, then destroyObject
 		// counts it.
-		iTween.ColorTo(gameObject, hashtable);
+		iTween.ColorTo(clickedObject, tweenArgs);
 	}
 
 	private void destroyObject()
@@ -184,14 +183,13 @@ public class HiddenObjectsMainScript : MonoBehaviour
 
 	private void changeThumb()
 	{
-		GameObject gameObject = thumb;
-		Hashtable hashtable = new Boo.Lang.Hash();
-		hashtable.Add("a", 0);
-		hashtable.Add("time", 1);
+		Hashtable tweenArgs = new Boo.Lang.Hash();
+		tweenArgs.Add("a", 0);
+		tweenArgs.Add("time", 1);
 		// win is always false when this runs, so the callback is always changeThumbTexture.
-		hashtable.Add("oncomplete", win ? string.Empty : "changeThumbTexture");
-		hashtable.Add("oncompletetarget", this.gameObject);
-		iTween.ColorTo(gameObject, hashtable);
+		tweenArgs.Add("oncomplete", win ? string.Empty : "changeThumbTexture");
+		tweenArgs.Add("oncompletetarget", this.gameObject);
+		iTween.ColorTo(thumb, tweenArgs);
 	}
 
 	private void changeThumbTexture()
@@ -204,11 +202,10 @@ public class HiddenObjectsMainScript : MonoBehaviour
 
 	private void showThumb()
 	{
-		GameObject gameObject = thumb;
-		Hashtable hashtable = new Boo.Lang.Hash();
-		hashtable.Add("a", 1);
-		hashtable.Add("time", 1);
-		iTween.ColorTo(gameObject, hashtable);
+		Hashtable tweenArgs = new Boo.Lang.Hash();
+		tweenArgs.Add("a", 1);
+		tweenArgs.Add("time", 1);
+		iTween.ColorTo(thumb, tweenArgs);
 	}
 
 	private void checkForWin()
@@ -236,7 +233,7 @@ public class HiddenObjectsMainScript : MonoBehaviour
 		// script.
 		gameHudScript.setPuzzlePassed(true);
 		puzzlePassed = true;
-		if ((UnityEngine.Object)backgroundSound != (UnityEngine.Object)null)
+		if (backgroundSound != null)
 		{
 			backgroundSound.audio.Stop();
 		}
