@@ -65,7 +65,7 @@ public class PipesAndValvesMain : MonoBehaviour
 		gameHudScript.setPuzzleId(puzzleId);
 		clock = (Clock)gameHudScript.gameObject.GetComponent("Clock");
 		Vector3 rotValue = new Vector3();
-		for (int i = 0; i < ((System.Array)(valves)).Length; i++)
+		for (int i = 0; i < valves.Length; i++)
 		{
 			rotValue = valves[i].transform.rotation.eulerAngles;
 			// 360 / 60 = 6, and int Random.Range excludes its upper bound, so each valve starts 0
@@ -192,7 +192,7 @@ public class PipesAndValvesMain : MonoBehaviour
 	private bool checkForWin()
 	{
 		Vector3 currentValveRotation = new Vector3();
-		for (int i = 0; i < ((System.Array)(valves)).Length; i++)
+		for (int i = 0; i < valves.Length; i++)
 		{
 			currentValveRotation = valves[i].transform.rotation.eulerAngles;
 			// Z is rounded so small iTween drift still counts as 0.

@@ -188,7 +188,7 @@ public class PopupManager : MonoBehaviour
 	{
 		for(int i=0; i<messageWindows.Count; i++)
 		{
-			GameObject window = (GameObject)messageWindows[i];
+			GameObject window = messageWindows[i];
 			if(window==go)
 			{
 				Destroy(window);

@@ -49,7 +49,7 @@ public class PresentAnimation : MonoBehaviour
         // straight to it.
         if (counter < backgroundTextures.Length)
         {
-            presentBackground.renderer.material.mainTexture = (Texture)backgroundTextures[counter];
+            presentBackground.renderer.material.mainTexture = backgroundTextures[counter];
             counter++;
 		}
 		else        

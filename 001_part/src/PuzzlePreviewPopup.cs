@@ -11,7 +11,7 @@ public class PuzzlePreviewPopup : MonoBehaviour
 	/// Distance in world units that the active tab is shifted left so it appears raised above the
 	/// inactive one.
 	/// </summary>
-	private int TAB_CHANGE_STATE_OFFSET_X = (int) 20f;
+	private int TAB_CHANGE_STATE_OFFSET_X = 20;
    
 	public Text LevelNameText, InfoTabText, GoalsTabText, LevelDescriptionText;
 	public GameObject InfoScreen, GoalsScreen, GlobalScreen, NotEnoughZoldScreen;
