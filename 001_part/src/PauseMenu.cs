@@ -61,14 +61,14 @@ public class PauseMenu : MonoBehaviour {
 		if(pressed == false) {
 			buttonSound.Play();
 			pressed = true;
-			GameObject p = (GameObject)Instantiate(InfoMenu);
-			PuzzlePreviewPopup previewPopupScript = p.GetComponent<PuzzlePreviewPopup>();
+			GameObject popup = (GameObject)Instantiate(InfoMenu);
+			PuzzlePreviewPopup previewPopupScript = popup.GetComponent<PuzzlePreviewPopup>();
 			previewPopupScript.puzzleId=puzzleId;
 			previewPopupScript.Init();
-			p.transform.SetParent(gameObject.transform);
-			p.transform.position=new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z);
-			p.transform.localScale=new Vector3(1, 1, 1);
-			p.GetComponent<Canvas>().overrideSorting=true;
+			popup.transform.SetParent(gameObject.transform);
+			popup.transform.position=new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z);
+			popup.transform.localScale=new Vector3(1, 1, 1);
+			popup.GetComponent<Canvas>().overrideSorting=true;
 			StartCoroutine(enableClicking());
 		}
 	}

@@ -19,24 +19,24 @@ public class PopupViewShower : MonoBehaviour
         // The popup list is a newline-separated queue. Each run shows only its first entry, then
         // stores the rest.
         string popupList = Configuration.popupLinksList();
-        string[] arr = popupList.Split(new[]{"\n"[0]});
+        string[] links = popupList.Split(new[]{"\n"[0]});
 
-        if (arr.Length > 0)
+        if (links.Length > 0)
         {
-            string url = arr[0];
+            string url = links[0];
             // A stored empty string splits into one empty entry. It shows nothing, and the queue
             // is saved as empty.
             if (url.Length > 0)
             {
-                WWW w = new WWW(url);
+                WWW www = new WWW(url);
                 // The web view opens only after this request finishes.
-                yield return w;
+                yield return www;
                 EtceteraAndroid.showCustomWebView(url, true, false);
             }
 
-            string[] newArr = new string[arr.Length - 1];
-            System.Array.Copy(arr, 1, newArr, 0, arr.Length - 1);
-            string newList = string.Join("\n", newArr);
+            string[] remainingLinks = new string[links.Length - 1];
+            System.Array.Copy(links, 1, remainingLinks, 0, links.Length - 1);
+            string newList = string.Join("\n", remainingLinks);
             Configuration.popupLinksList(newList);
         }
     }

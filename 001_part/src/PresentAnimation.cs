@@ -30,8 +30,8 @@ public class PresentAnimation : MonoBehaviour
     public virtual void Start()
     {
         hudCam = Utils.getCamera("HudCam");
-        Vector3 p = hudCam.ScreenToWorldPoint(new Vector3( Screen.width - edgeOffsetX, Screen.height - edgeOffsetY, 0 ));
-        gameObject.transform.position = new Vector3(p.x - edgeOffsetX, p.y - edgeOffsetY, gameObject.transform.position.z );
+        Vector3 corner = hudCam.ScreenToWorldPoint(new Vector3( Screen.width - edgeOffsetX, Screen.height - edgeOffsetY, 0 ));
+        gameObject.transform.position = new Vector3(corner.x - edgeOffsetX, corner.y - edgeOffsetY, gameObject.transform.position.z );
         StartCoroutine(BeginPresentAnimation());
     }
 

@@ -131,21 +131,21 @@ public class PuzzleInfoPopup : MonoBehaviour
 		
 		// frames must hold at least three entries, ordered bronze, silver, gold. The reward is
 		// maxZold times the tier factor, rounded, so maxZold 40 with a factor of 0.5 shows "+20".
-		PuzzleInfoFrame f1 = frames[0];
-		f1.coinsText.text = "+" + Mathf.Round (maxZold*Configuration.BRONZE_COINS).ToString ();
+		PuzzleInfoFrame bronzeFrame = frames[0];
+		bronzeFrame.coinsText.text = "+" + Mathf.Round (maxZold*Configuration.BRONZE_COINS).ToString ();
 		// Bronze has no target of its own and is shown as anything beyond the silver target.
-		f1.amountText.text = ">" + puzzleData["targetSilver"].ToString ();
-		f1.typeText.text = textType;
+		bronzeFrame.amountText.text = ">" + puzzleData["targetSilver"].ToString ();
+		bronzeFrame.typeText.text = textType;
 		
-		PuzzleInfoFrame f2 = frames[1];
-		f2.coinsText.text = "+" + Mathf.Round (maxZold*Configuration.SILVER_COINS).ToString ();
-		f2.amountText.text = puzzleData["targetSilver"].ToString ();
-		f2.typeText.text = textType;
+		PuzzleInfoFrame silverFrame = frames[1];
+		silverFrame.coinsText.text = "+" + Mathf.Round (maxZold*Configuration.SILVER_COINS).ToString ();
+		silverFrame.amountText.text = puzzleData["targetSilver"].ToString ();
+		silverFrame.typeText.text = textType;
 		
-		PuzzleInfoFrame f3 = frames[2];
-		f3.coinsText.text = "+" + Mathf.Round (maxZold*Configuration.GOLD_COINS).ToString ();
-		f3.amountText.text = puzzleData["targetGold"].ToString ();
-		f3.typeText.text = textType;
+		PuzzleInfoFrame goldFrame = frames[2];
+		goldFrame.coinsText.text = "+" + Mathf.Round (maxZold*Configuration.GOLD_COINS).ToString ();
+		goldFrame.amountText.text = puzzleData["targetGold"].ToString ();
+		goldFrame.typeText.text = textType;
 			
 		InteractionUtils.addObject (closeButton, "onClosePressed", gameObject, hudCam);
 		InteractionUtils.addObject (infoButton, "onInfoPressed", gameObject, hudCam);

@@ -73,25 +73,25 @@ public class PuzzleMenuControllerJS : MonoBehaviour {
 				if(hash2 == null){
 					hash2 = (SlidePuzzleData.PUZZLE_DATA[puzzleIDs[x+1]] as Hashtable);
 				}
-				bool val1 = (bool)hash1["commingSoon"];
-				bool val2 = (bool)hash2["commingSoon"];
-				if(val1 || val2) {
-					if(val1) {
+				bool firstComingSoon = (bool)hash1["commingSoon"];
+				bool secondComingSoon = (bool)hash2["commingSoon"];
+				if(firstComingSoon || secondComingSoon) {
+					if(firstComingSoon) {
 						tempString = puzzleIDs[x];
 						// Remove drops the first matching string, so ids are assumed to be unique.
 						puzzleIDs.Remove(puzzleIDs[x]);
 						puzzleIDs.Add(tempString);
 					}
-					if(val2) {
+					if(secondComingSoon) {
 						// After a removal at x, the second id has moved down to x.
-						tempString = puzzleIDs[val1 ? x : x+1];
+						tempString = puzzleIDs[firstComingSoon ? x : x+1];
 						puzzleIDs.Remove(tempString);
 						puzzleIDs.Add(tempString);
 					}
 				} else {
-					int a1 = (int)hash1["price"];
-					int a2 = (int)hash2["price"];
-					if(a1 > a2) {
+					int firstPrice = (int)hash1["price"];
+					int secondPrice = (int)hash2["price"];
+					if(firstPrice > secondPrice) {
 						tempString = puzzleIDs[x];
 						puzzleIDs[x] = puzzleIDs[x+1];
 						puzzleIDs[x+1] = tempString;

@@ -15,11 +15,11 @@ public class PuzzlesMenuMain : MonoBehaviour {
 	
 	public void Start () {
 		
-		int xx = Configuration.puzzleMenuXPosition();
+		int savedX = Configuration.puzzleMenuXPosition();
 		Vector3 newPos = scrollable.transform.position;
 		// The saved offset is stored as an int, so any fractional part of the scroll position is
 		// lost between visits.
-		newPos.x = xx;
+		newPos.x = savedX;
 		scrollable.transform.position = newPos;
 		
 		StartCoroutine( BlackFader.instance.fadeOut() );
@@ -67,13 +67,13 @@ public class PuzzlesMenuMain : MonoBehaviour {
 		}
 	}
 	
-	IEnumerator giveBonusCoins (int bonus, string bonusId, string str)
+	IEnumerator giveBonusCoins (int bonus, string bonusId, string message)
 	{
 		yield return new WaitForSeconds ( 1 );
 		Configuration.coins ( Configuration.coins () + bonus );
 		PopupManager.instance.hudCam = Utils.getCamera("HudCam");
 		
-		PopupManager.instance.showMessage (str,
+		PopupManager.instance.showMessage (message,
 			                        "destroyMessagePopup", gameObject, true );
 		Configuration.gotBonusZold (bonusId, true);
 	}
