@@ -87,18 +87,18 @@ public class PushNotificationOperations : MonoBehaviour {
 				udid
 			}
 		};
-		WWWForm wWWForm = new WWWForm();
-        var headers = wWWForm.headers;
+		WWWForm form = new WWWForm();
+        var headers = form.headers;
         headers["Authorization"] = Configuration.FB_SERVICES_AUTORIZATION;
 		// Passing a body makes WWW send a POST request. The outcome is only printed, and a failed
 		// send is not retried.
-		WWW wWW = new WWW(Configuration.DATA_SERVICE_URL, Encoding.UTF8.GetBytes(Json.jsonEncode(table)), headers);
-		print(wWW.url);
-		yield return wWW;
-		if (!String.IsNullOrEmpty(wWW.error)) {
-			print("push" + wWW.error);
+		WWW www = new WWW(Configuration.DATA_SERVICE_URL, Encoding.UTF8.GetBytes(Json.jsonEncode(table)), headers);
+		print(www.url);
+		yield return www;
+		if (!String.IsNullOrEmpty(www.error)) {
+			print("push" + www.error);
 		} else {
-			print("nqma error push " + wWW.text);
+			print("nqma error push " + www.text);
 		}
 		yield break;
 	}

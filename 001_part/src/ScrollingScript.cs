@@ -112,8 +112,8 @@ public class ScrollingScript : MonoBehaviour {
 		}
 		//right bound
 		if(transform.TransformPoint(bounds.max).x<maxBound){
-			float scrollBackY = maxBound - transform.TransformPoint(bounds.max).x;
-			float rightX = transform.position.x + scrollBackY;
+			float scrollBackX = maxBound - transform.TransformPoint(bounds.max).x;
+			float rightX = transform.position.x + scrollBackX;
 			position = transform.position;
 			position.x = rightX;
 			transform.position = position;
