@@ -15,17 +15,17 @@ public class PauseMenu : MonoBehaviour {
 		isPaused = true;
 		pressed = false;
 		// Sound off maps to volume 0, on to 1, from the saved setting.
-		AudioListener.volume = ((!Configuration.soundIsOn()) ? (0) : (1));
+		AudioListener.volume = Configuration.soundIsOn() ? 1 : 0;
 		updateSoundIcons();
 	}
 
 	private void updateSoundIcons () {
 		if(Configuration.soundIsOn()) {
-			SoundOn.active = (true);
-			SoundOff.active = (false);
+			SoundOn.active = true;
+			SoundOff.active = false;
 		} else {
-			SoundOn.active = (false);
-			SoundOff.active = (true);
+			SoundOn.active = false;
+			SoundOff.active = true;
 		}
 	}
 
@@ -79,7 +79,7 @@ public class PauseMenu : MonoBehaviour {
 	public virtual void onSoundPressed () {
 		buttonSound.Play();
 		Configuration.soundIsOn(!Configuration.soundIsOn());
-		AudioListener.volume = ((!Configuration.soundIsOn()) ? (0) : (1));
+		AudioListener.volume = Configuration.soundIsOn() ? 1 : 0;
 		updateSoundIcons();
 	}
 

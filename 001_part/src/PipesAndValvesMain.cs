@@ -45,7 +45,6 @@ public class PipesAndValvesMain : MonoBehaviour
 	public PipesAndValvesMain() : base()
 	{
 		ANGLE = 60;
-		return;
 	}
 
 	// Interface defintitions -----------------------------------------------------------------------
@@ -74,7 +73,7 @@ public class PipesAndValvesMain : MonoBehaviour
 			Quaternion valveRotation = valves[i].transform.rotation;
 			valveRotation.eulerAngles = rotValue;
 			valves[i].transform.rotation = valveRotation;
-			print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(i, " rotation: "), rotValue));
+			print(i + " rotation: " + rotValue);
 		}
 	}
 

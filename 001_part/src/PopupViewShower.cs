@@ -19,7 +19,7 @@ public class PopupViewShower : MonoBehaviour
         // The popup list is a newline-separated queue. Each run shows only its first entry, then
         // stores the rest.
         string popupList = Configuration.popupLinksList();
-        string[] links = popupList.Split(new[]{"\n"[0]});
+        string[] links = popupList.Split(new[]{'\n'});
 
         if (links.Length > 0)
         {

@@ -31,18 +31,18 @@ public class PushNotificationOperations : MonoBehaviour {
 	/// registration.
 	/// </summary>
 	public virtual void remoteRegistrationDidSucceed(string deviceToken) {
-		print(("(*)(*()*)(*remoteRegistrationDidSucceed with deviceToken: " + deviceToken));
+		print("(*)(*()*)(*remoteRegistrationDidSucceed with deviceToken: " + deviceToken);
 		StartCoroutine(sendDataToServer(deviceToken));
 	}
 	public virtual void remoteRegistrationDidFail(string error) {
-		print(("()*)(*)*()*remoteRegistrationDidFail : " + error));
+		print("()*)(*)*()*remoteRegistrationDidFail : " + error);
 	}
 	public virtual void remoteNotificationWasReceived(Hashtable notification) {
 		print("()*)(*)(*()remoteNotificationWasReceived");
 		IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(notification);
 		while (enumerator.MoveNext()) {
-			DictionaryEntry entry = ((DictionaryEntry)(enumerator.Current));
-			print(((entry.Key + " ") + entry.Value));
+			DictionaryEntry entry = (DictionaryEntry)enumerator.Current;
+			print(entry.Key + " " + entry.Value);
 		}
 	}
 	private IEnumerator sendDataToServer(string token) {
