@@ -15,17 +15,17 @@ public class PauseMenu : MonoBehaviour {
 		isPaused = true;
 		pressed = false;
 		// Sound off maps to volume 0, on to 1, from the saved setting.
-		AudioListener.volume = ((!Configuration.soundIsOn()) ? (0) : (1));
+		AudioListener.volume = Configuration.soundIsOn() ? 1 : 0;
 		updateSoundIcons();
 	}
 
 	private void updateSoundIcons () {
 		if(Configuration.soundIsOn()) {
-			SoundOn.active = (true);
-			SoundOff.active = (false);
+			SoundOn.active = true;
+			SoundOff.active = false;
 		} else {
-			SoundOn.active = (false);
-			SoundOff.active = (true);
+			SoundOn.active = false;
+			SoundOff.active = true;
 		}
 	}
 
@@ -61,14 +61,14 @@ public class PauseMenu : MonoBehaviour {
 		if(pressed == false) {
 			buttonSound.Play();
 			pressed = true;
-			GameObject p = (GameObject)Instantiate(InfoMenu);
-			PuzzlePreviewPopup previewPopupScript = p.GetComponent<PuzzlePreviewPopup>();
+			GameObject popup = (GameObject)Instantiate(InfoMenu);
+			PuzzlePreviewPopup previewPopupScript = popup.GetComponent<PuzzlePreviewPopup>();
 			previewPopupScript.puzzleId=puzzleId;
 			previewPopupScript.Init();
-			p.transform.SetParent(gameObject.transform);
-			p.transform.position=new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z);
-			p.transform.localScale=new Vector3(1, 1, 1);
-			p.GetComponent<Canvas>().overrideSorting=true;
+			popup.transform.SetParent(gameObject.transform);
+			popup.transform.position=new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z);
+			popup.transform.localScale=new Vector3(1, 1, 1);
+			popup.GetComponent<Canvas>().overrideSorting=true;
 			StartCoroutine(enableClicking());
 		}
 	}
@@ -79,7 +79,7 @@ public class PauseMenu : MonoBehaviour {
 	public virtual void onSoundPressed () {
 		buttonSound.Play();
 		Configuration.soundIsOn(!Configuration.soundIsOn());
-		AudioListener.volume = ((!Configuration.soundIsOn()) ? (0) : (1));
+		AudioListener.volume = Configuration.soundIsOn() ? 1 : 0;
 		updateSoundIcons();
 	}
 

@@ -45,7 +45,6 @@ public class PipesAndValvesMain : MonoBehaviour
 	public PipesAndValvesMain() : base()
 	{
 		ANGLE = 60;
-		return;
 	}
 
 	// Interface defintitions -----------------------------------------------------------------------
@@ -65,7 +64,7 @@ public class PipesAndValvesMain : MonoBehaviour
 		gameHudScript.setPuzzleId(puzzleId);
 		clock = (Clock)gameHudScript.gameObject.GetComponent("Clock");
 		Vector3 rotValue = new Vector3();
-		for (int i = 0; i < ((System.Array)(valves)).Length; i++)
+		for (int i = 0; i < valves.Length; i++)
 		{
 			rotValue = valves[i].transform.rotation.eulerAngles;
 			// 360 / 60 = 6, and int Random.Range excludes its upper bound, so each valve starts 0
@@ -74,7 +73,7 @@ public class PipesAndValvesMain : MonoBehaviour
 			Quaternion valveRotation = valves[i].transform.rotation;
 			valveRotation.eulerAngles = rotValue;
 			valves[i].transform.rotation = valveRotation;
-			print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(i, " rotation: "), rotValue));
+			print(i + " rotation: " + rotValue);
 		}
 	}
 
@@ -192,7 +191,7 @@ public class PipesAndValvesMain : MonoBehaviour
 	private bool checkForWin()
 	{
 		Vector3 currentValveRotation = new Vector3();
-		for (int i = 0; i < ((System.Array)(valves)).Length; i++)
+		for (int i = 0; i < valves.Length; i++)
 		{
 			currentValveRotation = valves[i].transform.rotation.eulerAngles;
 			// Z is rounded so small iTween drift still counts as 0.
