@@ -12,8 +12,8 @@ public class TangramBoundScript : MonoBehaviour {
 		return outBoundCollider;
 	}
     
-    private void OnTriggerEnter ( Collider obj ) {
-        TangramPieceScript tangramPieceObj = (TangramPieceScript) obj.gameObject.GetComponent("TangramPieceScript");
+    private void OnTriggerEnter ( Collider other ) {
+        TangramPieceScript tangramPieceObj = (TangramPieceScript) other.gameObject.GetComponent("TangramPieceScript");
         
         // Only objects carrying TangramPieceScript change the flag. Other colliders are ignored.
         if (tangramPieceObj != null) {
@@ -21,8 +21,8 @@ public class TangramBoundScript : MonoBehaviour {
         }
     }
     
-    private void OnTriggerExit ( Collider obj ) {
-        TangramPieceScript tangramPieceObj = (TangramPieceScript) obj.gameObject.GetComponent("TangramPieceScript");
+    private void OnTriggerExit ( Collider other ) {
+        TangramPieceScript tangramPieceObj = (TangramPieceScript) other.gameObject.GetComponent("TangramPieceScript");
         
         if (tangramPieceObj != null) {
             // Any piece leaving clears the flag, including when another piece is still inside.

@@ -13,30 +13,30 @@ public class TangramMath2D : MonoBehaviour{
 		 public static float getDistancePointLine(Vector2 point, Vector2 p1, Vector2 p2){
 			
 			//somebody calculated all that gibberish before us
-			Vector2 e101 = default(Vector2);
+			Vector2 lineDirection = default(Vector2);
 			// The point is projected onto the infinite line through p1 and p2, not clamped to the
 			// segment, so points past either end still measure their perpendicular distance.
-			Vector2 e126 = default(Vector2);
-			float e201;
-			float e224;
-			double e301;
-			Vector2 e325 = default(Vector2);
-			e101.x=(p2.x-p1.x);
-			e101.y=(p2.y-p1.y);
-			e126.x=(point.x-p1.x);
-			e126.y=(point.y-p1.y);
-			e201 = dotProduct(e126,e101);
-			e224 = dotProduct(e101,e101);
+			Vector2 pointOffset = default(Vector2);
+			float projectionDot;
+			float lineLengthSquared;
+			double lineFraction;
+			Vector2 projectedPoint = default(Vector2);
+			lineDirection.x=(p2.x-p1.x);
+			lineDirection.y=(p2.y-p1.y);
+			pointOffset.x=(point.x-p1.x);
+			pointOffset.y=(point.y-p1.y);
+			projectionDot = dotProduct(pointOffset,lineDirection);
+			lineLengthSquared = dotProduct(lineDirection,lineDirection);
 			// If p1 equals p2 this divides zero by zero and the result is NaN.
-			e301 = e201/e224;
-			e325.x = (float)(p1.x+e301*e101.x);
-			e325.y = (float)(p1.y+e301*e101.y);
-			Vector2 e411 = default(Vector2);
-			e411.x=point.x-e325.x;
-			e411.y=point.y-e325.y;
-			float e529;
-			e529 = dotProduct(e411,e411);
-			return Mathf.Sqrt(e529);
+			lineFraction = projectionDot/lineLengthSquared;
+			projectedPoint.x = (float)(p1.x+lineFraction*lineDirection.x);
+			projectedPoint.y = (float)(p1.y+lineFraction*lineDirection.y);
+			Vector2 perpendicular = default(Vector2);
+			perpendicular.x=point.x-projectedPoint.x;
+			perpendicular.y=point.y-projectedPoint.y;
+			float distanceSquared;
+			distanceSquared = dotProduct(perpendicular,perpendicular);
+			return Mathf.Sqrt(distanceSquared);
 		}
 		
 		public static float dotProduct(Vector2 point1, Vector2 point2){
@@ -77,8 +77,7 @@ public class TangramMath2D : MonoBehaviour{
 				dist8 = Vector2.Distance(edge1[1],edge2[0]);
 				float dist9;
 				dist9 = Vector2.Distance(edge1[1],edge2[1]);
-				float result = Mathf.Min(dist1,dist2,dist3,dist4,dist5,dist6,dist7,dist8,dist9);
-				return result ;
+				return Mathf.Min(dist1,dist2,dist3,dist4,dist5,dist6,dist7,dist8,dist9);
 			}
 		}
 }

@@ -19,15 +19,15 @@ public class TangramPieceScript : MonoBehaviour{
 			// Children named "EdgePoint" are edge markers; every other child is expected to carry
 			// a TangramMeshScript, otherwise the cast yields null and the next line throws.
 			edgeList = new List<GameObject> ();
-			foreach(Transform obj in transform)
+			foreach(Transform child in transform)
 			{
-				if(obj.gameObject.name== "EdgePoint")
+				if(child.gameObject.name== "EdgePoint")
 				{
-					edgeList.Add(obj.gameObject);
+					edgeList.Add(child.gameObject);
 				}
 				else
 				{
-					tangramMeshScript = (TangramMeshScript)obj.GetComponent("TangramMeshScript");
+					tangramMeshScript = (TangramMeshScript)child.GetComponent("TangramMeshScript");
 					// Passes the template down so the mesh can ignore collisions with template
 					// slots.
 					tangramMeshScript.template = template;

@@ -18,21 +18,21 @@ public class TangramTemplatePiece : MonoBehaviour
 			return collidedPieces;
 		}
 		
-		void OnTriggerEnter(Collider obj)
+		void OnTriggerEnter(Collider other)
 		{
 			// Only objects carrying a TangramMeshScript count, so edge points and other colliders
 			// do not fill a slot.
-			TangramMeshScript meshScript = (TangramMeshScript)obj.gameObject.GetComponent(typeof(TangramMeshScript));
+			TangramMeshScript meshScript = (TangramMeshScript)other.gameObject.GetComponent(typeof(TangramMeshScript));
 			if (meshScript != null)
 			{
 				collidedPieces = collidedPieces + 1;
-				collidedObj = obj.gameObject.name;
+				collidedObj = other.gameObject.name;
 			}
 		}
 		
-		void OnTriggerExit(Collider obj)
+		void OnTriggerExit(Collider other)
 		{
-			TangramMeshScript meshScript = (TangramMeshScript)obj.gameObject.GetComponent(typeof(TangramMeshScript));
+			TangramMeshScript meshScript = (TangramMeshScript)other.gameObject.GetComponent(typeof(TangramMeshScript));
 			if (meshScript != null)
 			{
 				collidedPieces = collidedPieces - 1;
