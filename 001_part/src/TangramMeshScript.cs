@@ -28,11 +28,11 @@ public class TangramMeshScript : MonoBehaviour
 		{
 			GameObject otherGameObject = other.transform.gameObject;
 			GameObject parent = null;
-			if ((bool)otherGameObject.transform.parent)
+			if (otherGameObject.transform.parent)
 				parent = otherGameObject.transform.parent.gameObject;
 			// Anything without a parent, or parented elsewhere than the template, counts as an
 			// overlapping piece; template slots are ignored.
-			if ((parent) == null || parent != template) {
+			if (parent == null || parent != template) {
 				overlapped = true;	
 				colidedPieces++;
 			}			
@@ -43,9 +43,9 @@ public class TangramMeshScript : MonoBehaviour
 		{
 			GameObject otherGameObject = other.transform.gameObject;
 			GameObject parent = null;
-			if ((bool)otherGameObject.transform.parent)
+			if (otherGameObject.transform.parent)
 				parent = otherGameObject.transform.parent.gameObject;
-			if ((parent) == null || parent != template) {
+			if (parent == null || parent != template) {
 				colidedPieces--;
 				// Enter and exit must pair up; a missed exit leaves the count above zero and the
 				// piece stuck as overlapped.
