@@ -19,15 +19,15 @@ public class TopPipeAccessoriesSelector : MonoBehaviour
     /// </summary>
     public virtual void Awake()
     {
-        // The upper bound is exclusive, so num is 0 to 3 and gears show with a chance of one in
+        // The upper bound is exclusive, so pick is 0 to 3 and gears show with a chance of one in
         // four.
-        int num = UnityEngine.Random.Range(0, 4);
+        int pick = UnityEngine.Random.Range(0, 4);
         for (int i = 0; i < Chimneys.Count; i++)
         {
             // Hides all chimneys first so only the ones chosen below stay visible.
             Chimneys[i].SetActive(false);
         }
-        if (num == 1)
+        if (pick == 1)
         {
             Gears.SetActive(true);
         }
@@ -38,8 +38,8 @@ public class TopPipeAccessoriesSelector : MonoBehaviour
             // list makes Range return 0 and the index throws.
             for (int index = 0; index < activeChimneys; ++index)
             {
-                int index2 = UnityEngine.Random.Range(0, Chimneys.Count);
-                Chimneys[index2].SetActive(true);
+                int chimneyIndex = UnityEngine.Random.Range(0, Chimneys.Count);
+                Chimneys[chimneyIndex].SetActive(true);
             }
         }
     }
