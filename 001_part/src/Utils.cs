@@ -53,10 +53,10 @@ public class Utils : MonoBehaviour
         U.Camera camera = null;
         // allCameras lists only enabled cameras; if several share the name, the last one wins.
         int length = UnityEngine.Camera.allCameras.Length;
-        for (int i = 0; (i < length); i++)
+        for (int i = 0; i < length; i++)
         {
             U.Camera cam = UnityEngine.Camera.allCameras[i];
-            if ((cam.name == name))
+            if (cam.name == name)
             {
 				camera = cam;
             }
