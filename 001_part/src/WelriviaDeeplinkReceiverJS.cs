@@ -9,19 +9,17 @@ public class WelriviaDeeplinkReceiverJS : MonoBehaviour
 {
     public virtual void Start()
     {
-        WelriviaDeeplinkReceiverJS self = this;
         // This check runs before handleIntent, so on the first link launch the flag is still
         // false. handleIntent then awards directly when no timestamp is stored.
         if (Configuration.isWelriviaBonusAvailable())
         {
             tryGiveBonus();
         }
-        self.handleIntent();
+        handleIntent();
     }
 
     public virtual void tryGiveBonus()
     {
-        WelriviaDeeplinkReceiverJS self = this;
         // Without server time the weekly check cannot be made, so nothing is given.
         if (ServerTime.instance.conState == CONNECTION_STATE.ConnectionFailed)
         {
@@ -32,7 +30,7 @@ public class WelriviaDeeplinkReceiverJS : MonoBehaviour
         int bonusInterval = 86400 * 7;
         if (Configuration.welriviaBonusTimestamp() + bonusInterval <= ServerTime.instance.serverTime)
         {
-            self.giveBonusCoins(3000, "3000Welrivia", "Congratulations! Your weekly \n reward is: 3000 Zold");
+            giveBonusCoins(3000, "3000Welrivia", "Congratulations! Your weekly \n reward is: 3000 Zold");
             // The server time is stored after the award, so the next reward is due a week later.
             Configuration.welriviaBonusTimestamp(ServerTime.instance.serverTime);
         }
@@ -65,11 +63,11 @@ public class WelriviaDeeplinkReceiverJS : MonoBehaviour
         }
     }
 
-    private void giveBonusCoins(int bonus, String bonusId, String str)
+    private void giveBonusCoins(int bonus, String bonusId, String message)
     {
-        Configuration.coins(Configuration.coins() + bonus * 1);
+        Configuration.coins(Configuration.coins() + bonus);
         PopupManager.instance.hudCam = Utils.getCamera("HudCam");
-        PopupManager.instance.showMessage(str, "destroyMessagePopup", gameObject, true);
+        PopupManager.instance.showMessage(message, "destroyMessagePopup", gameObject, true);
         Configuration.gotBonusZold(bonusId, true);
     }
 
