@@ -158,7 +158,7 @@ public class mainSlidingPuzzle : MonoBehaviour {
      * END OF PUBLIC/PRIVATE VARIABLES
      *********/
 
-    private int bEmptySpace;
+    private int previousEmptySpace;
     
     // Use this for initialization
     public virtual void Start () {
@@ -495,13 +495,13 @@ public class mainSlidingPuzzle : MonoBehaviour {
         moveStartPos = draggedObject.transform.position;
         
         //update hashtable
-        bEmptySpace = emptySpace;
+        previousEmptySpace = emptySpace;
         tilesHashtable.Remove( draggedObject.name );
         
         // The slot the tile leaves becomes the new empty slot.
         emptySpace = int.Parse(draggedObject.name);
         
-        draggedObject.name = bEmptySpace.ToString();
+        draggedObject.name = previousEmptySpace.ToString();
         
         tilesHashtable[ draggedObject.name ] = draggedObject;
         countMove();
@@ -512,12 +512,12 @@ public class mainSlidingPuzzle : MonoBehaviour {
         moveStartPos = draggedObject.transform.position;
         
         //update hashtable
-        bEmptySpace = emptySpace;
+        previousEmptySpace = emptySpace;
         tilesHashtable.Remove( draggedObject.name );
         
         emptySpace = int.Parse(draggedObject.name);
         
-        draggedObject.name = bEmptySpace.ToString();
+        draggedObject.name = previousEmptySpace.ToString();
         
         tilesHashtable[ draggedObject.name ] = draggedObject;
         countMove();
@@ -528,12 +528,12 @@ public class mainSlidingPuzzle : MonoBehaviour {
         moveStartPos = draggedObject.transform.position;
         
         //update hashtable
-        bEmptySpace = emptySpace;
+        previousEmptySpace = emptySpace;
         tilesHashtable.Remove( draggedObject.name );
         
         emptySpace = int.Parse(draggedObject.name);
         
-        draggedObject.name = bEmptySpace.ToString();
+        draggedObject.name = previousEmptySpace.ToString();
         
         tilesHashtable[ draggedObject.name ] = draggedObject;
         countMove();
@@ -544,12 +544,12 @@ public class mainSlidingPuzzle : MonoBehaviour {
         moveStartPos = draggedObject.transform.position;
         
         //update hashtable
-        bEmptySpace = emptySpace;
+        previousEmptySpace = emptySpace;
         tilesHashtable.Remove( draggedObject.name );
         
         emptySpace = int.Parse(draggedObject.name);
         
-        draggedObject.name = bEmptySpace.ToString();
+        draggedObject.name = previousEmptySpace.ToString();
         
         tilesHashtable[ draggedObject.name ] = draggedObject;
         countMove();
@@ -766,14 +766,14 @@ public class mainSlidingPuzzle : MonoBehaviour {
         int counter = 0;
         GameObject[] newTilesArray = new GameObject[((WIDTH * HEIGHT) - 1)];
         tileBehaviour[] newTilesScripts = new tileBehaviour[((WIDTH * HEIGHT) - 1)];
-        int temp = 0;
+        int originalIndex = 0;
         
         // Slot counter+1 gets original tile combination[counter]. With preset {8,5,...}, tile 8
         // goes to slot 1 and tile 5 to slot 2.
         for( counter = 0; counter < combination.Length; counter++ ) {
-            temp = combination[counter] - 1;
-            newTilesArray[counter] = tilesArray[temp];
-            newTilesScripts[counter] = tilesScripts[temp];
+            originalIndex = combination[counter] - 1;
+            newTilesArray[counter] = tilesArray[originalIndex];
+            newTilesScripts[counter] = tilesScripts[originalIndex];
         }
         
         tilesArray = newTilesArray;
