@@ -250,7 +250,7 @@ public class mainSlidingPuzzle : MonoBehaviour {
                 tilePiece.transform.Find("face").renderer.material = tileMaterial;
                 tilePiece.transform.Find("face").renderer.material.mainTexture = texture;
                 
-                tilesArray[tilesArrayIndex] = tilePiece as GameObject;
+                tilesArray[tilesArrayIndex] = tilePiece;
                 
                 //add tile script
                 tilesScripts[tilesArrayIndex] = tilePiece.GetComponent(typeof(tileBehaviour)) as tileBehaviour;
@@ -322,7 +322,7 @@ public class mainSlidingPuzzle : MonoBehaviour {
                 {
                     // Looks the tile up by the hit object's name. A hit on anything that is not a
                     // tile gives null, and the branches below then do nothing.
-                    draggedObject = (tilesHashtable[((GameObject)hit.collider.gameObject).name]) as GameObject;
+                    draggedObject = tilesHashtable[hit.collider.gameObject.name] as GameObject;
                     if (!draggedObject) return;
                     
                     // Start time when mouse is down (for click animation)
