@@ -581,14 +581,14 @@ public class mainSlidingPuzzle : MonoBehaviour {
     /*******
      *	Endwave of cunamiwave :: z-axis change
      *	Calls all the cunami to move from 0.4 z-axis
-     *	to -0.122 z-axis
+     *	to -0.112 z-axis
      *	Callback :: goToNextLevel
      * 	Puzzle is done!
      *******/
     
     public virtual void endCunamiWave () {
         // Brings tiles back to the resting z used at layout (-0.112) before the win popup.
-        moveTilesOnZ(-0.112f , "goToNextLevel", 1);
+        moveTilesOnZ(START_POS_Z , "goToNextLevel", 1);
     }
     
     
