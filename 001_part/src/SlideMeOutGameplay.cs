@@ -94,7 +94,6 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     /// </summary>
     private void Start()
     {
-        SlideMeOutGameplay self = this;
         gridZeroPoint = this.gridZeroPointObj.transform.position;
         int level = Configuration.lastPlayedPuzzleIndex(Configuration.lastPlayedDifficulty());
         int difficulty = Configuration.lastPlayedDifficulty();
@@ -126,7 +125,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
             data = Boo.Lang.Runtime.RuntimeServices.Coerce(data, typeof(System.Collections.Hashtable));
         }
         this.puzzleData = (System.Collections.Hashtable)data;
-        self.parseLevelData();
+        this.parseLevelData();
         gameHudScript.setSlidePuzzleId(this.puzzleId);
         this.gameBackgroundScript.setSlidePuzzleId(this.puzzleId);
         this.clock = (Clock)((UnityEngine.Component)this.gameHudScript).gameObject.GetComponent("Clock");
@@ -142,7 +141,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
             this.cubes[i].mainScript = this;
             cube = ((UnityEngine.Component)this.cubes[i]).gameObject;
             this.cubesHash[(object)((UnityEngine.Object)cube).GetInstanceID()] = (object)this.cubes[i];
-            newPos = self.getNearestWholeGridPoint(cube);
+            newPos = this.getNearestWholeGridPoint(cube);
             cube.transform.position = newPos;
         }
         StartCoroutine_Auto(BlackFader.instance.fadeOut());
@@ -236,7 +235,6 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        SlideMeOutGameplay self = this;
         if (!this.puzzlePassed && !PopupManager.isPopupActive())
         {
             UnityEngine.RaycastHit hit;
@@ -245,7 +243,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
             if ((UnityEngine.Object)this.draggedObject == (UnityEngine.Object)null && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)CursorUtils.ray(), (object)null))
             {
                 hit = new UnityEngine.RaycastHit();
-                if (UnityEngine.Physics.Raycast((UnityEngine.Ray)CursorUtils.ray(), out hit, (float)15) && (bool)(UnityEngine.Object)hit.collider && CursorUtils.hitState() == HitState.Down && self.isCube(((UnityEngine.Component)hit.collider).gameObject))
+                if (UnityEngine.Physics.Raycast((UnityEngine.Ray)CursorUtils.ray(), out hit, (float)15) && (bool)(UnityEngine.Object)hit.collider && CursorUtils.hitState() == HitState.Down && this.isCube(((UnityEngine.Component)hit.collider).gameObject))
                 {
                     this.fingerCoordinates = CursorUtils.cursorPosition3D(this.background);
                     this.draggedObject = ((UnityEngine.Component)hit.collider).gameObject;
@@ -258,7 +256,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
                     }
                     // Drag limits are computed once, at grab time, from the block's resting cell.
                     // Blocks moved later do not change them until the next grab.
-                    this.currentDragBounds = self.calculateDraggBoundries(this.draggedObject);
+                    this.currentDragBounds = this.calculateDraggBoundries(this.draggedObject);
                     // Keeps the offset between finger and block centre, so the block does not jump
                     // to centre itself under the finger.
                     this.distX = this.draggedObject.transform.position.x - this.fingerCoordinates.x;
@@ -270,9 +268,9 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
             float valY;
             // Releasing the cursor or a collision both end the drag the same way, by snapping to
             // the nearest free cell.
-            if ((bool)(UnityEngine.Object)this.draggedObject && CursorUtils.hitState() == HitState.Up || (bool)(UnityEngine.Object)this.draggedObject && self.collided)
+            if ((bool)(UnityEngine.Object)this.draggedObject && CursorUtils.hitState() == HitState.Up || (bool)(UnityEngine.Object)this.draggedObject && this.collided)
             {
-                destination = self.getNearestGridPoint(this.draggedObject);
+                destination = this.getNearestGridPoint(this.draggedObject);
                 this.draggedObjectScript = (SlideCubeScript)this.draggedObject.GetComponent("SlideCubeScript");
                 // prevPosition is set to the target before the 0.25 s tween finishes. A grab
                 // during the tween therefore computes limits from the destination cell.
@@ -283,7 +281,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
                 tweenArgs.Add((object)"time", (object)0.25f);
                 tweenArgs.Add((object)"islocal", (object)false);
                 iTween.MoveTo(movedObject, tweenArgs);
-                self.endDragAndSnapObject();
+                this.endDragAndSnapObject();
             }
             else if ((bool)(UnityEngine.Object)this.draggedObject && CursorUtils.hitState() == HitState.DownNoChange)
             {
@@ -365,7 +363,6 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     /// </summary>
     private UnityEngine.Vector3 getNearestGridPoint(UnityEngine.GameObject obj)
     {
-        SlideMeOutGameplay self = this;
         float valX = obj.transform.position.x;
         UnityEngine.Vector2 pos;
         UnityEngine.Vector3 position;
@@ -392,13 +389,13 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         nearestGap = (float)10000;
         gap = 0f;
         result = new UnityEngine.Vector3();
-        bounds = self.calculateDraggBoundries(obj);
+        bounds = this.calculateDraggBoundries(obj);
         if (((UnityEngine.Object)obj).name == "Cube_H")
         {
             for (i = 0; i < this.gridColumns; i++)
             {
-                gridPoint = self.getGridPoint(i, row);
-                if (self.canSnap(bounds, gridPoint, obj))
+                gridPoint = this.getGridPoint(i, row);
+                if (this.canSnap(bounds, gridPoint, obj))
                 {
                     availableGridPoints.Add(gridPoint);
                 }
@@ -422,8 +419,8 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         {
             for (i = 0; i < this.gridRows; i++)
             {
-                gridPoint = self.getGridPoint(col, i);
-                if (self.canSnap(bounds, gridPoint, obj))
+                gridPoint = this.getGridPoint(col, i);
+                if (this.canSnap(bounds, gridPoint, obj))
                 {
                     availableGridPoints.Add(gridPoint);
                 }
@@ -503,7 +500,6 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     /// </summary>
     private UnityEngine.Vector2 calculateDraggBoundries(UnityEngine.GameObject obj)
     {
-        SlideMeOutGameplay self = this;
         UnityEngine.Vector2 result;
         result = new UnityEngine.Vector2();
         object cubeEntry = this.cubesHash[(object)((UnityEngine.Object)obj).GetInstanceID()];
@@ -532,7 +528,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
             result.y = this.outsideRightBound.collider.bounds.max.x;
             for (i = 0; i < this.gridColumns; i++)
             {
-                gridPoint = self.getGridPoint(i, row);
+                gridPoint = this.getGridPoint(i, row);
                 // Probes each cell of the lane at z 2.3, offset 0.1 to both sides across the lane.
                 // Blocks that sit slightly off the cell centre are still hit.
                 gridPoint3D = new UnityEngine.Vector3(gridPoint.x, gridPoint.y, (float)2.3);
@@ -541,11 +537,11 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
                 // Projects the world point to the screen and back to a camera ray. The ray
                 // therefore runs from the main camera through that point, not along a fixed axis.
                 ray = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
-                result = self.checkHits(obj, ray, result);
+                result = this.checkHits(obj, ray, result);
                 rayCheckPos = gridPoint3D;
                 rayCheckPos.y += (float)0.1;
                 ray3 = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
-                result = self.checkHits(obj, ray3, result);
+                result = this.checkHits(obj, ray3, result);
             }
         }
         else if (((UnityEngine.Object)obj).name == "Cube_V")
@@ -554,16 +550,16 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
             result.y = this.outsideBottomBound.collider.bounds.max.y;
             for (i = 0; i < this.gridRows; i++)
             {
-                gridPoint = self.getGridPoint(col, i);
+                gridPoint = this.getGridPoint(col, i);
                 gridPoint3D = new UnityEngine.Vector3(gridPoint.x, gridPoint.y, (float)2.3);
                 rayCheckPos = gridPoint3D;
                 rayCheckPos.x -= (float)0.1;
                 ray = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
-                result = self.checkHits(obj, ray, result);
+                result = this.checkHits(obj, ray, result);
                 rayCheckPos = gridPoint3D;
                 rayCheckPos.x += (float)0.1;
                 ray3 = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
-                result = self.checkHits(obj, ray3, result);
+                result = this.checkHits(obj, ray3, result);
             }
         }
         return result;
@@ -575,7 +571,6 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     /// </summary>
     private UnityEngine.Vector2 checkHits(UnityEngine.GameObject obj, UnityEngine.Ray ray, UnityEngine.Vector2 bounds)
     {
-        SlideMeOutGameplay self = this;
         int i = 0;
         UnityEngine.Vector2 result = bounds;
         UnityEngine.GameObject go = null;
@@ -588,9 +583,9 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
             {
                 hit = hits[i];
                 go = ((UnityEngine.Component)hit.collider).gameObject;
-                if (self.isCube(go) && ((UnityEngine.Object)go).GetInstanceID() != ((UnityEngine.Object)obj).GetInstanceID())
+                if (this.isCube(go) && ((UnityEngine.Object)go).GetInstanceID() != ((UnityEngine.Object)obj).GetInstanceID())
                 {
-                    result = self.updateBounds(go, obj, result);
+                    result = this.updateBounds(go, obj, result);
                 }
             }
         }
@@ -670,14 +665,13 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
 
     private void showEndGamePopup(EndGamePopupType type, int result)
     {
-        SlideMeOutGameplay self = this;
         // Saving the id makes the next Start reload this same puzzle through the "puzzleSelected"
         // override.
         UnityEngine.PlayerPrefs.SetString("puzzleSelected", this.puzzleId);
         this.clock.pauseClock();
         this.gameHudScript.setPuzzlePassed(true);
         this.puzzlePassed = true;
-        self.unlockNextLevel();
+        this.unlockNextLevel();
         PopupManager.instance.hudCam = Utils.getCamera("HudCam");
         PopupManager.instance.showSlideEndGamePopup(type, result);
     }
