@@ -118,8 +118,8 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         // A stored "puzzleSelected" value overrides the id picked from the difficulty list. The
         // picked id is only the default when the key is absent.
         this.puzzleId = UnityEngine.PlayerPrefs.GetString("puzzleSelected", this.puzzleId);
-        UnityEngine.MonoBehaviour.print((object)level);
-        object data = SlidePuzzleData.PUZZLE_DATA[(object)this.puzzleId];
+        UnityEngine.MonoBehaviour.print(level);
+        object data = SlidePuzzleData.PUZZLE_DATA[this.puzzleId];
         if (!(data is System.Collections.Hashtable))
         {
             data = Boo.Lang.Runtime.RuntimeServices.Coerce(data, typeof(System.Collections.Hashtable));
@@ -128,7 +128,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         this.parseLevelData();
         gameHudScript.setSlidePuzzleId(this.puzzleId);
         this.gameBackgroundScript.setSlidePuzzleId(this.puzzleId);
-        this.clock = (Clock)((UnityEngine.Component)this.gameHudScript).gameObject.GetComponent("Clock");
+        this.clock = (Clock)this.gameHudScript.gameObject.GetComponent("Clock");
         this.cubesHash = new System.Collections.Hashtable();
         UnityEngine.Vector3 newPos;
         newPos = new UnityEngine.Vector3();
@@ -136,11 +136,11 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         // Rounds every block onto the nearest cell centre. This absorbs the offsets applied in
         // parseLevelData. Example: a block 1.64 left of zero gives 1.64 / 0.543 ≈ 3.02, so column
         // 3.
-        for (int i = 0; i < ((System.Array)this.cubes).Length; i++)
+        for (int i = 0; i < this.cubes.Length; i++)
         {
             this.cubes[i].mainScript = this;
-            cube = ((UnityEngine.Component)this.cubes[i]).gameObject;
-            this.cubesHash[(object)((UnityEngine.Object)cube).GetInstanceID()] = (object)this.cubes[i];
+            cube = this.cubes[i].gameObject;
+            this.cubesHash[cube.GetInstanceID()] = this.cubes[i];
             newPos = this.getNearestWholeGridPoint(cube);
             cube.transform.position = newPos;
         }
@@ -155,7 +155,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     private void parseLevelData()
     {
         UnityScript.Lang.Array cubes = new UnityScript.Lang.Array();
-        object levelCubesData = this.puzzleData[(object)"levelCubes"];
+        object levelCubesData = this.puzzleData["levelCubes"];
         if (!(levelCubesData is System.Collections.Hashtable[]))
         {
             levelCubesData = Boo.Lang.Runtime.RuntimeServices.Coerce(levelCubesData, typeof(System.Collections.Hashtable[]));
@@ -167,11 +167,11 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         float posY;
         posY = 0f;
         UnityEngine.GameObject newCube = null;
-        for (int i = 0; i < ((System.Array)levelCubes).Length; i++)
+        for (int i = 0; i < levelCubes.Length; i++)
         {
             cube = levelCubes[i];
-            posX = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(cube[(object)"posx"]);
-            posY = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(cube[(object)"posy"]);
+            posX = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(cube["posx"]);
+            posY = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(cube["posy"]);
             // Level data counts cells of 1.08 units toward negative x and y, then shifts by 0.56.
             // Example: posx 1 gives gridZeroPoint.x - 1.64. Start later rounds this to a grid
             // point.
@@ -181,50 +181,50 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
             posY += this.gridZeroPoint.y;
             posX -= 0.56f;
             posY -= 0.56f;
-            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(cube[(object)"type"], (object)"h"))
+            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(cube["type"], "h"))
             {
-                if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(cube[(object)"size"], (object)2))
+                if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(cube["size"], 2))
                 {
-                    if (Boo.Lang.Runtime.RuntimeServices.ToBool(cube[(object)"isTarget"]))
+                    if (Boo.Lang.Runtime.RuntimeServices.ToBool(cube["isTarget"]))
                     {
-                        UnityEngine.MonoBehaviour.print((object)"h2_target");
+                        UnityEngine.MonoBehaviour.print("h2_target");
                         newCube = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.CUBE_H_2_TARGET, new UnityEngine.Vector3(posX, posY, this.gridZeroPoint.z), UnityEngine.Quaternion.identity);
                     }
                     else
                     {
-                        UnityEngine.MonoBehaviour.print((object)"h2");
+                        UnityEngine.MonoBehaviour.print("h2");
                         newCube = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.CUBE_H_2, new UnityEngine.Vector3(posX, posY, this.gridZeroPoint.z), UnityEngine.Quaternion.identity);
                     }
                 }
                 else
                 {
-                    UnityEngine.MonoBehaviour.print((object)"h3");
+                    UnityEngine.MonoBehaviour.print("h3");
                     newCube = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.CUBE_H_3, new UnityEngine.Vector3(posX, posY, this.gridZeroPoint.z), UnityEngine.Quaternion.identity);
                 }
             }
-            else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(cube[(object)"size"], (object)2))
+            else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(cube["size"], 2))
             {
-                UnityEngine.MonoBehaviour.print((object)"v2");
+                UnityEngine.MonoBehaviour.print("v2");
                 newCube = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.CUBE_V_2, new UnityEngine.Vector3(posX, posY, this.gridZeroPoint.z), UnityEngine.Quaternion.identity);
             }
             else
             {
-                UnityEngine.MonoBehaviour.print((object)"v3");
+                UnityEngine.MonoBehaviour.print("v3");
                 newCube = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.CUBE_V_3, new UnityEngine.Vector3(posX, posY, this.gridZeroPoint.z), UnityEngine.Quaternion.identity);
             }
             CubePrefab cubePrefab = (CubePrefab)newCube.GetComponent(typeof(CubePrefab));
             UnityEngine.GameObject child = cubePrefab.child;
             // The block itself is the prefab's child. It must be detached before the wrapper is
             // destroyed, otherwise Destroy would take the child with it.
-            child.transform.parent = (UnityEngine.Transform)null;
-            UnityEngine.Object.Destroy((UnityEngine.Object)newCube);
+            child.transform.parent = null;
+            UnityEngine.Object.Destroy(newCube);
             SlideCubeScript slideCube = (SlideCubeScript)child.GetComponent(typeof(SlideCubeScript));
             // Only target blocks get latch set. Every other block keeps the component's own value.
-            if (Boo.Lang.Runtime.RuntimeServices.ToBool(cube[(object)"isTarget"]))
+            if (Boo.Lang.Runtime.RuntimeServices.ToBool(cube["isTarget"]))
             {
                 slideCube.latch = true;
             }
-            cubes.Push((object)slideCube);
+            cubes.Push(slideCube);
         }
         this.cubes = (SlideCubeScript[])cubes.ToBuiltin(typeof(SlideCubeScript));
     }
@@ -240,13 +240,13 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
             UnityEngine.RaycastHit hit;
             // A new drag can only begin when no block is held and the cursor reports Down on a
             // registered block.
-            if ((UnityEngine.Object)this.draggedObject == (UnityEngine.Object)null && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)CursorUtils.ray(), (object)null))
+            if (this.draggedObject == null && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(CursorUtils.ray(), null))
             {
                 hit = new UnityEngine.RaycastHit();
-                if (UnityEngine.Physics.Raycast((UnityEngine.Ray)CursorUtils.ray(), out hit, (float)15) && (bool)(UnityEngine.Object)hit.collider && CursorUtils.hitState() == HitState.Down && this.isCube(((UnityEngine.Component)hit.collider).gameObject))
+                if (UnityEngine.Physics.Raycast((UnityEngine.Ray)CursorUtils.ray(), out hit, 15f) && hit.collider && CursorUtils.hitState() == HitState.Down && this.isCube(hit.collider.gameObject))
                 {
                     this.fingerCoordinates = CursorUtils.cursorPosition3D(this.background);
-                    this.draggedObject = ((UnityEngine.Component)hit.collider).gameObject;
+                    this.draggedObject = hit.collider.gameObject;
                     this.draggedObjectScript = (SlideCubeScript)this.draggedObject.GetComponent("SlideCubeScript");
                     // A zero prevPosition is treated as "never placed". A block resting exactly at
                     // the world origin would be re-initialised here on every grab.
@@ -268,7 +268,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
             float valY;
             // Releasing the cursor or a collision both end the drag the same way, by snapping to
             // the nearest free cell.
-            if ((bool)(UnityEngine.Object)this.draggedObject && CursorUtils.hitState() == HitState.Up || (bool)(UnityEngine.Object)this.draggedObject && this.collided)
+            if (this.draggedObject && CursorUtils.hitState() == HitState.Up || this.draggedObject && this.collided)
             {
                 destination = this.getNearestGridPoint(this.draggedObject);
                 this.draggedObjectScript = (SlideCubeScript)this.draggedObject.GetComponent("SlideCubeScript");
@@ -276,14 +276,14 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
                 // during the tween therefore computes limits from the destination cell.
                 this.draggedObjectScript.prevPosition = destination;
                 UnityEngine.GameObject movedObject = this.draggedObject;
-                System.Collections.Hashtable tweenArgs = (System.Collections.Hashtable)(new Boo.Lang.Hash());
-                tweenArgs.Add((object)"position", (object)destination);
-                tweenArgs.Add((object)"time", (object)0.25f);
-                tweenArgs.Add((object)"islocal", (object)false);
+                System.Collections.Hashtable tweenArgs = new Boo.Lang.Hash();
+                tweenArgs.Add("position", destination);
+                tweenArgs.Add("time", 0.25f);
+                tweenArgs.Add("islocal", false);
                 iTween.MoveTo(movedObject, tweenArgs);
                 this.endDragAndSnapObject();
             }
-            else if ((bool)(UnityEngine.Object)this.draggedObject && CursorUtils.hitState() == HitState.DownNoChange)
+            else if (this.draggedObject && CursorUtils.hitState() == HitState.DownNoChange)
             {
                 this.fingerCoordinates = CursorUtils.cursorPosition3D(this.background);
                 destination = this.draggedObject.transform.position;
@@ -291,7 +291,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
                 valY = 0f;
                 // Only objects named exactly "Cube_H" move along x and "Cube_V" along y. A block
                 // with any other name is held but never moved.
-                if (((UnityEngine.Object)this.draggedObject.gameObject).name == "Cube_H")
+                if (this.draggedObject.gameObject.name == "Cube_H")
                 {
                     valX = this.fingerCoordinates.x + this.distX;
                     // currentDragBounds.x is the largest allowed edge and .y the smallest. Each
@@ -307,7 +307,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
                     }
                     this.draggedObject.transform.position = new UnityEngine.Vector3(valX, destination.y, destination.z);
                 }
-                if (((UnityEngine.Object)this.draggedObject.gameObject).name == "Cube_V")
+                if (this.draggedObject.gameObject.name == "Cube_V")
                 {
                     valY = this.fingerCoordinates.y + this.distY;
                     if (!(valY + this.draggedObject.collider.bounds.extents.y <= this.currentDragBounds.x))
@@ -345,11 +345,11 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         i = 0;
         SlideCubeScript s = null;
         UnityEngine.GameObject go = null;
-        for (i = 0; i < ((System.Array)this.cubes).Length; i++)
+        for (i = 0; i < this.cubes.Length; i++)
         {
             s = this.cubes[i];
-            go = ((UnityEngine.Component)s).gameObject;
-            if (((UnityEngine.Object)obj).GetInstanceID() == ((UnityEngine.Object)go).GetInstanceID())
+            go = s.gameObject;
+            if (obj.GetInstanceID() == go.GetInstanceID())
             {
                 return true;
             }
@@ -386,11 +386,11 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         availableGridPoints = new System.Collections.Generic.List<UnityEngine.Vector2>();
         gridPoint = new UnityEngine.Vector2();
         nearestGridPoint = new UnityEngine.Vector2();
-        nearestGap = (float)10000;
+        nearestGap = 10000f;
         gap = 0f;
         result = new UnityEngine.Vector3();
         bounds = this.calculateDraggBoundries(obj);
-        if (((UnityEngine.Object)obj).name == "Cube_H")
+        if (obj.name == "Cube_H")
         {
             for (i = 0; i < this.gridColumns; i++)
             {
@@ -415,7 +415,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
             // for a vertical block). An object with neither name gets a zero vector.
             result = new UnityEngine.Vector3(nearestGridPoint.x, position.y, position.z);
         }
-        if (((UnityEngine.Object)obj).name == "Cube_V")
+        if (obj.name == "Cube_V")
         {
             for (i = 0; i < this.gridRows; i++)
             {
@@ -451,7 +451,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         UnityEngine.Vector3 position = obj.transform.position;
         int col = UnityEngine.Mathf.RoundToInt((this.gridZeroPoint.x - position.x) / this.gridWidth);
         int row = UnityEngine.Mathf.RoundToInt((this.gridZeroPoint.y - position.y) / this.gridHeight);
-        result = (UnityEngine.Vector3)this.getGridPoint(col, row);
+        result = this.getGridPoint(col, row);
         result.z = position.z;
         return result;
     }
@@ -464,7 +464,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     {
         float width = obj.collider.bounds.extents.x;
         float height = obj.collider.bounds.extents.y;
-        if (((UnityEngine.Object)obj).name == "Cube_H")
+        if (obj.name == "Cube_H")
         {
             float ghostMax = pos.x + width;
             float ghostMin = pos.x - width;
@@ -502,7 +502,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     {
         UnityEngine.Vector2 result;
         result = new UnityEngine.Vector2();
-        object cubeEntry = this.cubesHash[(object)((UnityEngine.Object)obj).GetInstanceID()];
+        object cubeEntry = this.cubesHash[obj.GetInstanceID()];
         if (!(cubeEntry is SlideCubeScript))
         {
             cubeEntry = Boo.Lang.Runtime.RuntimeServices.Coerce(cubeEntry, typeof(SlideCubeScript));
@@ -522,7 +522,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         ray = new UnityEngine.Ray();
         UnityEngine.Ray ray3;
         ray3 = new UnityEngine.Ray();
-        if (((UnityEngine.Object)obj).name == "Cube_H")
+        if (obj.name == "Cube_H")
         {
             result.x = this.outsideLeftBound.collider.bounds.min.x;
             result.y = this.outsideRightBound.collider.bounds.max.x;
@@ -531,33 +531,33 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
                 gridPoint = this.getGridPoint(i, row);
                 // Probes each cell of the lane at z 2.3, offset 0.1 to both sides across the lane.
                 // Blocks that sit slightly off the cell centre are still hit.
-                gridPoint3D = new UnityEngine.Vector3(gridPoint.x, gridPoint.y, (float)2.3);
+                gridPoint3D = new UnityEngine.Vector3(gridPoint.x, gridPoint.y, 2.3f);
                 rayCheckPos = gridPoint3D;
-                rayCheckPos.y -= (float)0.1;
+                rayCheckPos.y -= 0.1f;
                 // Projects the world point to the screen and back to a camera ray. The ray
                 // therefore runs from the main camera through that point, not along a fixed axis.
                 ray = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
                 result = this.checkHits(obj, ray, result);
                 rayCheckPos = gridPoint3D;
-                rayCheckPos.y += (float)0.1;
+                rayCheckPos.y += 0.1f;
                 ray3 = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
                 result = this.checkHits(obj, ray3, result);
             }
         }
-        else if (((UnityEngine.Object)obj).name == "Cube_V")
+        else if (obj.name == "Cube_V")
         {
             result.x = this.outsideTopBound.collider.bounds.min.y;
             result.y = this.outsideBottomBound.collider.bounds.max.y;
             for (i = 0; i < this.gridRows; i++)
             {
                 gridPoint = this.getGridPoint(col, i);
-                gridPoint3D = new UnityEngine.Vector3(gridPoint.x, gridPoint.y, (float)2.3);
+                gridPoint3D = new UnityEngine.Vector3(gridPoint.x, gridPoint.y, 2.3f);
                 rayCheckPos = gridPoint3D;
-                rayCheckPos.x -= (float)0.1;
+                rayCheckPos.x -= 0.1f;
                 ray = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
                 result = this.checkHits(obj, ray, result);
                 rayCheckPos = gridPoint3D;
-                rayCheckPos.x += (float)0.1;
+                rayCheckPos.x += 0.1f;
                 ray3 = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
                 result = this.checkHits(obj, ray3, result);
             }
@@ -576,14 +576,14 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         UnityEngine.GameObject go = null;
         UnityEngine.RaycastHit hit;
         hit = new UnityEngine.RaycastHit();
-        UnityEngine.RaycastHit[] hits = UnityEngine.Physics.RaycastAll(ray, (float)15);
-        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)hits, (object)null))
+        UnityEngine.RaycastHit[] hits = UnityEngine.Physics.RaycastAll(ray, 15f);
+        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(hits, null))
         {
-            for (i = 0; i < ((System.Array)hits).Length; i++)
+            for (i = 0; i < hits.Length; i++)
             {
                 hit = hits[i];
-                go = ((UnityEngine.Component)hit.collider).gameObject;
-                if (this.isCube(go) && ((UnityEngine.Object)go).GetInstanceID() != ((UnityEngine.Object)obj).GetInstanceID())
+                go = hit.collider.gameObject;
+                if (this.isCube(go) && go.GetInstanceID() != obj.GetInstanceID())
                 {
                     result = this.updateBounds(go, obj, result);
                 }
@@ -603,7 +603,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         point = new UnityEngine.Vector3();
         UnityEngine.Vector3 point2;
         point2 = new UnityEngine.Vector3();
-        if (((UnityEngine.Object)obj).name == "Cube_H")
+        if (obj.name == "Cube_H")
         {
             if (!(hitObj.transform.position.x <= obj.transform.position.x))
             {
@@ -655,7 +655,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator onEndPuzzle()
     {
-        UnityEngine.MonoBehaviour.print((object)"on end puzzle");
+        UnityEngine.MonoBehaviour.print("on end puzzle");
         this.clock.pauseClock();
         this.gameHudScript.setPuzzlePassed(true);
         this.puzzlePassed = true;
