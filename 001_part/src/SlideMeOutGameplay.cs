@@ -264,8 +264,8 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
                 }
             }
             UnityEngine.Vector3 destination;
-            float valX;
-            float valY;
+            float newX;
+            float newY;
             // Releasing the cursor or a collision both end the drag the same way, by snapping to
             // the nearest free cell.
             if (this.draggedObject && CursorUtils.hitState() == HitState.Up || this.draggedObject && this.collided)
@@ -287,38 +287,38 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
             {
                 this.fingerCoordinates = CursorUtils.cursorPosition3D(this.background);
                 destination = this.draggedObject.transform.position;
-                valX = 0f;
-                valY = 0f;
+                newX = 0f;
+                newY = 0f;
                 // Only objects named exactly "Cube_H" move along x and "Cube_V" along y. A block
                 // with any other name is held but never moved.
                 if (this.draggedObject.gameObject.name == "Cube_H")
                 {
-                    valX = this.fingerCoordinates.x + this.distX;
+                    newX = this.fingerCoordinates.x + this.distX;
                     // currentDragBounds.x is the largest allowed edge and .y the smallest. Each
                     // edge of the block, centre plus or minus its half-size, is clamped inside
                     // them.
-                    if (!(valX + this.draggedObject.collider.bounds.extents.x <= this.currentDragBounds.x))
+                    if (!(newX + this.draggedObject.collider.bounds.extents.x <= this.currentDragBounds.x))
                     {
-                        valX = this.currentDragBounds.x - this.draggedObject.collider.bounds.extents.x;
+                        newX = this.currentDragBounds.x - this.draggedObject.collider.bounds.extents.x;
                     }
-                    if (!(valX - this.draggedObject.collider.bounds.extents.x >= this.currentDragBounds.y))
+                    if (!(newX - this.draggedObject.collider.bounds.extents.x >= this.currentDragBounds.y))
                     {
-                        valX = this.currentDragBounds.y + this.draggedObject.collider.bounds.extents.x;
+                        newX = this.currentDragBounds.y + this.draggedObject.collider.bounds.extents.x;
                     }
-                    this.draggedObject.transform.position = new UnityEngine.Vector3(valX, destination.y, destination.z);
+                    this.draggedObject.transform.position = new UnityEngine.Vector3(newX, destination.y, destination.z);
                 }
                 if (this.draggedObject.gameObject.name == "Cube_V")
                 {
-                    valY = this.fingerCoordinates.y + this.distY;
-                    if (!(valY + this.draggedObject.collider.bounds.extents.y <= this.currentDragBounds.x))
+                    newY = this.fingerCoordinates.y + this.distY;
+                    if (!(newY + this.draggedObject.collider.bounds.extents.y <= this.currentDragBounds.x))
                     {
-                        valY = this.currentDragBounds.x - this.draggedObject.collider.bounds.extents.y;
+                        newY = this.currentDragBounds.x - this.draggedObject.collider.bounds.extents.y;
                     }
-                    if (!(valY - this.draggedObject.collider.bounds.extents.y >= this.currentDragBounds.y))
+                    if (!(newY - this.draggedObject.collider.bounds.extents.y >= this.currentDragBounds.y))
                     {
-                        valY = this.currentDragBounds.y + this.draggedObject.collider.bounds.extents.y;
+                        newY = this.currentDragBounds.y + this.draggedObject.collider.bounds.extents.y;
                     }
-                    this.draggedObject.transform.position = new UnityEngine.Vector3(destination.x, valY, destination.z);
+                    this.draggedObject.transform.position = new UnityEngine.Vector3(destination.x, newY, destination.z);
                 }
             }
         }
@@ -518,10 +518,10 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         gridPoint3D = new UnityEngine.Vector3();
         UnityEngine.Vector3 rayCheckPos;
         rayCheckPos = new UnityEngine.Vector3();
-        UnityEngine.Ray ray;
-        ray = new UnityEngine.Ray();
-        UnityEngine.Ray ray3;
-        ray3 = new UnityEngine.Ray();
+        UnityEngine.Ray lowerRay;
+        lowerRay = new UnityEngine.Ray();
+        UnityEngine.Ray upperRay;
+        upperRay = new UnityEngine.Ray();
         if (obj.name == "Cube_H")
         {
             result.x = this.outsideLeftBound.collider.bounds.min.x;
@@ -536,12 +536,12 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
                 rayCheckPos.y -= 0.1f;
                 // Projects the world point to the screen and back to a camera ray. The ray
                 // therefore runs from the main camera through that point, not along a fixed axis.
-                ray = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
-                result = this.checkHits(obj, ray, result);
+                lowerRay = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
+                result = this.checkHits(obj, lowerRay, result);
                 rayCheckPos = gridPoint3D;
                 rayCheckPos.y += 0.1f;
-                ray3 = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
-                result = this.checkHits(obj, ray3, result);
+                upperRay = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
+                result = this.checkHits(obj, upperRay, result);
             }
         }
         else if (obj.name == "Cube_V")
@@ -554,12 +554,12 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
                 gridPoint3D = new UnityEngine.Vector3(gridPoint.x, gridPoint.y, 2.3f);
                 rayCheckPos = gridPoint3D;
                 rayCheckPos.x -= 0.1f;
-                ray = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
-                result = this.checkHits(obj, ray, result);
+                lowerRay = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
+                result = this.checkHits(obj, lowerRay, result);
                 rayCheckPos = gridPoint3D;
                 rayCheckPos.x += 0.1f;
-                ray3 = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
-                result = this.checkHits(obj, ray3, result);
+                upperRay = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
+                result = this.checkHits(obj, upperRay, result);
             }
         }
         return result;
@@ -599,43 +599,43 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     private UnityEngine.Vector2 updateBounds(UnityEngine.GameObject hitObj, UnityEngine.GameObject obj, UnityEngine.Vector2 _bounds)
     {
         UnityEngine.Vector2 result = new UnityEngine.Vector2(_bounds.x, _bounds.y);
-        UnityEngine.Vector3 point;
-        point = new UnityEngine.Vector3();
-        UnityEngine.Vector3 point2;
-        point2 = new UnityEngine.Vector3();
+        UnityEngine.Vector3 hitMin;
+        hitMin = new UnityEngine.Vector3();
+        UnityEngine.Vector3 hitMax;
+        hitMax = new UnityEngine.Vector3();
         if (obj.name == "Cube_H")
         {
             if (!(hitObj.transform.position.x <= obj.transform.position.x))
             {
-                point = hitObj.collider.bounds.min;
-                if (!(point.x >= result.x))
+                hitMin = hitObj.collider.bounds.min;
+                if (!(hitMin.x >= result.x))
                 {
-                    result.x = point.x;
+                    result.x = hitMin.x;
                 }
             }
             else
             {
-                point2 = hitObj.collider.bounds.max;
-                if (!(point2.x <= result.y))
+                hitMax = hitObj.collider.bounds.max;
+                if (!(hitMax.x <= result.y))
                 {
-                    result.y = point2.x;
+                    result.y = hitMax.x;
                 }
             }
         }
         else if (!(hitObj.transform.position.y <= obj.transform.position.y))
         {
-            point = hitObj.collider.bounds.min;
-            if (!(point.y >= result.x))
+            hitMin = hitObj.collider.bounds.min;
+            if (!(hitMin.y >= result.x))
             {
-                result.x = point.y;
+                result.x = hitMin.y;
             }
         }
         else
         {
-            point2 = hitObj.collider.bounds.max;
-            if (!(point2.y <= result.y))
+            hitMax = hitObj.collider.bounds.max;
+            if (!(hitMax.y <= result.y))
             {
-                result.y = point2.y;
+                result.y = hitMax.y;
             }
         }
         return result;
