@@ -48,17 +48,17 @@ public class SlidePuzzleData : MonoBehaviour {
 			{
 				// On a download error the bundled asset is parsed instead, so the catalogue still
 				// loads without a network.
-				Debug.Log((RuntimeServices.op_Addition(("ERROR: "), www.error)));
+				Debug.Log(RuntimeServices.op_Addition("ERROR: ", www.error));
 				loadLocalXml();
 			}
 		}
 	}
 	
 	void loadLocalXml() {
-		XmlDocument _local = new XmlDocument();
-		_local.XmlResolver = null;
-		_local.LoadXml(xmlData.text);
-		parseData(_local);
+		XmlDocument xmlDoc = new XmlDocument();
+		xmlDoc.XmlResolver = null;
+		xmlDoc.LoadXml(xmlData.text);
+		parseData(xmlDoc);
 	}
 	
 	/// <summary>
@@ -68,13 +68,13 @@ public class SlidePuzzleData : MonoBehaviour {
 	void parseData(XmlDocument xmlDoc) {
 		// The scoring multipliers and coefficients are written straight into Configuration, so
 		// they change even if a later puzzle entry fails to parse.
-		Configuration.STARS_MULTIPLIER_BRONZE = UnityBuiltins.parseFloat(((XmlNode)xmlDoc).SelectSingleNode("puzzles/starsMultiplierBronze").InnerText);
-		Configuration.STARS_MULTIPLIER_SILVER = UnityBuiltins.parseFloat(((XmlNode)xmlDoc).SelectSingleNode("puzzles/starsMultiplierSilver").InnerText);
-		Configuration.STARS_MULTIPLIER_GOLD = UnityBuiltins.parseFloat(((XmlNode)xmlDoc).SelectSingleNode("puzzles/starsMultiplierGold").InnerText);
+		Configuration.STARS_MULTIPLIER_BRONZE = UnityBuiltins.parseFloat(xmlDoc.SelectSingleNode("puzzles/starsMultiplierBronze").InnerText);
+		Configuration.STARS_MULTIPLIER_SILVER = UnityBuiltins.parseFloat(xmlDoc.SelectSingleNode("puzzles/starsMultiplierSilver").InnerText);
+		Configuration.STARS_MULTIPLIER_GOLD = UnityBuiltins.parseFloat(xmlDoc.SelectSingleNode("puzzles/starsMultiplierGold").InnerText);
 		
-		Configuration.POINTS_COEF_1 = UnityBuiltins.parseFloat(((XmlNode)xmlDoc).SelectSingleNode("puzzles/pointsCoef1").InnerText);
-		Configuration.POINTS_COEF_2 = UnityBuiltins.parseFloat(((XmlNode)xmlDoc).SelectSingleNode("puzzles/pointsCoef2").InnerText);
-		Configuration.POINTS_COEF_3 = UnityBuiltins.parseFloat(((XmlNode)xmlDoc).SelectSingleNode("puzzles/pointsCoef3").InnerText);
+		Configuration.POINTS_COEF_1 = UnityBuiltins.parseFloat(xmlDoc.SelectSingleNode("puzzles/pointsCoef1").InnerText);
+		Configuration.POINTS_COEF_2 = UnityBuiltins.parseFloat(xmlDoc.SelectSingleNode("puzzles/pointsCoef2").InnerText);
+		Configuration.POINTS_COEF_3 = UnityBuiltins.parseFloat(xmlDoc.SelectSingleNode("puzzles/pointsCoef3").InnerText);
 		
 		Hashtable puzzles = new Hashtable();
 		Array ids_easy = new Array();
@@ -85,7 +85,7 @@ public class SlidePuzzleData : MonoBehaviour {
 		XmlNode puzzleNode;
 
 		// for each PUZZLE
-		IEnumerator puzzleEnumerator = UnityRuntimeServices.GetEnumerator(((XmlNode)xmlDoc).SelectNodes("puzzles/puzzleData"));
+		IEnumerator puzzleEnumerator = UnityRuntimeServices.GetEnumerator(xmlDoc.SelectNodes("puzzles/puzzleData"));
 		while (puzzleEnumerator.MoveNext()) {
 			object puzzleItem = puzzleEnumerator.Current;
 			if (!(puzzleItem is XmlNode)) {
@@ -152,19 +152,19 @@ public class SlidePuzzleData : MonoBehaviour {
 			// stores the puzzle in PUZZLE_DATA, but no tier array lists it.
 			switch (difficulty) {
 				case 0: { 
-					ids_easy.Push((object)puzzleId);
+					ids_easy.Push(puzzleId);
 					break;
 				}
 				case 1: { 
-					ids_medium.Push((object)puzzleId);
+					ids_medium.Push(puzzleId);
 					break;
 				}
 				case 2: { 
-					ids_hard.Push((object)puzzleId);
+					ids_hard.Push(puzzleId);
 					break;
 				}
 				case 3: { 
-					ids_expert.Push((object)puzzleId);
+					ids_expert.Push(puzzleId);
 					break;
 				}
 			}
@@ -191,21 +191,21 @@ public class SlidePuzzleData : MonoBehaviour {
 				string type = cubeNode.Attributes["type"].Value;
 				UnityRuntimeServices.Update(cubeEnumerator, (XmlNode)cubeNode);
 				box["type"] = type;
-				int _size = UnityBuiltins.parseInt(cubeNode.Attributes["size"].Value);
+				int size = UnityBuiltins.parseInt(cubeNode.Attributes["size"].Value);
 				UnityRuntimeServices.Update(cubeEnumerator, (XmlNode)cubeNode);
-				box["size"] = _size;
+				box["size"] = size;
 				// The istarget attribute must be present on every cube; unlike commingSoon, a
 				// missing attribute is not defaulted.
 				bool isTarget = cubeNode.Attributes["istarget"].Value == "true";
 				UnityRuntimeServices.Update(cubeEnumerator, (XmlNode)cubeNode);
 				box["isTarget"] = isTarget;
-				boxes.Push((object)box);
+				boxes.Push(box);
 			}
 			// Cubes keep their document order, and a level with no cube elements is stored as an
 			// empty array.
-			Hashtable[] levelCubes = ((Hashtable[])(boxes.ToBuiltin(typeof(Hashtable))));
+			Hashtable[] levelCubes = (Hashtable[])boxes.ToBuiltin(typeof(Hashtable));
 			puzzle["levelCubes"] = levelCubes;
-			puzzles[(object)puzzleId] = puzzle;
+			puzzles[puzzleId] = puzzle;
 		}
 
 		// The new table and tier arrays are built in locals and assigned only after the whole
