@@ -94,7 +94,7 @@ public class TurkeyAnimation : MonoBehaviour
         }
         int textureNum = animationIndexes[frameIndex];
 
-        material.mainTexture = (Texture)animationTextures[textureNum];
+        material.mainTexture = animationTextures[textureNum];
     }
     void turkeyFlyUp()
     {
@@ -150,7 +150,7 @@ public class TurkeyAnimation : MonoBehaviour
             // starting state.
             iTween.Stop(turkey);
             turkey.transform.position = turkeyInitPosition;
-            material.mainTexture = (Texture)animationTextures[0];
+            material.mainTexture = animationTextures[0];
 			material.color = new Color(material.color.r, material.color.g, material.color.b, 0f);
             frameIndex = 0;
             // This cancels the frame loop and any pending flights before polling starts again.
