@@ -94,7 +94,6 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     /// </summary>
     private void Start()
     {
-        SlideMeOutGameplay self = this;
         gridZeroPoint = this.gridZeroPointObj.transform.position;
         int level = Configuration.lastPlayedPuzzleIndex(Configuration.lastPlayedDifficulty());
         int difficulty = Configuration.lastPlayedDifficulty();
@@ -119,17 +118,17 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         // A stored "puzzleSelected" value overrides the id picked from the difficulty list. The
         // picked id is only the default when the key is absent.
         this.puzzleId = UnityEngine.PlayerPrefs.GetString("puzzleSelected", this.puzzleId);
-        UnityEngine.MonoBehaviour.print((object)level);
-        object data = SlidePuzzleData.PUZZLE_DATA[(object)this.puzzleId];
+        UnityEngine.MonoBehaviour.print(level);
+        object data = SlidePuzzleData.PUZZLE_DATA[this.puzzleId];
         if (!(data is System.Collections.Hashtable))
         {
             data = Boo.Lang.Runtime.RuntimeServices.Coerce(data, typeof(System.Collections.Hashtable));
         }
         this.puzzleData = (System.Collections.Hashtable)data;
-        self.parseLevelData();
+        this.parseLevelData();
         gameHudScript.setSlidePuzzleId(this.puzzleId);
         this.gameBackgroundScript.setSlidePuzzleId(this.puzzleId);
-        this.clock = (Clock)((UnityEngine.Component)this.gameHudScript).gameObject.GetComponent("Clock");
+        this.clock = (Clock)this.gameHudScript.gameObject.GetComponent("Clock");
         this.cubesHash = new System.Collections.Hashtable();
         UnityEngine.Vector3 newPos;
         newPos = new UnityEngine.Vector3();
@@ -137,12 +136,12 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         // Rounds every block onto the nearest cell centre. This absorbs the offsets applied in
         // parseLevelData. Example: a block 1.64 left of zero gives 1.64 / 0.543 ≈ 3.02, so column
         // 3.
-        for (int i = 0; i < ((System.Array)this.cubes).Length; i++)
+        for (int i = 0; i < this.cubes.Length; i++)
         {
             this.cubes[i].mainScript = this;
-            cube = ((UnityEngine.Component)this.cubes[i]).gameObject;
-            this.cubesHash[(object)((UnityEngine.Object)cube).GetInstanceID()] = (object)this.cubes[i];
-            newPos = self.getNearestWholeGridPoint(cube);
+            cube = this.cubes[i].gameObject;
+            this.cubesHash[cube.GetInstanceID()] = this.cubes[i];
+            newPos = this.getNearestWholeGridPoint(cube);
             cube.transform.position = newPos;
         }
         StartCoroutine_Auto(BlackFader.instance.fadeOut());
@@ -156,7 +155,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     private void parseLevelData()
     {
         UnityScript.Lang.Array cubes = new UnityScript.Lang.Array();
-        object levelCubesData = this.puzzleData[(object)"levelCubes"];
+        object levelCubesData = this.puzzleData["levelCubes"];
         if (!(levelCubesData is System.Collections.Hashtable[]))
         {
             levelCubesData = Boo.Lang.Runtime.RuntimeServices.Coerce(levelCubesData, typeof(System.Collections.Hashtable[]));
@@ -168,11 +167,11 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         float posY;
         posY = 0f;
         UnityEngine.GameObject newCube = null;
-        for (int i = 0; i < ((System.Array)levelCubes).Length; i++)
+        for (int i = 0; i < levelCubes.Length; i++)
         {
             cube = levelCubes[i];
-            posX = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(cube[(object)"posx"]);
-            posY = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(cube[(object)"posy"]);
+            posX = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(cube["posx"]);
+            posY = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(cube["posy"]);
             // Level data counts cells of 1.08 units toward negative x and y, then shifts by 0.56.
             // Example: posx 1 gives gridZeroPoint.x - 1.64. Start later rounds this to a grid
             // point.
@@ -182,50 +181,50 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
             posY += this.gridZeroPoint.y;
             posX -= 0.56f;
             posY -= 0.56f;
-            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(cube[(object)"type"], (object)"h"))
+            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(cube["type"], "h"))
             {
-                if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(cube[(object)"size"], (object)2))
+                if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(cube["size"], 2))
                 {
-                    if (Boo.Lang.Runtime.RuntimeServices.ToBool(cube[(object)"isTarget"]))
+                    if (Boo.Lang.Runtime.RuntimeServices.ToBool(cube["isTarget"]))
                     {
-                        UnityEngine.MonoBehaviour.print((object)"h2_target");
+                        UnityEngine.MonoBehaviour.print("h2_target");
                         newCube = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.CUBE_H_2_TARGET, new UnityEngine.Vector3(posX, posY, this.gridZeroPoint.z), UnityEngine.Quaternion.identity);
                     }
                     else
                     {
-                        UnityEngine.MonoBehaviour.print((object)"h2");
+                        UnityEngine.MonoBehaviour.print("h2");
                         newCube = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.CUBE_H_2, new UnityEngine.Vector3(posX, posY, this.gridZeroPoint.z), UnityEngine.Quaternion.identity);
                     }
                 }
                 else
                 {
-                    UnityEngine.MonoBehaviour.print((object)"h3");
+                    UnityEngine.MonoBehaviour.print("h3");
                     newCube = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.CUBE_H_3, new UnityEngine.Vector3(posX, posY, this.gridZeroPoint.z), UnityEngine.Quaternion.identity);
                 }
             }
-            else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(cube[(object)"size"], (object)2))
+            else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(cube["size"], 2))
             {
-                UnityEngine.MonoBehaviour.print((object)"v2");
+                UnityEngine.MonoBehaviour.print("v2");
                 newCube = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.CUBE_V_2, new UnityEngine.Vector3(posX, posY, this.gridZeroPoint.z), UnityEngine.Quaternion.identity);
             }
             else
             {
-                UnityEngine.MonoBehaviour.print((object)"v3");
+                UnityEngine.MonoBehaviour.print("v3");
                 newCube = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.CUBE_V_3, new UnityEngine.Vector3(posX, posY, this.gridZeroPoint.z), UnityEngine.Quaternion.identity);
             }
             CubePrefab cubePrefab = (CubePrefab)newCube.GetComponent(typeof(CubePrefab));
             UnityEngine.GameObject child = cubePrefab.child;
             // The block itself is the prefab's child. It must be detached before the wrapper is
             // destroyed, otherwise Destroy would take the child with it.
-            child.transform.parent = (UnityEngine.Transform)null;
-            UnityEngine.Object.Destroy((UnityEngine.Object)newCube);
+            child.transform.parent = null;
+            UnityEngine.Object.Destroy(newCube);
             SlideCubeScript slideCube = (SlideCubeScript)child.GetComponent(typeof(SlideCubeScript));
             // Only target blocks get latch set. Every other block keeps the component's own value.
-            if (Boo.Lang.Runtime.RuntimeServices.ToBool(cube[(object)"isTarget"]))
+            if (Boo.Lang.Runtime.RuntimeServices.ToBool(cube["isTarget"]))
             {
                 slideCube.latch = true;
             }
-            cubes.Push((object)slideCube);
+            cubes.Push(slideCube);
         }
         this.cubes = (SlideCubeScript[])cubes.ToBuiltin(typeof(SlideCubeScript));
     }
@@ -236,19 +235,18 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        SlideMeOutGameplay self = this;
         if (!this.puzzlePassed && !PopupManager.isPopupActive())
         {
             UnityEngine.RaycastHit hit;
             // A new drag can only begin when no block is held and the cursor reports Down on a
             // registered block.
-            if ((UnityEngine.Object)this.draggedObject == (UnityEngine.Object)null && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)CursorUtils.ray(), (object)null))
+            if (this.draggedObject == null && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(CursorUtils.ray(), null))
             {
                 hit = new UnityEngine.RaycastHit();
-                if (UnityEngine.Physics.Raycast((UnityEngine.Ray)CursorUtils.ray(), out hit, (float)15) && (bool)(UnityEngine.Object)hit.collider && CursorUtils.hitState() == HitState.Down && self.isCube(((UnityEngine.Component)hit.collider).gameObject))
+                if (UnityEngine.Physics.Raycast((UnityEngine.Ray)CursorUtils.ray(), out hit, 15f) && hit.collider && CursorUtils.hitState() == HitState.Down && this.isCube(hit.collider.gameObject))
                 {
                     this.fingerCoordinates = CursorUtils.cursorPosition3D(this.background);
-                    this.draggedObject = ((UnityEngine.Component)hit.collider).gameObject;
+                    this.draggedObject = hit.collider.gameObject;
                     this.draggedObjectScript = (SlideCubeScript)this.draggedObject.GetComponent("SlideCubeScript");
                     // A zero prevPosition is treated as "never placed". A block resting exactly at
                     // the world origin would be re-initialised here on every grab.
@@ -258,7 +256,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
                     }
                     // Drag limits are computed once, at grab time, from the block's resting cell.
                     // Blocks moved later do not change them until the next grab.
-                    this.currentDragBounds = self.calculateDraggBoundries(this.draggedObject);
+                    this.currentDragBounds = this.calculateDraggBoundries(this.draggedObject);
                     // Keeps the offset between finger and block centre, so the block does not jump
                     // to centre itself under the finger.
                     this.distX = this.draggedObject.transform.position.x - this.fingerCoordinates.x;
@@ -266,61 +264,61 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
                 }
             }
             UnityEngine.Vector3 destination;
-            float valX;
-            float valY;
+            float newX;
+            float newY;
             // Releasing the cursor or a collision both end the drag the same way, by snapping to
             // the nearest free cell.
-            if ((bool)(UnityEngine.Object)this.draggedObject && CursorUtils.hitState() == HitState.Up || (bool)(UnityEngine.Object)this.draggedObject && self.collided)
+            if (this.draggedObject && CursorUtils.hitState() == HitState.Up || this.draggedObject && this.collided)
             {
-                destination = self.getNearestGridPoint(this.draggedObject);
+                destination = this.getNearestGridPoint(this.draggedObject);
                 this.draggedObjectScript = (SlideCubeScript)this.draggedObject.GetComponent("SlideCubeScript");
                 // prevPosition is set to the target before the 0.25 s tween finishes. A grab
                 // during the tween therefore computes limits from the destination cell.
                 this.draggedObjectScript.prevPosition = destination;
                 UnityEngine.GameObject movedObject = this.draggedObject;
-                System.Collections.Hashtable tweenArgs = (System.Collections.Hashtable)(new Boo.Lang.Hash());
-                tweenArgs.Add((object)"position", (object)destination);
-                tweenArgs.Add((object)"time", (object)0.25f);
-                tweenArgs.Add((object)"islocal", (object)false);
+                System.Collections.Hashtable tweenArgs = new Boo.Lang.Hash();
+                tweenArgs.Add("position", destination);
+                tweenArgs.Add("time", 0.25f);
+                tweenArgs.Add("islocal", false);
                 iTween.MoveTo(movedObject, tweenArgs);
-                self.endDragAndSnapObject();
+                this.endDragAndSnapObject();
             }
-            else if ((bool)(UnityEngine.Object)this.draggedObject && CursorUtils.hitState() == HitState.DownNoChange)
+            else if (this.draggedObject && CursorUtils.hitState() == HitState.DownNoChange)
             {
                 this.fingerCoordinates = CursorUtils.cursorPosition3D(this.background);
                 destination = this.draggedObject.transform.position;
-                valX = 0f;
-                valY = 0f;
+                newX = 0f;
+                newY = 0f;
                 // Only objects named exactly "Cube_H" move along x and "Cube_V" along y. A block
                 // with any other name is held but never moved.
-                if (((UnityEngine.Object)this.draggedObject.gameObject).name == "Cube_H")
+                if (this.draggedObject.gameObject.name == "Cube_H")
                 {
-                    valX = this.fingerCoordinates.x + this.distX;
+                    newX = this.fingerCoordinates.x + this.distX;
                     // currentDragBounds.x is the largest allowed edge and .y the smallest. Each
                     // edge of the block, centre plus or minus its half-size, is clamped inside
                     // them.
-                    if (!(valX + this.draggedObject.collider.bounds.extents.x <= this.currentDragBounds.x))
+                    if (!(newX + this.draggedObject.collider.bounds.extents.x <= this.currentDragBounds.x))
                     {
-                        valX = this.currentDragBounds.x - this.draggedObject.collider.bounds.extents.x;
+                        newX = this.currentDragBounds.x - this.draggedObject.collider.bounds.extents.x;
                     }
-                    if (!(valX - this.draggedObject.collider.bounds.extents.x >= this.currentDragBounds.y))
+                    if (!(newX - this.draggedObject.collider.bounds.extents.x >= this.currentDragBounds.y))
                     {
-                        valX = this.currentDragBounds.y + this.draggedObject.collider.bounds.extents.x;
+                        newX = this.currentDragBounds.y + this.draggedObject.collider.bounds.extents.x;
                     }
-                    this.draggedObject.transform.position = new UnityEngine.Vector3(valX, destination.y, destination.z);
+                    this.draggedObject.transform.position = new UnityEngine.Vector3(newX, destination.y, destination.z);
                 }
-                if (((UnityEngine.Object)this.draggedObject.gameObject).name == "Cube_V")
+                if (this.draggedObject.gameObject.name == "Cube_V")
                 {
-                    valY = this.fingerCoordinates.y + this.distY;
-                    if (!(valY + this.draggedObject.collider.bounds.extents.y <= this.currentDragBounds.x))
+                    newY = this.fingerCoordinates.y + this.distY;
+                    if (!(newY + this.draggedObject.collider.bounds.extents.y <= this.currentDragBounds.x))
                     {
-                        valY = this.currentDragBounds.x - this.draggedObject.collider.bounds.extents.y;
+                        newY = this.currentDragBounds.x - this.draggedObject.collider.bounds.extents.y;
                     }
-                    if (!(valY - this.draggedObject.collider.bounds.extents.y >= this.currentDragBounds.y))
+                    if (!(newY - this.draggedObject.collider.bounds.extents.y >= this.currentDragBounds.y))
                     {
-                        valY = this.currentDragBounds.y + this.draggedObject.collider.bounds.extents.y;
+                        newY = this.currentDragBounds.y + this.draggedObject.collider.bounds.extents.y;
                     }
-                    this.draggedObject.transform.position = new UnityEngine.Vector3(destination.x, valY, destination.z);
+                    this.draggedObject.transform.position = new UnityEngine.Vector3(destination.x, newY, destination.z);
                 }
             }
         }
@@ -347,11 +345,11 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         i = 0;
         SlideCubeScript s = null;
         UnityEngine.GameObject go = null;
-        for (i = 0; i < ((System.Array)this.cubes).Length; i++)
+        for (i = 0; i < this.cubes.Length; i++)
         {
             s = this.cubes[i];
-            go = ((UnityEngine.Component)s).gameObject;
-            if (((UnityEngine.Object)obj).GetInstanceID() == ((UnityEngine.Object)go).GetInstanceID())
+            go = s.gameObject;
+            if (obj.GetInstanceID() == go.GetInstanceID())
             {
                 return true;
             }
@@ -365,7 +363,6 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     /// </summary>
     private UnityEngine.Vector3 getNearestGridPoint(UnityEngine.GameObject obj)
     {
-        SlideMeOutGameplay self = this;
         float valX = obj.transform.position.x;
         UnityEngine.Vector2 pos;
         UnityEngine.Vector3 position;
@@ -389,16 +386,16 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         availableGridPoints = new System.Collections.Generic.List<UnityEngine.Vector2>();
         gridPoint = new UnityEngine.Vector2();
         nearestGridPoint = new UnityEngine.Vector2();
-        nearestGap = (float)10000;
+        nearestGap = 10000f;
         gap = 0f;
         result = new UnityEngine.Vector3();
-        bounds = self.calculateDraggBoundries(obj);
-        if (((UnityEngine.Object)obj).name == "Cube_H")
+        bounds = this.calculateDraggBoundries(obj);
+        if (obj.name == "Cube_H")
         {
             for (i = 0; i < this.gridColumns; i++)
             {
-                gridPoint = self.getGridPoint(i, row);
-                if (self.canSnap(bounds, gridPoint, obj))
+                gridPoint = this.getGridPoint(i, row);
+                if (this.canSnap(bounds, gridPoint, obj))
                 {
                     availableGridPoints.Add(gridPoint);
                 }
@@ -418,12 +415,12 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
             // for a vertical block). An object with neither name gets a zero vector.
             result = new UnityEngine.Vector3(nearestGridPoint.x, position.y, position.z);
         }
-        if (((UnityEngine.Object)obj).name == "Cube_V")
+        if (obj.name == "Cube_V")
         {
             for (i = 0; i < this.gridRows; i++)
             {
-                gridPoint = self.getGridPoint(col, i);
-                if (self.canSnap(bounds, gridPoint, obj))
+                gridPoint = this.getGridPoint(col, i);
+                if (this.canSnap(bounds, gridPoint, obj))
                 {
                     availableGridPoints.Add(gridPoint);
                 }
@@ -454,7 +451,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         UnityEngine.Vector3 position = obj.transform.position;
         int col = UnityEngine.Mathf.RoundToInt((this.gridZeroPoint.x - position.x) / this.gridWidth);
         int row = UnityEngine.Mathf.RoundToInt((this.gridZeroPoint.y - position.y) / this.gridHeight);
-        result = (UnityEngine.Vector3)this.getGridPoint(col, row);
+        result = this.getGridPoint(col, row);
         result.z = position.z;
         return result;
     }
@@ -467,7 +464,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     {
         float width = obj.collider.bounds.extents.x;
         float height = obj.collider.bounds.extents.y;
-        if (((UnityEngine.Object)obj).name == "Cube_H")
+        if (obj.name == "Cube_H")
         {
             float ghostMax = pos.x + width;
             float ghostMin = pos.x - width;
@@ -503,10 +500,9 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     /// </summary>
     private UnityEngine.Vector2 calculateDraggBoundries(UnityEngine.GameObject obj)
     {
-        SlideMeOutGameplay self = this;
         UnityEngine.Vector2 result;
         result = new UnityEngine.Vector2();
-        object cubeEntry = this.cubesHash[(object)((UnityEngine.Object)obj).GetInstanceID()];
+        object cubeEntry = this.cubesHash[obj.GetInstanceID()];
         if (!(cubeEntry is SlideCubeScript))
         {
             cubeEntry = Boo.Lang.Runtime.RuntimeServices.Coerce(cubeEntry, typeof(SlideCubeScript));
@@ -522,48 +518,48 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
         gridPoint3D = new UnityEngine.Vector3();
         UnityEngine.Vector3 rayCheckPos;
         rayCheckPos = new UnityEngine.Vector3();
-        UnityEngine.Ray ray;
-        ray = new UnityEngine.Ray();
-        UnityEngine.Ray ray3;
-        ray3 = new UnityEngine.Ray();
-        if (((UnityEngine.Object)obj).name == "Cube_H")
+        UnityEngine.Ray lowerRay;
+        lowerRay = new UnityEngine.Ray();
+        UnityEngine.Ray upperRay;
+        upperRay = new UnityEngine.Ray();
+        if (obj.name == "Cube_H")
         {
             result.x = this.outsideLeftBound.collider.bounds.min.x;
             result.y = this.outsideRightBound.collider.bounds.max.x;
             for (i = 0; i < this.gridColumns; i++)
             {
-                gridPoint = self.getGridPoint(i, row);
+                gridPoint = this.getGridPoint(i, row);
                 // Probes each cell of the lane at z 2.3, offset 0.1 to both sides across the lane.
                 // Blocks that sit slightly off the cell centre are still hit.
-                gridPoint3D = new UnityEngine.Vector3(gridPoint.x, gridPoint.y, (float)2.3);
+                gridPoint3D = new UnityEngine.Vector3(gridPoint.x, gridPoint.y, 2.3f);
                 rayCheckPos = gridPoint3D;
-                rayCheckPos.y -= (float)0.1;
+                rayCheckPos.y -= 0.1f;
                 // Projects the world point to the screen and back to a camera ray. The ray
                 // therefore runs from the main camera through that point, not along a fixed axis.
-                ray = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
-                result = self.checkHits(obj, ray, result);
+                lowerRay = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
+                result = this.checkHits(obj, lowerRay, result);
                 rayCheckPos = gridPoint3D;
-                rayCheckPos.y += (float)0.1;
-                ray3 = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
-                result = self.checkHits(obj, ray3, result);
+                rayCheckPos.y += 0.1f;
+                upperRay = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
+                result = this.checkHits(obj, upperRay, result);
             }
         }
-        else if (((UnityEngine.Object)obj).name == "Cube_V")
+        else if (obj.name == "Cube_V")
         {
             result.x = this.outsideTopBound.collider.bounds.min.y;
             result.y = this.outsideBottomBound.collider.bounds.max.y;
             for (i = 0; i < this.gridRows; i++)
             {
-                gridPoint = self.getGridPoint(col, i);
-                gridPoint3D = new UnityEngine.Vector3(gridPoint.x, gridPoint.y, (float)2.3);
+                gridPoint = this.getGridPoint(col, i);
+                gridPoint3D = new UnityEngine.Vector3(gridPoint.x, gridPoint.y, 2.3f);
                 rayCheckPos = gridPoint3D;
-                rayCheckPos.x -= (float)0.1;
-                ray = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
-                result = self.checkHits(obj, ray, result);
+                rayCheckPos.x -= 0.1f;
+                lowerRay = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
+                result = this.checkHits(obj, lowerRay, result);
                 rayCheckPos = gridPoint3D;
-                rayCheckPos.x += (float)0.1;
-                ray3 = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
-                result = self.checkHits(obj, ray3, result);
+                rayCheckPos.x += 0.1f;
+                upperRay = UnityEngine.Camera.mainCamera.ScreenPointToRay(UnityEngine.Camera.mainCamera.WorldToScreenPoint(rayCheckPos));
+                result = this.checkHits(obj, upperRay, result);
             }
         }
         return result;
@@ -575,22 +571,21 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     /// </summary>
     private UnityEngine.Vector2 checkHits(UnityEngine.GameObject obj, UnityEngine.Ray ray, UnityEngine.Vector2 bounds)
     {
-        SlideMeOutGameplay self = this;
         int i = 0;
         UnityEngine.Vector2 result = bounds;
         UnityEngine.GameObject go = null;
         UnityEngine.RaycastHit hit;
         hit = new UnityEngine.RaycastHit();
-        UnityEngine.RaycastHit[] hits = UnityEngine.Physics.RaycastAll(ray, (float)15);
-        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)hits, (object)null))
+        UnityEngine.RaycastHit[] hits = UnityEngine.Physics.RaycastAll(ray, 15f);
+        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(hits, null))
         {
-            for (i = 0; i < ((System.Array)hits).Length; i++)
+            for (i = 0; i < hits.Length; i++)
             {
                 hit = hits[i];
-                go = ((UnityEngine.Component)hit.collider).gameObject;
-                if (self.isCube(go) && ((UnityEngine.Object)go).GetInstanceID() != ((UnityEngine.Object)obj).GetInstanceID())
+                go = hit.collider.gameObject;
+                if (this.isCube(go) && go.GetInstanceID() != obj.GetInstanceID())
                 {
-                    result = self.updateBounds(go, obj, result);
+                    result = this.updateBounds(go, obj, result);
                 }
             }
         }
@@ -604,43 +599,43 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     private UnityEngine.Vector2 updateBounds(UnityEngine.GameObject hitObj, UnityEngine.GameObject obj, UnityEngine.Vector2 _bounds)
     {
         UnityEngine.Vector2 result = new UnityEngine.Vector2(_bounds.x, _bounds.y);
-        UnityEngine.Vector3 point;
-        point = new UnityEngine.Vector3();
-        UnityEngine.Vector3 point2;
-        point2 = new UnityEngine.Vector3();
-        if (((UnityEngine.Object)obj).name == "Cube_H")
+        UnityEngine.Vector3 hitMin;
+        hitMin = new UnityEngine.Vector3();
+        UnityEngine.Vector3 hitMax;
+        hitMax = new UnityEngine.Vector3();
+        if (obj.name == "Cube_H")
         {
             if (!(hitObj.transform.position.x <= obj.transform.position.x))
             {
-                point = hitObj.collider.bounds.min;
-                if (!(point.x >= result.x))
+                hitMin = hitObj.collider.bounds.min;
+                if (!(hitMin.x >= result.x))
                 {
-                    result.x = point.x;
+                    result.x = hitMin.x;
                 }
             }
             else
             {
-                point2 = hitObj.collider.bounds.max;
-                if (!(point2.x <= result.y))
+                hitMax = hitObj.collider.bounds.max;
+                if (!(hitMax.x <= result.y))
                 {
-                    result.y = point2.x;
+                    result.y = hitMax.x;
                 }
             }
         }
         else if (!(hitObj.transform.position.y <= obj.transform.position.y))
         {
-            point = hitObj.collider.bounds.min;
-            if (!(point.y >= result.x))
+            hitMin = hitObj.collider.bounds.min;
+            if (!(hitMin.y >= result.x))
             {
-                result.x = point.y;
+                result.x = hitMin.y;
             }
         }
         else
         {
-            point2 = hitObj.collider.bounds.max;
-            if (!(point2.y <= result.y))
+            hitMax = hitObj.collider.bounds.max;
+            if (!(hitMax.y <= result.y))
             {
-                result.y = point2.y;
+                result.y = hitMax.y;
             }
         }
         return result;
@@ -660,7 +655,7 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator onEndPuzzle()
     {
-        UnityEngine.MonoBehaviour.print((object)"on end puzzle");
+        UnityEngine.MonoBehaviour.print("on end puzzle");
         this.clock.pauseClock();
         this.gameHudScript.setPuzzlePassed(true);
         this.puzzlePassed = true;
@@ -670,14 +665,13 @@ public class SlideMeOutGameplay : UnityEngine.MonoBehaviour
 
     private void showEndGamePopup(EndGamePopupType type, int result)
     {
-        SlideMeOutGameplay self = this;
         // Saving the id makes the next Start reload this same puzzle through the "puzzleSelected"
         // override.
         UnityEngine.PlayerPrefs.SetString("puzzleSelected", this.puzzleId);
         this.clock.pauseClock();
         this.gameHudScript.setPuzzlePassed(true);
         this.puzzlePassed = true;
-        self.unlockNextLevel();
+        this.unlockNextLevel();
         PopupManager.instance.hudCam = Utils.getCamera("HudCam");
         PopupManager.instance.showSlideEndGamePopup(type, result);
     }

@@ -158,7 +158,7 @@ public class mainSlidingPuzzle : MonoBehaviour {
      * END OF PUBLIC/PRIVATE VARIABLES
      *********/
 
-    private int bEmptySpace;
+    private int previousEmptySpace;
     
     // Use this for initialization
     public virtual void Start () {
@@ -250,7 +250,7 @@ public class mainSlidingPuzzle : MonoBehaviour {
                 tilePiece.transform.Find("face").renderer.material = tileMaterial;
                 tilePiece.transform.Find("face").renderer.material.mainTexture = texture;
                 
-                tilesArray[tilesArrayIndex] = tilePiece as GameObject;
+                tilesArray[tilesArrayIndex] = tilePiece;
                 
                 //add tile script
                 tilesScripts[tilesArrayIndex] = tilePiece.GetComponent(typeof(tileBehaviour)) as tileBehaviour;
@@ -322,7 +322,7 @@ public class mainSlidingPuzzle : MonoBehaviour {
                 {
                     // Looks the tile up by the hit object's name. A hit on anything that is not a
                     // tile gives null, and the branches below then do nothing.
-                    draggedObject = (tilesHashtable[((GameObject)hit.collider.gameObject).name]) as GameObject;
+                    draggedObject = tilesHashtable[hit.collider.gameObject.name] as GameObject;
                     if (!draggedObject) return;
                     
                     // Start time when mouse is down (for click animation)
@@ -495,13 +495,13 @@ public class mainSlidingPuzzle : MonoBehaviour {
         moveStartPos = draggedObject.transform.position;
         
         //update hashtable
-        bEmptySpace = emptySpace;
+        previousEmptySpace = emptySpace;
         tilesHashtable.Remove( draggedObject.name );
         
         // The slot the tile leaves becomes the new empty slot.
         emptySpace = int.Parse(draggedObject.name);
         
-        draggedObject.name = bEmptySpace.ToString();
+        draggedObject.name = previousEmptySpace.ToString();
         
         tilesHashtable[ draggedObject.name ] = draggedObject;
         countMove();
@@ -512,12 +512,12 @@ public class mainSlidingPuzzle : MonoBehaviour {
         moveStartPos = draggedObject.transform.position;
         
         //update hashtable
-        bEmptySpace = emptySpace;
+        previousEmptySpace = emptySpace;
         tilesHashtable.Remove( draggedObject.name );
         
         emptySpace = int.Parse(draggedObject.name);
         
-        draggedObject.name = bEmptySpace.ToString();
+        draggedObject.name = previousEmptySpace.ToString();
         
         tilesHashtable[ draggedObject.name ] = draggedObject;
         countMove();
@@ -528,12 +528,12 @@ public class mainSlidingPuzzle : MonoBehaviour {
         moveStartPos = draggedObject.transform.position;
         
         //update hashtable
-        bEmptySpace = emptySpace;
+        previousEmptySpace = emptySpace;
         tilesHashtable.Remove( draggedObject.name );
         
         emptySpace = int.Parse(draggedObject.name);
         
-        draggedObject.name = bEmptySpace.ToString();
+        draggedObject.name = previousEmptySpace.ToString();
         
         tilesHashtable[ draggedObject.name ] = draggedObject;
         countMove();
@@ -544,12 +544,12 @@ public class mainSlidingPuzzle : MonoBehaviour {
         moveStartPos = draggedObject.transform.position;
         
         //update hashtable
-        bEmptySpace = emptySpace;
+        previousEmptySpace = emptySpace;
         tilesHashtable.Remove( draggedObject.name );
         
         emptySpace = int.Parse(draggedObject.name);
         
-        draggedObject.name = bEmptySpace.ToString();
+        draggedObject.name = previousEmptySpace.ToString();
         
         tilesHashtable[ draggedObject.name ] = draggedObject;
         countMove();
@@ -581,14 +581,14 @@ public class mainSlidingPuzzle : MonoBehaviour {
     /*******
      *	Endwave of cunamiwave :: z-axis change
      *	Calls all the cunami to move from 0.4 z-axis
-     *	to -0.122 z-axis
+     *	to -0.112 z-axis
      *	Callback :: goToNextLevel
      * 	Puzzle is done!
      *******/
     
     public virtual void endCunamiWave () {
         // Brings tiles back to the resting z used at layout (-0.112) before the win popup.
-        moveTilesOnZ(-0.112f , "goToNextLevel", 1);
+        moveTilesOnZ(START_POS_Z , "goToNextLevel", 1);
     }
     
     
@@ -766,14 +766,14 @@ public class mainSlidingPuzzle : MonoBehaviour {
         int counter = 0;
         GameObject[] newTilesArray = new GameObject[((WIDTH * HEIGHT) - 1)];
         tileBehaviour[] newTilesScripts = new tileBehaviour[((WIDTH * HEIGHT) - 1)];
-        int temp = 0;
+        int originalIndex = 0;
         
         // Slot counter+1 gets original tile combination[counter]. With preset {8,5,...}, tile 8
         // goes to slot 1 and tile 5 to slot 2.
         for( counter = 0; counter < combination.Length; counter++ ) {
-            temp = combination[counter] - 1;
-            newTilesArray[counter] = tilesArray[temp];
-            newTilesScripts[counter] = tilesScripts[temp];
+            originalIndex = combination[counter] - 1;
+            newTilesArray[counter] = tilesArray[originalIndex];
+            newTilesScripts[counter] = tilesScripts[originalIndex];
         }
         
         tilesArray = newTilesArray;
