@@ -64,7 +64,7 @@ public class BallDropPuzzleScript : MonoBehaviour
         {
             RaycastHit raycastHit;
             raycastHit = new RaycastHit();
-            if (Physics.Raycast((Ray)CursorUtils.ray(), out raycastHit, 30) && (bool)raycastHit.collider && CursorUtils.hitState() == HitState.Down)
+            if (Physics.Raycast((Ray)CursorUtils.ray(), out raycastHit, 30) && raycastHit.collider && CursorUtils.hitState() == HitState.Down)
             {
                 clickedObject = raycastHit.collider.gameObject;
                 // Only objects carrying a valve script react; any other hit is ignored.

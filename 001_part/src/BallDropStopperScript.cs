@@ -12,14 +12,14 @@ public class BallDropStopperScript : MonoBehaviour
     public void OnTriggerEnter(Collider other)
     {
         BallDropBoltScript script = (BallDropBoltScript)other.gameObject.GetComponent("BallDropBoltScript");
-        if ((bool)script)
+        if (script)
             script.collideWithStopper = true;
     }
 
     public void OnTriggerExit(Collider other)
     {
         BallDropBoltScript script = (BallDropBoltScript)other.gameObject.GetComponent("BallDropBoltScript");
-        if ((bool)script)
+        if (script)
             script.collideWithStopper = false;
     }
 }

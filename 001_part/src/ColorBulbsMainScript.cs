@@ -168,9 +168,9 @@ public class ColorBulbsMainScript : MonoBehaviour
                 raycastHit = new RaycastHit();
                 if (Physics.Raycast((Ray)CursorUtils.ray(), out raycastHit, 15))
                 {
-                    if ((bool)raycastHit.collider && CursorUtils.hitState() == HitState.Down)
+                    if (raycastHit.collider && CursorUtils.hitState() == HitState.Down)
                         clickedObject = raycastHit.collider.gameObject;
-                    if (CursorUtils.hitState() == HitState.Down && (bool)clickedObject)
+                    if (CursorUtils.hitState() == HitState.Down && clickedObject)
                     {
                         string name = clickedObject.name;
                         // The arrow's parent name picks the ring. Purple's left and right are

@@ -204,19 +204,19 @@ public class ColorFusesMainScript : MonoBehaviour
                 GameObject contact = nearestContact(clickedFuse);
                 GameObject fusePlace = nearestFusePlace(clickedFuse);
                 Vector3 contactPosition = Vector3.zero;
-                if ((bool)contact)
+                if (contact)
                 {
                     contactPosition = contact.transform.position;
                 }
                 Vector3 fusePlacePosition = Vector3.zero;
-                if ((bool)fusePlace)
+                if (fusePlace)
                 {
                     fusePlacePosition = fusePlace.transform.position;
                 }
                 ColorFuseScript colorFuseScript = (ColorFuseScript)RuntimeServices.Coerce(fusesScripts[clickedFuse.name], typeof(ColorFuseScript));
                 // A fuse that goes to a new contact or slot leaves the contact it sat in empty.
                 oldContactScript = (ColorFuseContactScript)colorFuseScript.positionedIn.GetComponent(typeof(ColorFuseContactScript));
-                if ((bool)oldContactScript && (contactPosition != Vector3.zero || fusePlacePosition != Vector3.zero))
+                if (oldContactScript && (contactPosition != Vector3.zero || fusePlacePosition != Vector3.zero))
                 {
                     oldContactScript.connectedFuse = null;
                 }

@@ -258,7 +258,7 @@ public class EndGamePopupSlide : MonoBehaviour
 			if (previousResult == 110)
 			{
 				int i = 0;
-				while (i < Extensions.get_length(stars) - 1)
+				while (i < stars.Length - 1)
 				{
 					stars[i].renderer.enabled = true;
 					Color color = stars[i].renderer.material.color;
@@ -272,7 +272,7 @@ public class EndGamePopupSlide : MonoBehaviour
 				if (previousResult == 111)
 				{
 					int i = 0;
-					while (i < Extensions.get_length(stars))
+					while (i < stars.Length)
 					{
 						stars[i].renderer.enabled = true;
 						Color color = stars[i].renderer.material.color;
@@ -475,7 +475,7 @@ public class EndGamePopupSlide : MonoBehaviour
 			int i = 0;
 			// For two stars, the loop covers every star except the last. Each star starts 0.3 s
 			// after the previous one.
-			while (i < Extensions.get_length(stars) - 1)
+			while (i < stars.Length - 1)
 			{
 				if (stars[i].renderer.material.color.a == 0.5f)
 				{
@@ -491,7 +491,7 @@ public class EndGamePopupSlide : MonoBehaviour
 			break;
 		case 111:
 			int j = 0;
-			while (j < Extensions.get_length(stars))
+			while (j < stars.Length)
 			{
 				if (stars[j].renderer.material.color.a == 0.5f)
 				{

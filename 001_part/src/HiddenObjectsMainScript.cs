@@ -112,12 +112,12 @@ public class HiddenObjectsMainScript : MonoBehaviour
 			if (!RuntimeServices.EqualityOperator(CursorUtils.ray(), null))
 			{
 				RaycastHit hitInfo = default(RaycastHit);
-				if (Physics.Raycast((Ray)CursorUtils.ray(), out hitInfo) && (bool)hitInfo.collider && canClick && CursorUtils.hitState() == HitState.Down)
+				if (Physics.Raycast((Ray)CursorUtils.ray(), out hitInfo) && hitInfo.collider && canClick && CursorUtils.hitState() == HitState.Down)
 				{
 					clickedObject = hitInfo.collider.gameObject;
 				}
 			}
-			else if (CursorUtils.hitState() == HitState.Up && (bool)clickedObject)
+			else if (CursorUtils.hitState() == HitState.Up && clickedObject)
 			{
 				// Input stays locked until the fade finishes (destroyObject) or the wrong sound
 				// plays, so one item cannot be counted twice.
